@@ -1,0 +1,12 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    public enum BackupType
+    {
+        LauncherSettings,
+        TiledApps,
+        PinnedApps,
+        DesktopApps,
+        HiddenApps,
+        AppsMetadata
+    }
+}

@@ -1,0 +1,9 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    public enum ColorScheme
+    {
+        Dark,
+        Light,
+        System
+    }
+}

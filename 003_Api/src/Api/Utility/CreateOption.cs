@@ -1,0 +1,12 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    public enum CreateOption
+    {
+        None,
+        Folder,
+        TxtFile,
+        WordFile,
+        ExcelFile,
+        PowerpointFile
+    }
+}

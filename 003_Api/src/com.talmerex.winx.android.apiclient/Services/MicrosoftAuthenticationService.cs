@@ -1,0 +1,11 @@
+namespace Com.TalmeRex.Launcher.WinX.Services
+{
+    public class MicrosoftAuthenticationService
+    {
+        MainActivityBase mainActivity;
+        public MicrosoftAuthenticationService(MainActivityBase mainActivity)
+        {
+            this.mainActivity = mainActivity;
+        }
+    }
+}
