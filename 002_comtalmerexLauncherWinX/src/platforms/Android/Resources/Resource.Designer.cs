@@ -3,7 +3,6 @@
 namespace Com.TalmeRex.Launcher.WinX {
 	
 	
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
 	public partial class Resource {
 		
 		public partial class Color {

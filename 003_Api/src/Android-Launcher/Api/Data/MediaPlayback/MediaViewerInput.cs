@@ -1,5 +1,4 @@
 using Com.TalmeRex.Launcher.WinX.Data.App;
-using Com.TalmeRex.Launcher.WinX.Data.Storage;
 using Com.TalmeRex.Launcher.WinX.Utility;
 
 using System.Collections.Generic;

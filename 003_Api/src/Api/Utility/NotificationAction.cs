@@ -1,0 +1,8 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    public enum NotificationAction
+    {
+        Posted,
+        Removed
+    }
+}

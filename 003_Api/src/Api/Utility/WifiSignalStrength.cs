@@ -1,0 +1,13 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    public enum WifiSignalStrength
+    {
+        AirplaneMode,
+        NetworkAvailable,
+        Week,
+        Fair,
+        Medium,
+        Good,
+        Excellent
+    }
+}

@@ -1,0 +1,6 @@
+namespace Com.TalmeRex.Launcher.WinX.Api.Views.Interfaces
+{
+    public interface IFolderedAppControl
+    {
+    }
+}

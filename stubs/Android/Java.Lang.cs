@@ -1,0 +1,184 @@
+// Stand-in for the Java.Lang part of Mono.Android: the Java object model that every Android type
+// derives from, over plain .NET objects (there is no Java VM here).
+using Android.Runtime;
+
+namespace Java.Lang
+{
+    public class Object : IJavaObject, IDisposable
+    {
+        public Object() { }
+
+        public Object(IntPtr handle, JniHandleOwnership transfer) => Handle = handle;
+
+        public IntPtr Handle { get; private set; }
+
+        public bool IsDisposed { get; private set; }
+
+        protected virtual IntPtr ThresholdClass => IntPtr.Zero;
+
+        protected virtual System.Type ThresholdType => GetType();
+
+        public Class Class => new Class(GetType());
+
+        protected void SetHandle(IntPtr value, JniHandleOwnership transfer) => Handle = value;
+
+        public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
+
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
+
+        public void Dispose()
+        {
+            if (IsDisposed)
+            {
+                return;
+            }
+            IsDisposed = true;
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing) { }
+
+        public virtual string ToString(bool _) => ToString();
+
+        public static implicit operator Object(string value) => value == null ? null : new String(value);
+        public static implicit operator Object(bool value) => new Boolean(value);
+        public static implicit operator Object(int value) => new Integer(value);
+        public static implicit operator Object(long value) => new Long(value);
+        public static implicit operator Object(float value) => new Float(value);
+        public static implicit operator Object(double value) => new Double(value);
+
+        public static explicit operator string(Object value) => value?.ToString();
+        public static explicit operator bool(Object value) => ((Boolean)value).Value;
+        public static explicit operator int(Object value) => ((Integer)value).Value;
+        public static explicit operator long(Object value) => ((Long)value).Value;
+        public static explicit operator float(Object value) => ((Float)value).Value;
+        public static explicit operator double(Object value) => ((Double)value).Value;
+    }
+
+    /// <summary>A boxed .NET value as a Java object (java.lang.Integer, String...).</summary>
+    public abstract class Boxed<T> : Object
+    {
+        protected Boxed(T value) => Value = value;
+
+        public T Value { get; }
+
+        public override bool Equals(object obj) => obj is Boxed<T> other && Equals(Value, other.Value);
+
+        public override int GetHashCode() => Value?.GetHashCode() ?? 0;
+
+        public override string ToString() => Value?.ToString();
+    }
+
+    public sealed class String : Boxed<string>, ICharSequence
+    {
+        public String(string value) : base(value) { }
+
+        public int Length() => Value.Length;
+
+        public char CharAt(int index) => Value[index];
+    }
+
+    public sealed class Boolean : Boxed<bool>
+    {
+        public Boolean(bool value) : base(value) { }
+
+        public bool BooleanValue() => Value;
+
+        public override string ToString() => Value ? "true" : "false";
+    }
+
+    public sealed class Integer : Boxed<int>
+    {
+        public Integer(int value) : base(value) { }
+
+        public int IntValue() => Value;
+    }
+
+    public sealed class Long : Boxed<long>
+    {
+        public Long(long value) : base(value) { }
+
+        public long LongValue() => Value;
+    }
+
+    public sealed class Float : Boxed<float>
+    {
+        public Float(float value) : base(value) { }
+
+        public float FloatValue() => Value;
+    }
+
+    public sealed class Double : Boxed<double>
+    {
+        public Double(double value) : base(value) { }
+
+        public double DoubleValue() => Value;
+    }
+
+    public interface ICharSequence : IJavaObject
+    {
+        int Length();
+
+        char CharAt(int index);
+    }
+
+    public sealed class Class : Object
+    {
+        public Class(System.Type type) => Type = type;
+
+        public System.Type Type { get; }
+
+        public string Name => Type.FullName;
+
+        public string SimpleName => Type.Name;
+
+        public static Class FromType(System.Type type) => new Class(type);
+    }
+
+    public interface IRunnable : IJavaObject
+    {
+        void Run();
+    }
+
+    public class Runnable : Object, IRunnable
+    {
+        private readonly Action action;
+
+        public Runnable() { }
+
+        public Runnable(Action action) => this.action = action;
+
+        public virtual void Run() => action?.Invoke();
+    }
+
+    public class Throwable : System.Exception
+    {
+        public Throwable() { }
+
+        public Throwable(string message) : base(message) { }
+
+        public Throwable(string message, System.Exception cause) : base(message, cause) { }
+    }
+
+    public class Exception : Throwable
+    {
+        public Exception() { }
+
+        public Exception(string message) : base(message) { }
+    }
+
+    public class RuntimeException : Exception
+    {
+        public RuntimeException() { }
+
+        public RuntimeException(string message) : base(message) { }
+    }
+
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException() { }
+
+        public IllegalArgumentException(string message) : base(message) { }
+    }
+}
