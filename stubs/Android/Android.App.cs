@@ -8,21 +8,14 @@ namespace Android.App
         Ok = -1,
     }
 
-    public class PendingIntent : Java.Lang.Object
+    public partial class PendingIntent : Java.Lang.Object
     {
     }
 
-    public class Notification : Java.Lang.Object
+    public partial class Notification : Java.Lang.Object
     {
-        public class Action : Java.Lang.Object
+        public partial class Action : Java.Lang.Object
         {
         }
-    }
-}
-
-namespace Android.Service.Notification
-{
-    public class StatusBarNotification : Java.Lang.Object
-    {
     }
 }

@@ -1,11 +1,11 @@
 // Stand-in for Android.Content of Mono.Android: contexts and intents.
 namespace Android.Content
 {
-    public abstract class Context : Java.Lang.Object
+    public abstract partial class Context : Java.Lang.Object
     {
     }
 
-    public class Intent : Java.Lang.Object
+    public partial class Intent : Java.Lang.Object
     {
         public Intent() { }
 
@@ -17,7 +17,7 @@ namespace Android.Content
 
 namespace Android.Content.PM
 {
-    public class LauncherActivityInfo : Java.Lang.Object
+    public partial class LauncherActivityInfo : Java.Lang.Object
     {
     }
 }

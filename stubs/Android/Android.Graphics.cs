@@ -68,7 +68,7 @@ namespace Android.Graphics
         public static Color Yellow => new Color(unchecked((int)0xFFFFFF00));
     }
 
-    public class Point : Java.Lang.Object
+    public partial class Point : Java.Lang.Object
     {
         public int X;
         public int Y;
@@ -94,7 +94,7 @@ namespace Android.Graphics
         public override string ToString() => $"Point({X}, {Y})";
     }
 
-    public sealed class Bitmap : Java.Lang.Object
+    public sealed partial class Bitmap : Java.Lang.Object
     {
         private readonly int[] pixels;
 
@@ -143,7 +143,7 @@ namespace Android.Graphics
             return bitmap;
         }
 
-        public sealed class Config : Java.Lang.Object
+        public sealed partial class Config : Java.Lang.Object
         {
             private readonly string name;
 
@@ -155,7 +155,7 @@ namespace Android.Graphics
             public override string ToString() => name;
         }
 
-        public sealed class CompressFormat : Java.Lang.Object
+        public sealed partial class CompressFormat : Java.Lang.Object
         {
             private readonly string name;
 
@@ -169,7 +169,7 @@ namespace Android.Graphics
         }
     }
 
-    public static class BitmapFactory
+    public static partial class BitmapFactory
     {
         /// <summary>Decodes a PNG; null where the data is not an image, as on Android.</summary>
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length)
@@ -353,7 +353,7 @@ namespace Android.Graphics
 
 namespace Android.Graphics.Drawables
 {
-    public class Drawable : Java.Lang.Object
+    public partial class Drawable : Java.Lang.Object
     {
     }
 }

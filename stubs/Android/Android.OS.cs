@@ -8,7 +8,7 @@ namespace Android.OS
     /// The message loop of a thread. The main looper is the device's UI thread: whoever runs
     /// <see cref="Loop"/> becomes that thread, and await continuations posted from it come back to it.
     /// </summary>
-    public sealed class Looper : Java.Lang.Object
+    public sealed partial class Looper : Java.Lang.Object
     {
         private static Looper mainLooper;
         [ThreadStatic] private static Looper current;
@@ -202,7 +202,7 @@ namespace Android.OS
         }
     }
 
-    public class Handler : Java.Lang.Object
+    public partial class Handler : Java.Lang.Object
     {
         private readonly Looper looper;
         private readonly Dictionary<IRunnable, Action> runnables = new();
@@ -269,7 +269,7 @@ namespace Android.OS
 
 namespace Android.OS
 {
-    public sealed class Bundle : Java.Lang.Object
+    public sealed partial class Bundle : Java.Lang.Object
     {
     }
 }

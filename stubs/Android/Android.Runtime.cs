@@ -14,13 +14,13 @@ namespace Android.Runtime
         IntPtr Handle { get; }
     }
 
-    public static class Extensions
+    public static partial class Extensions
     {
         public static TResult JavaCast<TResult>(this IJavaObject instance) where TResult : class, IJavaObject => instance as TResult;
     }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
-    public sealed class RegisterAttribute : Attribute
+    public sealed partial class RegisterAttribute : Attribute
     {
         public RegisterAttribute(string name) => Name = name;
 
@@ -39,22 +39,22 @@ namespace Android.Runtime
     }
 
     [AttributeUsage(AttributeTargets.ReturnValue | AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Field)]
-    public sealed class GeneratedEnumAttribute : Attribute { }
+    public sealed partial class GeneratedEnumAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.All)]
-    public sealed class PreserveAttribute : Attribute
+    public sealed partial class PreserveAttribute : Attribute
     {
         public bool AllMembers { get; set; }
         public bool Conditional { get; set; }
     }
 
-    public static class ResourceIdManager
+    public static partial class ResourceIdManager
     {
         public static void UpdateIdValues() { }
     }
 
     /// <summary>The JNI bridge: no Java VM runs here, so every call returns the default of its type.</summary>
-    public static class JNIEnv
+    public static partial class JNIEnv
     {
         public static IntPtr FindClass(string classname, ref IntPtr cachedJniClassHandle) => cachedJniClassHandle;
         public static IntPtr FindClass(string classname) => IntPtr.Zero;
@@ -130,7 +130,7 @@ namespace Android.Runtime
         public object Value { get; }
     }
 
-    public static class JNINativeWrapper
+    public static partial class JNINativeWrapper
     {
         public static Delegate CreateDelegate(Delegate dlg) => dlg;
     }

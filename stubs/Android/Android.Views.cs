@@ -1,11 +1,11 @@
 // Stand-in for Android.Views of Mono.Android: the view tree. State is kept; nothing is drawn.
 namespace Android.Views
 {
-    public class View : Java.Lang.Object
+    public partial class View : Java.Lang.Object
     {
     }
 
-    public abstract class ViewGroup : View
+    public abstract partial class ViewGroup : View
     {
     }
 }

@@ -33,7 +33,7 @@ namespace Android.Widget
         AlignParentEnd = 21,
     }
 
-    public class RemoteViews : Java.Lang.Object
+    public partial class RemoteViews : Java.Lang.Object
     {
     }
 }

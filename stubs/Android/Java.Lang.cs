@@ -4,7 +4,7 @@ using Android.Runtime;
 
 namespace Java.Lang
 {
-    public class Object : IJavaObject, IDisposable
+    public partial class Object : IJavaObject, IDisposable
     {
         public Object() { }
 
@@ -57,7 +57,7 @@ namespace Java.Lang
     }
 
     /// <summary>A boxed .NET value as a Java object (java.lang.Integer, String...).</summary>
-    public abstract class Boxed<T> : Object
+    public abstract partial class Boxed<T> : Object
     {
         protected Boxed(T value) => Value = value;
 
@@ -70,7 +70,7 @@ namespace Java.Lang
         public override string ToString() => Value?.ToString();
     }
 
-    public sealed class String : Boxed<string>, ICharSequence
+    public sealed partial class String : Boxed<string>, ICharSequence
     {
         public String(string value) : base(value) { }
 
@@ -79,7 +79,7 @@ namespace Java.Lang
         public char CharAt(int index) => Value[index];
     }
 
-    public sealed class Boolean : Boxed<bool>
+    public sealed partial class Boolean : Boxed<bool>
     {
         public Boolean(bool value) : base(value) { }
 
@@ -88,28 +88,28 @@ namespace Java.Lang
         public override string ToString() => Value ? "true" : "false";
     }
 
-    public sealed class Integer : Boxed<int>
+    public sealed partial class Integer : Boxed<int>
     {
         public Integer(int value) : base(value) { }
 
         public int IntValue() => Value;
     }
 
-    public sealed class Long : Boxed<long>
+    public sealed partial class Long : Boxed<long>
     {
         public Long(long value) : base(value) { }
 
         public long LongValue() => Value;
     }
 
-    public sealed class Float : Boxed<float>
+    public sealed partial class Float : Boxed<float>
     {
         public Float(float value) : base(value) { }
 
         public float FloatValue() => Value;
     }
 
-    public sealed class Double : Boxed<double>
+    public sealed partial class Double : Boxed<double>
     {
         public Double(double value) : base(value) { }
 
@@ -123,7 +123,7 @@ namespace Java.Lang
         char CharAt(int index);
     }
 
-    public sealed class Class : Object
+    public sealed partial class Class : Object
     {
         public Class(System.Type type) => Type = type;
 
@@ -141,7 +141,7 @@ namespace Java.Lang
         void Run();
     }
 
-    public class Runnable : Object, IRunnable
+    public partial class Runnable : Object, IRunnable
     {
         private readonly Action action;
 
@@ -152,7 +152,7 @@ namespace Java.Lang
         public virtual void Run() => action?.Invoke();
     }
 
-    public class Throwable : System.Exception
+    public partial class Throwable : System.Exception
     {
         public Throwable() { }
 
@@ -161,21 +161,21 @@ namespace Java.Lang
         public Throwable(string message, System.Exception cause) : base(message, cause) { }
     }
 
-    public class Exception : Throwable
+    public partial class Exception : Throwable
     {
         public Exception() { }
 
         public Exception(string message) : base(message) { }
     }
 
-    public class RuntimeException : Exception
+    public partial class RuntimeException : Exception
     {
         public RuntimeException() { }
 
         public RuntimeException(string message) : base(message) { }
     }
 
-    public class IllegalArgumentException : RuntimeException
+    public partial class IllegalArgumentException : RuntimeException
     {
         public IllegalArgumentException() { }
 

@@ -2,29 +2,29 @@
 // calendar and Xamarin.Essentials. Billing answers unpaid.
 namespace Android.BillingClient.Api
 {
-    public class ProductDetails : Java.Lang.Object
+    public partial class ProductDetails : Java.Lang.Object
     {
     }
 
-    public class Purchase : Java.Lang.Object
+    public partial class Purchase : Java.Lang.Object
     {
     }
 }
 
 namespace Com.Syncfusion.Calendar
 {
-    public class CalendarInlineEvent : Java.Lang.Object
+    public partial class CalendarInlineEvent : Java.Lang.Object
     {
     }
 }
 
 namespace Xamarin.Essentials
 {
-    public class Location
+    public partial class Location
     {
     }
 
-    public static class Geolocation
+    public static partial class Geolocation
     {
         /// <summary>The device's last known location; null where it has none.</summary>
         public static Func<Location> LastKnown { get; set; } = () => null;

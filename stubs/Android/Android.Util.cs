@@ -1,8 +1,8 @@
-// Stand-in for Android.Util, Android.Net and Java.Util of Mono.Android.
+// Stand-in for Android.Util of Mono.Android.
 namespace Android.Util
 {
     /// <summary>The device log: each line goes to standard error, as logcat would show it.</summary>
-    public static class Log
+    public static partial class Log
     {
         public static int Debug(string tag, string msg) => Write("D", tag, msg);
         public static int Info(string tag, string msg) => Write("I", tag, msg);
@@ -16,33 +16,5 @@ namespace Android.Util
             Console.Error.WriteLine(line);
             return line.Length;
         }
-    }
-}
-
-namespace Android.Net
-{
-    public class Uri : Java.Lang.Object
-    {
-    }
-}
-
-namespace Android.Net.Wifi
-{
-    public class WifiManager : Java.Lang.Object
-    {
-    }
-}
-
-namespace Android.Content.Res
-{
-    public class Resources : Java.Lang.Object
-    {
-    }
-}
-
-namespace Java.Util
-{
-    public abstract class Calendar : Java.Lang.Object
-    {
     }
 }

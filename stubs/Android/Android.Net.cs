@@ -1,0 +1,7 @@
+// Stand-in for Android.Net of Mono.Android: URIs.
+namespace Android.Net
+{
+    public partial class Uri : Java.Lang.Object
+    {
+    }
+}
