@@ -1,5 +1,6 @@
-// Stand-in for Android.Graphics of Mono.Android: colours with real ARGB arithmetic, points and
-// bitmaps with a real pixel array. Nothing is drawn on a screen.
+// Stand-in for Android.Graphics of Mono.Android: colours with real ARGB arithmetic, points, rects,
+// matrices and bitmaps with a real pixel array. Canvas and Paint keep their settings; a canvas over
+// a bitmap fills it (DrawColor), nothing else is drawn.
 namespace Android.Graphics
 {
     public struct Color : IEquatable<Color>
@@ -125,6 +126,88 @@ namespace Android.Graphics
 
         public int GetPixel(int x, int y) => pixels[(y * Width) + x];
 
+        public void GetPixels(int[] dest, int offset, int stride, int x, int y, int width, int height)
+        {
+            for (int row = 0; row < height; row++)
+            {
+                Array.Copy(pixels, ((y + row) * Width) + x, dest, offset + (row * stride), width);
+            }
+        }
+
+        public void SetPixels(int[] src, int offset, int stride, int x, int y, int width, int height)
+        {
+            for (int row = 0; row < height; row++)
+            {
+                Array.Copy(src, offset + (row * stride), pixels, ((y + row) * Width) + x, width);
+            }
+        }
+
+        public void EraseColor(int color) => Array.Fill(pixels, color);
+
+        public Bitmap Copy(Config config, bool isMutable) => FromPixels(Width, Height, pixels);
+
+        /// <summary>A bitmap of the source's alpha channel only (ALPHA_8), as Android makes it.</summary>
+        public Bitmap ExtractAlpha()
+        {
+            var alpha = new Bitmap(Width, Height, Config.Alpha8);
+            for (int i = 0; i < pixels.Length; i++)
+            {
+                alpha.pixels[i] = pixels[i] & unchecked((int)0xFF000000);
+            }
+            return alpha;
+        }
+
+        /// <summary>Nearest-neighbour scaling of the pixels.</summary>
+        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter)
+        {
+            var matrix = new Matrix();
+            matrix.SetScale((float)dstWidth / src.Width, (float)dstHeight / src.Height);
+            return Transform(src, 0, 0, src.Width, src.Height, matrix, dstWidth, dstHeight);
+        }
+
+        public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height) => CreateBitmap(source, x, y, width, height, null, false);
+
+        /// <summary>The part of the source, transformed by the matrix (rotation, scale...), as Android does it.</summary>
+        public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height, Matrix m, bool filter)
+        {
+            if (x < 0 || y < 0 || width <= 0 || height <= 0 || x + width > source.Width || y + height > source.Height)
+            {
+                throw new Java.Lang.IllegalArgumentException("x + width must be <= bitmap.width()");
+            }
+            m ??= new Matrix();
+            float[] corners = [0, 0, width, 0, 0, height, width, height];
+            m.MapPoints(corners);
+            float minX = Math.Min(Math.Min(corners[0], corners[2]), Math.Min(corners[4], corners[6]));
+            float minY = Math.Min(Math.Min(corners[1], corners[3]), Math.Min(corners[5], corners[7]));
+            float maxX = Math.Max(Math.Max(corners[0], corners[2]), Math.Max(corners[4], corners[6]));
+            float maxY = Math.Max(Math.Max(corners[1], corners[3]), Math.Max(corners[5], corners[7]));
+            var shifted = new Matrix(m);
+            shifted.PostTranslate(-minX, -minY);
+            return Transform(source, x, y, width, height, shifted, Math.Max(1, (int)Math.Round(maxX - minX)), Math.Max(1, (int)Math.Round(maxY - minY)));
+        }
+
+        private static Bitmap Transform(Bitmap source, int x, int y, int width, int height, Matrix m, int dstWidth, int dstHeight)
+        {
+            var result = CreateBitmap(dstWidth, dstHeight, source.BitmapConfig);
+            Matrix inverse = m.Inverted();
+            float[] point = new float[2];
+            for (int dy = 0; dy < dstHeight; dy++)
+            {
+                for (int dx = 0; dx < dstWidth; dx++)
+                {
+                    point[0] = dx + 0.5f;
+                    point[1] = dy + 0.5f;
+                    inverse.MapPoints(point);
+                    int sx = (int)Math.Floor(point[0]), sy = (int)Math.Floor(point[1]);
+                    if (sx >= 0 && sy >= 0 && sx < width && sy < height)
+                    {
+                        result.pixels[(dy * dstWidth) + dx] = source.pixels[((y + sy) * source.Width) + x + sx];
+                    }
+                }
+            }
+            return result;
+        }
+
         public void SetPixel(int x, int y, int color) => pixels[(y * Width) + x] = color;
 
         public void Recycle() => IsRecycled = true;
@@ -151,6 +234,7 @@ namespace Android.Graphics
 
             public static Config Argb8888 { get; } = new Config("ARGB_8888");
             public static Config Rgb565 { get; } = new Config("RGB_565");
+            public static Config Alpha8 { get; } = new Config("ALPHA_8");
 
             public override string ToString() => name;
         }
@@ -193,6 +277,18 @@ namespace Android.Graphics
         }
 
         public static Bitmap DecodeFile(string pathName) => File.Exists(pathName) ? DecodeByteArray(File.ReadAllBytes(pathName), 0, (int)new FileInfo(pathName).Length) : null;
+
+        public static Task<Bitmap> DecodeFileAsync(string pathName) => Task.Run(() => DecodeFile(pathName));
+
+        public static Task<Bitmap> DecodeStreamAsync(Stream stream) => Task.Run(() => DecodeStream(stream));
+
+        /// <summary>The resource's image file (drawable or mipmap); null where it is not a PNG it can read.</summary>
+        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id)
+        {
+            string name = StandIn.ResourceTable.NameOf(id), kind = StandIn.ResourceTable.KindOf(id);
+            string path = kind is "drawable" or "mipmap" ? StandIn.ResourceTable.PathOf(kind, name) : null;
+            return path != null && path.EndsWith(".png", StringComparison.OrdinalIgnoreCase) ? DecodeFile(path) : null;
+        }
     }
 
     /// <summary>PNG reading and writing, 8-bit RGB and RGBA, every filter type.</summary>
@@ -351,9 +447,495 @@ namespace Android.Graphics
     }
 }
 
-namespace Android.Graphics.Drawables
+namespace Android.Graphics
 {
-    public partial class Drawable : Java.Lang.Object
+    public partial class Rect : Java.Lang.Object
     {
+        public int Left;
+        public int Top;
+        public int Right;
+        public int Bottom;
+
+        public Rect() { }
+
+        public Rect(int left, int top, int right, int bottom) => Set(left, top, right, bottom);
+
+        public int Width() => Right - Left;
+
+        public int Height() => Bottom - Top;
+
+        public int CenterX() => (Left + Right) >> 1;
+
+        public int CenterY() => (Top + Bottom) >> 1;
+
+        public bool Contains(int x, int y) => Left < Right && Top < Bottom && x >= Left && x < Right && y >= Top && y < Bottom;
+
+        public void Set(int left, int top, int right, int bottom) => (Left, Top, Right, Bottom) = (left, top, right, bottom);
+
+        public override bool Equals(object obj) => obj is Rect r && r.Left == Left && r.Top == Top && r.Right == Right && r.Bottom == Bottom;
+
+        public override int GetHashCode() => HashCode.Combine(Left, Top, Right, Bottom);
+
+        public override string ToString() => $"Rect({Left}, {Top} - {Right}, {Bottom})";
+    }
+
+    public partial class RectF : Java.Lang.Object
+    {
+        public float Left;
+        public float Top;
+        public float Right;
+        public float Bottom;
+
+        public RectF() { }
+
+        public RectF(float left, float top, float right, float bottom) => (Left, Top, Right, Bottom) = (left, top, right, bottom);
+
+        public float Width() => Right - Left;
+
+        public float Height() => Bottom - Top;
+    }
+
+    public partial class PointF : Java.Lang.Object
+    {
+        public float X;
+        public float Y;
+
+        public PointF() { }
+
+        public PointF(float x, float y) => (X, Y) = (x, y);
+    }
+
+    /// <summary>A 3x3 affine matrix, row-major as Android keeps it: [scaleX skewX transX; skewY scaleY transY; 0 0 1].</summary>
+    public partial class Matrix : Java.Lang.Object
+    {
+        private float[] v = [1, 0, 0, 0, 1, 0, 0, 0, 1];
+
+        public Matrix() { }
+
+        public Matrix(Matrix src)
+        {
+            if (src != null)
+            {
+                v = (float[])src.v.Clone();
+            }
+        }
+
+        public bool IsIdentity => v.SequenceEqual(new float[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 });
+
+        public void Reset() => v = [1, 0, 0, 0, 1, 0, 0, 0, 1];
+
+        public void GetValues(float[] values) => Array.Copy(v, values, 9);
+
+        public void SetValues(float[] values) => Array.Copy(values, v, 9);
+
+        public void SetScale(float sx, float sy) => v = [sx, 0, 0, 0, sy, 0, 0, 0, 1];
+
+        public void SetTranslate(float dx, float dy) => v = [1, 0, dx, 0, 1, dy, 0, 0, 1];
+
+        public void SetRotate(float degrees)
+        {
+            double r = degrees * Math.PI / 180;
+            float c = (float)Math.Round(Math.Cos(r), 6), s = (float)Math.Round(Math.Sin(r), 6);
+            v = [c, -s, 0, s, c, 0, 0, 0, 1];
+        }
+
+        public bool PostScale(float sx, float sy) => Post(new Matrix { v = [sx, 0, 0, 0, sy, 0, 0, 0, 1] });
+
+        public bool PostTranslate(float dx, float dy) => Post(new Matrix { v = [1, 0, dx, 0, 1, dy, 0, 0, 1] });
+
+        public bool PostRotate(float degrees)
+        {
+            var rotation = new Matrix();
+            rotation.SetRotate(degrees);
+            return Post(rotation);
+        }
+
+        public bool PostRotate(float degrees, float px, float py)
+        {
+            PostTranslate(-px, -py);
+            PostRotate(degrees);
+            return PostTranslate(px, py);
+        }
+
+        public bool PreScale(float sx, float sy)
+        {
+            v = Multiply(v, [sx, 0, 0, 0, sy, 0, 0, 0, 1]);
+            return true;
+        }
+
+        public bool PreRotate(float degrees)
+        {
+            var rotation = new Matrix();
+            rotation.SetRotate(degrees);
+            v = Multiply(v, rotation.v);
+            return true;
+        }
+
+        public bool PreTranslate(float dx, float dy)
+        {
+            v = Multiply(v, [1, 0, dx, 0, 1, dy, 0, 0, 1]);
+            return true;
+        }
+
+        public void MapPoints(float[] pts)
+        {
+            for (int i = 0; i + 1 < pts.Length; i += 2)
+            {
+                float x = pts[i], y = pts[i + 1];
+                pts[i] = (v[0] * x) + (v[1] * y) + v[2];
+                pts[i + 1] = (v[3] * x) + (v[4] * y) + v[5];
+            }
+        }
+
+        internal Matrix Inverted()
+        {
+            float det = (v[0] * v[4]) - (v[1] * v[3]);
+            if (det == 0)
+            {
+                return new Matrix { v = [0, 0, float.NaN, 0, 0, float.NaN, 0, 0, 1] };
+            }
+            float a = v[4] / det, b = -v[1] / det, d = -v[3] / det, e = v[0] / det;
+            return new Matrix { v = [a, b, -((a * v[2]) + (b * v[5])), d, e, -((d * v[2]) + (e * v[5])), 0, 0, 1] };
+        }
+
+        private bool Post(Matrix other)
+        {
+            v = Multiply(other.v, v);
+            return true;
+        }
+
+        private static float[] Multiply(float[] a, float[] b)
+        {
+            var r = new float[9];
+            for (int i = 0; i < 3; i++)
+            {
+                for (int j = 0; j < 3; j++)
+                {
+                    r[(i * 3) + j] = (a[i * 3] * b[j]) + (a[(i * 3) + 1] * b[3 + j]) + (a[(i * 3) + 2] * b[6 + j]);
+                }
+            }
+            return r;
+        }
+    }
+
+    /// <summary>Keeps its transform; over a bitmap, DrawColor fills the bitmap. Nothing else is drawn.</summary>
+    public partial class Canvas : Java.Lang.Object
+    {
+        private readonly Stack<Matrix> saved = new Stack<Matrix>();
+
+        public Canvas() { }
+
+        public Canvas(Bitmap bitmap) => Bitmap = bitmap;
+
+        public Bitmap Bitmap { get; private set; }
+
+        public Matrix Matrix { get; private set; } = new Matrix();
+
+        public int Width => Bitmap?.Width ?? 0;
+
+        public int Height => Bitmap?.Height ?? 0;
+
+        public int SaveCount => saved.Count + 1;
+
+        public void SetBitmap(Bitmap bitmap) => Bitmap = bitmap;
+
+        public int Save()
+        {
+            saved.Push(new Matrix(Matrix));
+            return saved.Count;
+        }
+
+        public void Restore()
+        {
+            if (saved.Count == 0)
+            {
+                throw new Java.Lang.IllegalStateException("Underflow in restore - more restores than saves");
+            }
+            Matrix = saved.Pop();
+        }
+
+        public void Translate(float dx, float dy) => Matrix.PreTranslate(dx, dy);
+
+        public void Scale(float sx, float sy) => Matrix.PreScale(sx, sy);
+
+        public void Rotate(float degrees) => Matrix.PreRotate(degrees);
+
+        public void Rotate(float degrees, float px, float py)
+        {
+            Translate(px, py);
+            Rotate(degrees);
+            Translate(-px, -py);
+        }
+
+        public void DrawColor(Color color) => Bitmap?.EraseColor(color.ToArgb());
+
+        public void DrawColor(Color color, PorterDuff.Mode mode)
+        {
+            if (mode == PorterDuff.Mode.Clear)
+            {
+                Bitmap?.EraseColor(0);
+            }
+            else
+            {
+                DrawColor(color);
+            }
+        }
+
+        public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint) { }
+
+        public void DrawBitmap(Bitmap bitmap, Matrix matrix, Paint paint) { }
+
+        public void DrawBitmap(Bitmap bitmap, Rect src, Rect dst, Paint paint) { }
+
+        public void DrawBitmap(Bitmap bitmap, Rect src, RectF dst, Paint paint) { }
+    }
+
+    [Flags]
+    public enum PaintFlags
+    {
+        AntiAlias = 1,
+        FilterBitmap = 2,
+        Dither = 4,
+        UnderlineText = 8,
+        StrikeThruText = 16,
+        FakeBoldText = 32,
+    }
+
+    public partial class Paint : Java.Lang.Object
+    {
+        public Paint() { }
+
+        public Paint(PaintFlags flags) => Flags = flags;
+
+        public PaintFlags Flags { get; set; }
+
+        public bool AntiAlias
+        {
+            get => Flags.HasFlag(PaintFlags.AntiAlias);
+            set => Flags = value ? Flags | PaintFlags.AntiAlias : Flags & ~PaintFlags.AntiAlias;
+        }
+
+        public bool FilterBitmap
+        {
+            get => Flags.HasFlag(PaintFlags.FilterBitmap);
+            set => Flags = value ? Flags | PaintFlags.FilterBitmap : Flags & ~PaintFlags.FilterBitmap;
+        }
+
+        public Color Color { get; set; } = Color.Black;
+
+        public int Alpha
+        {
+            get => Color.A;
+            set => Color = new Color(Color.R, Color.G, Color.B, value & 0xFF);
+        }
+
+        public float TextSize { get; set; } = 12f;
+
+        public float StrokeWidth { get; set; }
+
+        public Typeface Typeface { get; private set; }
+
+        public ColorFilter ColorFilter { get; private set; }
+
+        public Xfermode Xfermode { get; private set; }
+
+        public Typeface SetTypeface(Typeface typeface) => Typeface = typeface;
+
+        public ColorFilter SetColorFilter(ColorFilter filter) => ColorFilter = filter;
+
+        public Xfermode SetXfermode(Xfermode xfermode) => Xfermode = xfermode;
+    }
+
+    public partial class PorterDuff : Java.Lang.Object
+    {
+        public sealed partial class Mode : Java.Lang.Object
+        {
+            private readonly string name;
+
+            private Mode(string name) => this.name = name;
+
+            public static Mode Clear { get; } = new Mode("CLEAR");
+            public static Mode Src { get; } = new Mode("SRC");
+            public static Mode Dst { get; } = new Mode("DST");
+            public static Mode SrcOver { get; } = new Mode("SRC_OVER");
+            public static Mode DstOver { get; } = new Mode("DST_OVER");
+            public static Mode SrcIn { get; } = new Mode("SRC_IN");
+            public static Mode DstIn { get; } = new Mode("DST_IN");
+            public static Mode SrcOut { get; } = new Mode("SRC_OUT");
+            public static Mode DstOut { get; } = new Mode("DST_OUT");
+            public static Mode SrcAtop { get; } = new Mode("SRC_ATOP");
+            public static Mode DstAtop { get; } = new Mode("DST_ATOP");
+            public static Mode Xor { get; } = new Mode("XOR");
+            public static Mode Multiply { get; } = new Mode("MULTIPLY");
+            public static Mode Screen { get; } = new Mode("SCREEN");
+
+            public override string ToString() => name;
+        }
+    }
+
+    public partial class Xfermode : Java.Lang.Object
+    {
+    }
+
+    public partial class PorterDuffXfermode : Xfermode
+    {
+        public PorterDuffXfermode(PorterDuff.Mode mode) => Mode = mode;
+
+        public PorterDuff.Mode Mode { get; }
+    }
+
+    public partial class ColorFilter : Java.Lang.Object
+    {
+    }
+
+    public partial class PorterDuffColorFilter : ColorFilter
+    {
+        public PorterDuffColorFilter(Color color, PorterDuff.Mode mode)
+        {
+            Color = color;
+            Mode = mode;
+        }
+
+        public Color Color { get; }
+
+        public PorterDuff.Mode Mode { get; }
+    }
+
+    public enum TypefaceStyle
+    {
+        Normal = 0,
+        Bold = 1,
+        Italic = 2,
+        BoldItalic = 3,
+    }
+
+    /// <summary>A font: its family name or the font file it comes from, and its style.</summary>
+    public sealed partial class Typeface : Java.Lang.Object
+    {
+        private Typeface(string familyName, string file, TypefaceStyle style)
+        {
+            FamilyName = familyName;
+            File = file;
+            Style = style;
+        }
+
+        public string FamilyName { get; }
+
+        /// <summary>The font file (asset, resource or path), null for a system family.</summary>
+        public string File { get; }
+
+        public TypefaceStyle Style { get; }
+
+        public bool IsBold => Style.HasFlag(TypefaceStyle.Bold);
+
+        public bool IsItalic => Style.HasFlag(TypefaceStyle.Italic);
+
+        public static Typeface Default { get; } = new Typeface("sans-serif", null, TypefaceStyle.Normal);
+        public static Typeface DefaultBold { get; } = new Typeface("sans-serif", null, TypefaceStyle.Bold);
+        public static Typeface SansSerif { get; } = new Typeface("sans-serif", null, TypefaceStyle.Normal);
+        public static Typeface Serif { get; } = new Typeface("serif", null, TypefaceStyle.Normal);
+        public static Typeface Monospace { get; } = new Typeface("monospace", null, TypefaceStyle.Normal);
+
+        public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface(familyName ?? "sans-serif", null, style);
+
+        public static Typeface Create(Typeface family, TypefaceStyle style) => new Typeface((family ?? Default).FamilyName, family?.File, style);
+
+        internal static Typeface FromFile(string file) => new Typeface(System.IO.Path.GetFileNameWithoutExtension(file), file, TypefaceStyle.Normal);
+
+        public override string ToString() => File ?? FamilyName;
+    }
+
+    /// <summary>An animated GIF: its size and running time read from the file; frames are not drawn.</summary>
+    public partial class Movie : Java.Lang.Object
+    {
+        private int time;
+
+        private Movie(int width, int height, int duration)
+        {
+            widthValue = width;
+            heightValue = height;
+            durationValue = duration;
+        }
+
+        private readonly int widthValue, heightValue, durationValue;
+
+        public int Width() => widthValue;
+
+        public int Height() => heightValue;
+
+        public int Duration() => durationValue;
+
+        public bool IsOpaque => false;
+
+        public bool SetTime(int relativeMilliseconds)
+        {
+            bool changed = time != relativeMilliseconds;
+            time = relativeMilliseconds;
+            return changed;
+        }
+
+        public void Draw(Canvas canvas, float x, float y) { }
+
+        public void Draw(Canvas canvas, float x, float y, Paint paint) { }
+
+        public static Task<Movie> DecodeStreamAsync(Stream stream) => Task.Run(() => DecodeStream(stream));
+
+        /// <summary>Null where the data is not a GIF, as on Android.</summary>
+        public static Movie DecodeStream(Stream stream)
+        {
+            var buffer = new MemoryStream();
+            stream.CopyTo(buffer);
+            byte[] d = buffer.ToArray();
+            if (d.Length < 13 || d[0] != 'G' || d[1] != 'I' || d[2] != 'F')
+            {
+                return null;
+            }
+            int width = d[6] | (d[7] << 8), height = d[8] | (d[9] << 8), duration = 0, i = 13;
+            if ((d[10] & 0x80) != 0)
+            {
+                i += 3 << ((d[10] & 7) + 1);
+            }
+            try
+            {
+                while (i < d.Length && d[i] != 0x3B)
+                {
+                    if (d[i] == 0x21)
+                    {
+                        if (d[i + 1] == 0xF9)
+                        {
+                            duration += (d[i + 4] | (d[i + 5] << 8)) * 10;
+                        }
+                        i = SkipBlocks(d, i + 2);
+                    }
+                    else if (d[i] == 0x2C)
+                    {
+                        int flags = d[i + 9];
+                        i += 10;
+                        if ((flags & 0x80) != 0)
+                        {
+                            i += 3 << ((flags & 7) + 1);
+                        }
+                        i = SkipBlocks(d, i + 1);
+                    }
+                    else
+                    {
+                        break;
+                    }
+                }
+            }
+            catch (IndexOutOfRangeException)
+            {
+            }
+            return new Movie(width, height, duration);
+        }
+
+        private static int SkipBlocks(byte[] d, int i)
+        {
+            while (d[i] != 0)
+            {
+                i += d[i] + 1;
+            }
+            return i + 1;
+        }
     }
 }

@@ -35,7 +35,7 @@ namespace Android.OS
 
         private Looper() => SynchronizationContext = new LooperSynchronizationContext(this);
 
-        private static long Now => Environment.TickCount64;
+        private static long Now => System.Environment.TickCount64;
 
         internal void Enqueue(Handler handler, Action action, long delayMillis)
         {
@@ -98,7 +98,10 @@ namespace Android.OS
             }
             catch (System.Exception ex)
             {
-                UnhandledException?.Invoke(this, ex);
+                if (!Android.Runtime.AndroidEnvironment.Raise(ex))
+                {
+                    UnhandledException?.Invoke(this, ex);
+                }
             }
             finally
             {
@@ -269,7 +272,231 @@ namespace Android.OS
 
 namespace Android.OS
 {
-    public sealed partial class Bundle : Java.Lang.Object
+    public interface IParcelable : Android.Runtime.IJavaObject
     {
+    }
+
+    public interface IBinder : Android.Runtime.IJavaObject
+    {
+    }
+
+    public partial class Binder : Java.Lang.Object, IBinder
+    {
+    }
+
+    /// <summary>A map of values by key, as activities, intents and fragments pass them.</summary>
+    public sealed partial class Bundle : Java.Lang.Object, IParcelable
+    {
+        private readonly Dictionary<string, object> values = new();
+
+        public Bundle() { }
+
+        public Bundle(Bundle other) => PutAll(other);
+
+        internal void Put(string key, object value)
+        {
+            lock (values)
+            {
+                values[key] = value;
+            }
+        }
+
+        private T Get<T>(string key, T defaultValue)
+        {
+            lock (values)
+            {
+                return values.TryGetValue(key, out object value) && value is T t ? t : defaultValue;
+            }
+        }
+
+        public void PutAll(Bundle other)
+        {
+            if (other == null)
+            {
+                return;
+            }
+            lock (other.values)
+            {
+                foreach (var (key, value) in other.values)
+                {
+                    Put(key, value);
+                }
+            }
+        }
+
+        public int Size() { lock (values) return values.Count; }
+        public bool IsEmpty => Size() == 0;
+        public bool ContainsKey(string key) { lock (values) return values.ContainsKey(key); }
+        public ICollection<string> KeySet() { lock (values) return values.Keys.ToList(); }
+        public void Remove(string key) { lock (values) values.Remove(key); }
+        public void Clear() { lock (values) values.Clear(); }
+
+        public Java.Lang.Object Get(string key) => Get<object>(key, null) switch
+        {
+            null => null,
+            Java.Lang.Object o => o,
+            string v => v,
+            bool v => v,
+            int v => v,
+            long v => v,
+            float v => v,
+            double v => v,
+            object o => new Java.Lang.String(o.ToString()),
+        };
+
+        public void PutString(string key, string value) => Put(key, value);
+        public void PutBoolean(string key, bool value) => Put(key, value);
+        public void PutInt(string key, int value) => Put(key, value);
+        public void PutLong(string key, long value) => Put(key, value);
+        public void PutFloat(string key, float value) => Put(key, value);
+        public void PutDouble(string key, double value) => Put(key, value);
+        public void PutStringArray(string key, string[] value) => Put(key, value);
+        public void PutParcelable(string key, IParcelable value) => Put(key, value);
+        public void PutBundle(string key, Bundle value) => Put(key, value);
+
+        public string GetString(string key) => Get<string>(key, null);
+        public string GetString(string key, string defaultValue) => Get(key, defaultValue);
+        public bool GetBoolean(string key) => Get(key, false);
+        public bool GetBoolean(string key, bool defaultValue) => Get(key, defaultValue);
+        public int GetInt(string key) => Get(key, 0);
+        public int GetInt(string key, int defaultValue) => Get(key, defaultValue);
+        public long GetLong(string key) => Get(key, 0L);
+        public long GetLong(string key, long defaultValue) => Get(key, defaultValue);
+        public float GetFloat(string key) => Get(key, 0f);
+        public double GetDouble(string key) => Get(key, 0d);
+        public string[] GetStringArray(string key) => Get<string[]>(key, null);
+        public Java.Lang.Object GetParcelable(string key) => Get<Java.Lang.Object>(key, null);
+        public Bundle GetBundle(string key) => Get<Bundle>(key, null);
+    }
+
+    public enum BuildVersionCodes
+    {
+        O = 26,
+        P = 28,
+        Q = 29,
+        R = 30,
+        S = 31,
+        Tiramisu = 33,
+        UpsideDownCake = 34,
+    }
+
+    public static partial class Build
+    {
+        public static string Manufacturer => "StandIn";
+        public static string Model => "StandIn Device";
+
+        public static partial class VERSION
+        {
+            public static BuildVersionCodes SdkInt => (BuildVersionCodes)StandIn.Device.Config.Sdk;
+            public static string Release => StandIn.Device.Config.Sdk.ToString();
+        }
+    }
+
+    public sealed partial class UserHandle : Java.Lang.Object
+    {
+        internal static readonly UserHandle Owner = new(0);
+
+        internal UserHandle(int id) => Id = id;
+
+        internal int Id { get; }
+
+        public override bool Equals(object obj) => obj is UserHandle u && u.Id == Id;
+
+        public override int GetHashCode() => Id;
+
+        public override string ToString() => $"UserHandle{{{Id}}}";
+    }
+
+    public partial class UserManager : Java.Lang.Object
+    {
+        public IList<UserHandle> UserProfiles => new List<UserHandle> { UserHandle.Owner };
+
+        public long GetSerialNumberForUser(UserHandle user) => user?.Id ?? -1;
+
+        public UserHandle GetUserForSerialNumber(long serialNumber) => serialNumber == 0 ? UserHandle.Owner : null;
+    }
+
+    public partial class Process
+    {
+        public static UserHandle MyUserHandle() => UserHandle.Owner;
+
+        public static int MyPid() => System.Environment.ProcessId;
+    }
+
+    /// <summary>External storage and its public folders: real folders under the device's data folder.</summary>
+    public partial class Environment
+    {
+        public const string DirectoryDownloads = "Download";
+        public const string DirectoryDocuments = "Documents";
+        public const string DirectoryPictures = "Pictures";
+        public const string DirectoryMusic = "Music";
+        public const string DirectoryMovies = "Movies";
+        public const string DirectoryDcim = "DCIM";
+        public const string MediaMounted = "mounted";
+
+        public static Java.IO.File ExternalStorageDirectory => new(StandIn.Device.Folder("sdcard"));
+
+        public static Java.IO.File DataDirectory => new(StandIn.Device.Folder("data"));
+
+        public static Java.IO.File RootDirectory => new(StandIn.Device.Folder("system"));
+
+        public static string ExternalStorageState => MediaMounted;
+
+        public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new(StandIn.Device.Folder("sdcard", type));
+    }
+
+    /// <summary>Space of the drive that holds the given folder (the data folder's drive on the stand-in device).</summary>
+    public partial class StatFs : Java.Lang.Object
+    {
+        private DriveInfo drive;
+
+        public StatFs(string path) => Restat(path);
+
+        public void Restat(string path) => drive = new DriveInfo(Path.GetFullPath(Directory.Exists(path) ? path : StandIn.Device.DataDir));
+
+        public long BlockSizeLong => 4096;
+        public long BlockCountLong => drive.TotalSize / BlockSizeLong;
+        public long AvailableBlocksLong => drive.AvailableFreeSpace / BlockSizeLong;
+        public long FreeBlocksLong => drive.TotalFreeSpace / BlockSizeLong;
+        public long TotalBytes => drive.TotalSize;
+        public long AvailableBytes => drive.AvailableFreeSpace;
+        public long FreeBytes => drive.TotalFreeSpace;
+    }
+
+    public partial class Vibrator : Java.Lang.Object
+    {
+        public bool HasVibrator => StandIn.Device.Config.Features.Contains("android.hardware.vibrator");
+    }
+
+    public static partial class SystemClock
+    {
+        public static long ElapsedRealtime() => System.Environment.TickCount64;
+
+        public static long UptimeMillis() => System.Environment.TickCount64;
+    }
+
+    public sealed partial class StrictMode
+    {
+        public static VmPolicy CurrentVmPolicy { get; private set; }
+
+        public static void SetVmPolicy(VmPolicy policy) => CurrentVmPolicy = policy;
+
+        public sealed partial class VmPolicy : Java.Lang.Object
+        {
+            public sealed partial class Builder : Java.Lang.Object
+            {
+                public VmPolicy Build() => new();
+            }
+        }
+    }
+}
+
+namespace Android.OS
+{
+    public sealed partial class Message : Java.Lang.Object
+    {
+        public int What { get; set; }
+
+        public Java.Lang.Object Obj { get; set; }
     }
 }

@@ -135,3 +135,28 @@ namespace Android.Runtime
         public static Delegate CreateDelegate(Delegate dlg) => dlg;
     }
 }
+
+namespace Android.Runtime
+{
+    public partial class RaiseThrowableEventArgs : EventArgs
+    {
+        public RaiseThrowableEventArgs(System.Exception e) => Exception = e;
+
+        public System.Exception Exception { get; }
+
+        public bool Handled { get; set; }
+    }
+
+    /// <summary>The app's unhandled exceptions on the UI thread are raised here first, as on Android.</summary>
+    public static partial class AndroidEnvironment
+    {
+        public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
+
+        internal static bool Raise(System.Exception e)
+        {
+            var args = new RaiseThrowableEventArgs(e);
+            UnhandledExceptionRaiser?.Invoke(null, args);
+            return args.Handled;
+        }
+    }
+}

@@ -41,6 +41,18 @@ namespace Java.Lang
 
         public virtual string ToString(bool _) => ToString();
 
+        /// <summary>A .NET array as a Java array object (read back with ToArray).</summary>
+        public static Object FromArray<T>(T[] value) => value == null ? null : new JavaArray(value);
+
+        public T[] ToArray<T>() => ((JavaArray)this).Items.Cast<T>().ToArray();
+
+        private sealed class JavaArray : Object
+        {
+            public JavaArray(System.Array items) => Items = items;
+
+            public System.Array Items { get; }
+        }
+
         public static implicit operator Object(string value) => value == null ? null : new String(value);
         public static implicit operator Object(bool value) => new Boolean(value);
         public static implicit operator Object(int value) => new Integer(value);
@@ -166,6 +178,8 @@ namespace Java.Lang
         public Exception() { }
 
         public Exception(string message) : base(message) { }
+
+        public Exception(string message, System.Exception cause) : base(message, cause) { }
     }
 
     public partial class RuntimeException : Exception
@@ -173,6 +187,8 @@ namespace Java.Lang
         public RuntimeException() { }
 
         public RuntimeException(string message) : base(message) { }
+
+        public RuntimeException(string message, System.Exception cause) : base(message, cause) { }
     }
 
     public partial class IllegalArgumentException : RuntimeException
@@ -180,5 +196,58 @@ namespace Java.Lang
         public IllegalArgumentException() { }
 
         public IllegalArgumentException(string message) : base(message) { }
+    }
+
+    public partial class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException() { }
+
+        public IllegalStateException(string message) : base(message) { }
+    }
+
+    public partial class IndexOutOfBoundsException : RuntimeException
+    {
+        public IndexOutOfBoundsException() { }
+
+        public IndexOutOfBoundsException(string message) : base(message) { }
+    }
+
+    public partial class NullPointerException : RuntimeException
+    {
+        public NullPointerException() { }
+
+        public NullPointerException(string message) : base(message) { }
+    }
+
+    public partial class ClassCastException : RuntimeException
+    {
+        public ClassCastException(string message) : base(message) { }
+    }
+
+    public partial class SecurityException : RuntimeException
+    {
+        public SecurityException(string message) : base(message) { }
+    }
+
+    public partial class Thread : Object, IRunnable
+    {
+        private readonly System.Threading.Thread thread;
+
+        public Thread(Action action) => thread = new System.Threading.Thread(() => action()) { IsBackground = true };
+
+        public Thread(IRunnable runnable) : this(runnable.Run) { }
+
+        public void Start() => thread.Start();
+
+        public void Run() { }
+
+        public static void Sleep(long millis) => System.Threading.Thread.Sleep((int)millis);
+    }
+}
+
+namespace Java.Lang.Reflect
+{
+    public sealed partial class Modifier : Java.Lang.Object
+    {
     }
 }

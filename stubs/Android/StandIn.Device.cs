@@ -2,6 +2,8 @@
 // (screen, installed apps, contacts, networks, battery, volumes...) and its data folder. Each part
 // of the stand-in adds the sections it answers from, in a partial of DeviceConfig in its own file.
 using System.Text.Json;
+using Android.App;
+using Android.Content;
 
 namespace StandIn
 {
@@ -13,7 +15,49 @@ namespace StandIn
 
         public float Density { get; set; } = 2.75f;
 
+        /// <summary>The package of the app installed from the launcher assembly.</summary>
+        public string PackageName { get; set; } = "com.talmerex.launcher.winx";
+
+        public int Sdk { get; set; } = 34;
+
+        /// <summary>The other apps installed on the device.</summary>
+        public List<AppConfig> Apps { get; set; } = new();
+
+        public List<string> GrantedPermissions { get; set; } = new();
+
+        /// <summary>System features (PackageManager.HasSystemFeature), e.g. "android.hardware.wifi".</summary>
+        public List<string> Features { get; set; } = new();
+
+        /// <summary>Packages whose device-admin receiver is active.</summary>
+        public List<string> ActiveAdmins { get; set; } = new();
+
+        public long TotalMemory { get; set; } = 4L << 30;
+
+        public long AvailableMemory { get; set; } = 2L << 30;
+
+        public int BatteryLevel { get; set; } = 80;
+
+        public bool Charging { get; set; }
+
+        /// <summary>Do-not-disturb: 1 all, 2 priority, 3 none, 4 alarms (Android's InterruptionFilter).</summary>
+        public int InterruptionFilter { get; set; } = 1;
+
+        /// <summary>A foldable device's hinge ("flat" or "half_opened"); null for a plain phone.</summary>
+        public string FoldState { get; set; }
+
         public static DeviceConfig Load(string path) => JsonSerializer.Deserialize<DeviceConfig>(File.ReadAllText(path), new JsonSerializerOptions { PropertyNameCaseInsensitive = true, ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
+    }
+
+    public sealed partial class AppConfig
+    {
+        public string Package { get; set; }
+        public string Label { get; set; }
+        /// <summary>Class name of the main (launcher) activity.</summary>
+        public string Activity { get; set; }
+        public bool System { get; set; }
+        public DateTime InstallTime { get; set; } = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        public string Version { get; set; } = "1.0";
+        public int VersionCode { get; set; } = 1;
     }
 
     public static partial class Device
@@ -23,11 +67,42 @@ namespace StandIn
         /// <summary>The device's storage: app data, external storage and its public folders live below it.</summary>
         public static string DataDir { get; private set; } = Path.Combine(Path.GetTempPath(), "winx-device");
 
+        /// <summary>System services by Context.XxxService name; each part of the stand-in registers its own.</summary>
+        public static readonly Dictionary<string, Func<Context, object>> Services = new();
+
+        /// <summary>Intents that started activities of other installed apps (or that no app answered).</summary>
+        public static readonly List<Intent> Launches = new();
+
+        /// <summary>Dialogs shown and not dismissed, the newest last.</summary>
+        public static readonly List<Dialog> OpenDialogs = new();
+
+        /// <summary>The app's activities that are alive, the one in front last.</summary>
+        public static readonly List<Activity> Activities = new();
+
+        public static readonly List<Service> RunningServices = new();
+
+        /// <summary>The assemblies of the installed app, where its activities and services are found.</summary>
+        public static readonly List<System.Reflection.Assembly> AppAssemblies = new();
+
+        public static Application Application { get; set; }
+
         public static void Boot(DeviceConfig config, string dataDir)
         {
             Config = config ?? new DeviceConfig();
             DataDir = dataDir ?? Directory.CreateTempSubdirectory("winx-device").FullName;
             Directory.CreateDirectory(DataDir);
         }
+
+        /// <summary>A folder under the data folder, created on first use.</summary>
+        public static string Folder(params string[] parts)
+        {
+            string path = Path.Combine(new[] { DataDir }.Concat(parts).ToArray());
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        public static bool IsGranted(string permission) => Config.GrantedPermissions.Contains(permission);
+
+        public static AppConfig FindApp(string package) => Config.Apps.FirstOrDefault(a => a.Package == package);
     }
 }

@@ -91,7 +91,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private void InitializeSpinner(CustomSpinner spinner)
         {
-            spinner.Initialize(MainActivity, Api.Resource.Array.gesturePicker_array);
+            spinner.Initialize(MainActivity, Resource.Array.gesturePicker_array);
             spinner.OnItemSelectedListener = this;
             int key = (int)spinner.Tag;
             spinner.SetSelection((int)MainActivity.LauncherSettings.SelectedGestures[key]);

@@ -14,7 +14,7 @@ namespace Com.TalmeRex.Launcher.WinX
             }
         }
 
-        public class Integer
+        public partial class Integer
         {
             public const int abc_config_activityDefaultDur = 2131427328;
             public const int abc_config_activityShortDur = 2131427329;
@@ -104,7 +104,7 @@ namespace Com.TalmeRex.Launcher.WinX
             }
         }
 
-        public class Interpolator
+        public partial class Interpolator
         {
             public const int btn_checkbox_checked_mtrl_animation_interpolator_0 = 2131492864;
             public const int btn_checkbox_checked_mtrl_animation_interpolator_1 = 2131492865;
@@ -135,7 +135,7 @@ namespace Com.TalmeRex.Launcher.WinX
             }
         }
 
-        public class Layout
+        public partial class Layout
         {
             public const int abc_action_bar_title_item = 2131558400;
             public const int abc_action_bar_up_container = 2131558401;
@@ -353,7 +353,7 @@ namespace Com.TalmeRex.Launcher.WinX
             }
         }
 
-        public class Menu
+        public partial class Menu
         {
             public const int appList_menu = 2131689472;
             public const int contactView_menu = 2131689473;
@@ -382,7 +382,7 @@ namespace Com.TalmeRex.Launcher.WinX
             }
         }
 
-        public class Mipmap
+        public partial class Mipmap
         {
             public const int ic_launcher = 2131755008;
             public const int ic_launcher_foreground = 2131755009;
@@ -398,7 +398,7 @@ namespace Com.TalmeRex.Launcher.WinX
             }
         }
 
-        public class Plurals
+        public partial class Plurals
         {
             public const int mtrl_badge_content_description = 2131820544;
 

@@ -13,7 +13,7 @@ namespace Com.TalmeRex.Launcher.WinX {
 			}
 		}
 		
-		public class Drawable {
+		public partial class Drawable {
 			
 			// aapt resource value: 0x7f080028
 			public const int abc_ab_share_pack_mtrl_alpha = 2131230760;
@@ -767,7 +767,7 @@ namespace Com.TalmeRex.Launcher.WinX {
 			}
 		}
 		
-		public class Font {
+		public partial class Font {
 			
 			// aapt resource value: 0x7f090000
 			public const int customIcon3 = 2131296256;

@@ -39,7 +39,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         private readonly List<string> InAppList = new List<string> { PREMIUM_MEMBERSHIP_SKU, DONATION_SKU };
 
         public delegate void BillingDataEventHandler(object sender, BillingDataEventArgs e);
-        public event BillingDataEventHandler? BillingDataFetched;
+        public event EventHandler<BillingDataEventArgs>? BillingDataFetched;
         #endregion
 
         #region PROPERTIES
@@ -257,10 +257,10 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 
             if (donationPurchase != null)
             {
-                var purchaseTime = BaseUtilities.ConvertLongToDateTime(donationPurchase.PurchaseTime, localTime: false);
+                var purchaseTime = BaseUtilities.ConvertLongToDateTime(donationPurchase.PurchaseTime, utc: true);
                 var thresholdTime = new TimeSpan(daysToConsume, 0, 0, 0);
 
-                if (!BaseUtilities.IsTimeWithinThreshold(purchaseTime, thresholdTime, localPurchaseTime: false))
+                if (!BaseUtilities.IsTimeWithinThreshold(purchaseTime, thresholdTime, isUtc: true))
                 {
                     await this.ConsumePurchaseAsync(donationPurchase);
                 }

@@ -11,5 +11,6 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 
         public const string ReviewLauncherLink = "https://play.google.com/store/apps/details?id=com.TalmeRex.Launcher.WinX";
         public const string LauncherVersionExternalUrl = "https://www.launcher-updates.example/launcherversion.json";
+        public const string Exception = "Exception";
     }
 }

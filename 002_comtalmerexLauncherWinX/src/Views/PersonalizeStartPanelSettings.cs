@@ -14,8 +14,6 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 using Com.TalmeRex.Launcher.WinX.Api;
 using Com.TalmeRex.Launcher.WinX.Data;
-using Com.TalmeRex.Launcher.WinX.NotificationService;
-using Com.TalmeRex.Launcher.WinX.Tasks;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;

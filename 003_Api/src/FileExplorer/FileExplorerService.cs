@@ -22,6 +22,7 @@ using Com.TalmeRex.Launcher.WinX.Data.Settings;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Exception = System.Exception;
+using Stream = System.IO.Stream;
 
 namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 {
@@ -270,7 +271,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         }
 
         public async Task<FileCopyResultData> MoveConventionalFileOrFolderToNewFolderAsync(string packageToMove,
-            string newFolderPackageName, ClipboardExpectedAction expectedAction, string recommendedName)
+            string newFolderPackageName, ClipboardExpectedAction expectedAction, string recommendedName = null)
         {
             return await Task.Run(() =>
                 MoveConventionalFileOrFolderToNewFolder(packageToMove, newFolderPackageName, expectedAction, recommendedName));
@@ -307,7 +308,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             };
         }
 
-        public void InvokeConventionalFolderUpdated(StorageMediaType storageMediaType)
+        public void InvokeConventionalFolderUpdated(StorageMediaType storageMediaType = StorageMediaType.Files)
         {
             try
             {

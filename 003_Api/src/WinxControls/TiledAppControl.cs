@@ -11,7 +11,6 @@ using Com.TalmeRex.Launcher.WinX.Data.Settings;
 using Com.TalmeRex.Launcher.WinX.FileExplorer;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
-using Com.TalmeRex.Launcher.WinX.Views.DesktopDialogs;
 using Com.TalmeRex.Launcher.WinX.Widgets;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ using Com.TalmeRex.Launcher.WinX;
 using Com.TalmeRex.Launcher.WinX.Data.Wifi;
 using Com.TalmeRex.Launcher.WinX.Services;
 using System;
-using static Com.TalmeRex.Launcher.WinX.Api.Resource;
+using static Com.TalmeRex.Launcher.WinX.Resource;
 using BatteryState = Xamarin.Essentials.BatteryState;
 
 namespace Com.TalmeRex.Launcher.WinX.Utility

@@ -3,8 +3,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Com.TalmeRex.Launcher.WinX.Data.Model;
-using Com.TalmeRex.Launcher.WinX.Native;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using System;

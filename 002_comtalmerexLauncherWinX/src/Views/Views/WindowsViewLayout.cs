@@ -369,7 +369,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     {
                         existingTouchLocation = WindowTouchIntent.Move;
                     }
-                    BaseUtilities.UpdateDynamicViewsVisibility(MainActivity, null, out bool rightSeeDivider, doUpdate: false);
+                    BaseUtilities.UpdateDynamicViewsVisibility(MainActivity, null, out bool rightSeeDivider, false);
                     MainActivity.WindowsManagerBase.BringWindowToFront(this);
                 }
                 else if (e.Event.Action == MotionEventActions.Move)
@@ -779,7 +779,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 LayoutRules = new LayoutRules[] { LayoutRules.AlignParentRight, LayoutRules.AlignParentBottom },
                 Parent = this,
                 Position = new Point(0, 0),
-                TextIconResource = Api.Resource.String.icon_resizeWindowMarker,
+                TextIconResource = Resource.String.icon_resizeWindowMarker,
                 BackGroundColor = Android.Graphics.Color.Red,
                 WindowLocation = WindowLocation.Default
             });
@@ -789,7 +789,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 LayoutRules = new LayoutRules[] { LayoutRules.AlignParentLeft, LayoutRules.AlignParentTop },
                 Parent = this,
                 Position = new Point(GetMoveMarkerPositionToSet(), 0),
-                TextIconResource = Api.Resource.String.icon_move,
+                TextIconResource = Resource.String.icon_move,
                 BackGroundColor = Android.Graphics.Color.Red,
                 WindowLocation = WindowLocation.Default
             });
@@ -799,7 +799,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 LayoutRules = new LayoutRules[] { LayoutRules.AlignParentLeft, LayoutRules.AlignParentTop },
                 Parent = desktopView,
                 Position = new Point(leftAdjust, 0),
-                TextIconResource = Api.Resource.String.icon_alignTopLeft,
+                TextIconResource = Resource.String.icon_alignTopLeft,
                 BackGroundColor = Android.Graphics.Color.Black,
                 WindowLocation = WindowLocation.AlignedTopLeft
             });
@@ -809,7 +809,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 LayoutRules = new LayoutRules[] { LayoutRules.AlignParentLeft, LayoutRules.AlignParentTop },
                 Parent = desktopView,
                 Position = new Point(leftAdjust, actualDesktopHeight / 2),
-                TextIconResource = Api.Resource.String.icon_alignLeft,
+                TextIconResource = Resource.String.icon_alignLeft,
                 BackGroundColor = Android.Graphics.Color.Black,
                 WindowLocation = WindowLocation.AlignedLeftFull
             });
@@ -819,7 +819,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 LayoutRules = new LayoutRules[] { LayoutRules.AlignParentLeft, LayoutRules.AlignParentTop },
                 Parent = desktopView,
                 Position = new Point(leftAdjust, actualDesktopHeight),
-                TextIconResource = Api.Resource.String.icon_alignBottomLeft,
+                TextIconResource = Resource.String.icon_alignBottomLeft,
                 BackGroundColor = Android.Graphics.Color.Black,
                 WindowLocation = WindowLocation.AlignedBottomLeft
             });
@@ -829,7 +829,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 LayoutRules = new LayoutRules[] { LayoutRules.AlignParentLeft, LayoutRules.AlignParentTop },
                 Parent = desktopView,
                 Position = new Point(xAdjustCenter, actualDesktopHeight),
-                TextIconResource = Api.Resource.String.icon_alignBottom,
+                TextIconResource = Resource.String.icon_alignBottom,
                 BackGroundColor = Android.Graphics.Color.Black,
                 WindowLocation = WindowLocation.AlignedBottomRight
             });
@@ -840,7 +840,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 LayoutRules = new LayoutRules[] { LayoutRules.AlignParentRight, LayoutRules.AlignParentTop },
                 Parent = desktopView,
                 Position = new Point(xAdjust, actualDesktopHeight),
-                TextIconResource = Api.Resource.String.icon_alignBottomRight,
+                TextIconResource = Resource.String.icon_alignBottomRight,
                 BackGroundColor = Android.Graphics.Color.Black,
                 WindowLocation = WindowLocation.AlignedBottomRight
             });
@@ -850,7 +850,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 LayoutRules = new LayoutRules[] { LayoutRules.AlignParentRight, LayoutRules.AlignParentTop },
                 Parent = desktopView,
                 Position = new Point(xAdjust, actualDesktopHeight / 2),
-                TextIconResource = Api.Resource.String.icon_alignRight,
+                TextIconResource = Resource.String.icon_alignRight,
                 BackGroundColor = Android.Graphics.Color.Black,
                 WindowLocation = WindowLocation.AlignedRightFull
             });
@@ -860,7 +860,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 LayoutRules = new LayoutRules[] { LayoutRules.AlignParentRight, LayoutRules.AlignParentTop },
                 Parent = desktopView,
                 Position = new Point(xAdjust, 0),
-                TextIconResource = Api.Resource.String.icon_alignTopRight,
+                TextIconResource = Resource.String.icon_alignTopRight,
                 BackGroundColor = Android.Graphics.Color.Black,
                 WindowLocation = WindowLocation.AlignedTopRight
             });
@@ -870,7 +870,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 LayoutRules = new LayoutRules[] { LayoutRules.AlignParentLeft, LayoutRules.AlignParentTop },
                 Parent = desktopView,
                 Position = new Point(xAdjustCenter, 0),
-                TextIconResource = Api.Resource.String.icon_alignTop,
+                TextIconResource = Resource.String.icon_alignTop,
                 BackGroundColor = Android.Graphics.Color.Black,
                 WindowLocation = WindowLocation.AlignedTopRight
             });

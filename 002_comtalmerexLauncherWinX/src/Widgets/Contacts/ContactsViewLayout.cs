@@ -301,7 +301,7 @@ namespace Com.TalmeRex.Launcher.WinX.Widgets
                         await MainActivityBase.ContactsService.GetAllContactsAsync(currentContactsDisplayFlag);
                     noApps = allContacts == null || allContacts.Count == 0;
 
-                    expandableListViewAdapter.UpdateAllLists(allContacts);
+                    expandableListViewAdapter.UpdateAllLists(allContacts, null, null);
 
                     contactListInitialized = true;
                     searchApps.SetQuery(searchApps.Query, true);

@@ -338,7 +338,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private void PersonalizeView_Click(object sender, EventArgs e)
         {
-            BaseUtilities.UpdateDynamicViewsVisibility(MainActivity, null, out _, exemptDynamicSystems: false);
+            BaseUtilities.UpdateDynamicViewsVisibility(MainActivity, null, out _, false);
             MainActivity.WindowsManagerBase.BringWindowToFront(Shell);
         }
 

@@ -11,7 +11,7 @@ using Com.TalmeRex.Launcher.WinX.Views.Controls;
 
 using System;
 
-using ViewPagerBase = Com.TalmeRex.Launcher.WinX.Views.ViewPagerBase;
+using ViewPagerBase = Android.Views.View;
 
 namespace Com.TalmeRex.Launcher.WinX.Views
 {

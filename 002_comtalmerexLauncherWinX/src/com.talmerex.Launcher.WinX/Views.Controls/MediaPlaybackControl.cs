@@ -1,3 +1,11 @@
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using AndroidX.AppCompat.Widget;
+using Com.TalmeRex.Launcher.WinX.Data.MediaPlayback;
+using Com.TalmeRex.Launcher.WinX.Utility;
+
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls;
 
 public class MediaPlaybackControl : LinearLayout, SeekBar.IOnSeekBarChangeListener

@@ -1,5 +1,9 @@
+using Android.Content;
 using Android.Graphics;
+using Android.Runtime;
+using Android.Util;
 using Com.TalmeRex.Launcher.WinX.FileExplorer;
+using Com.TalmeRex.Launcher.WinX.Utility;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls;
 

@@ -1,8 +1,13 @@
 using Android.BillingClient.Api;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Services;
+using Com.TalmeRex.Launcher.WinX.Utility;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls;
 

@@ -97,7 +97,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             BaseUtilities.UpdateDynamicViewsVisibility(
                 mainActivity,
-                visibility: false);
+                null, out _, false);
 
             NavigationStep step = new NavigationStep(
                 mediaType,

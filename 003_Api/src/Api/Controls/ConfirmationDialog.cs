@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Com.TalmeRex.Launcher.WinX.Api;
-using Com.TalmeRex.Launcher.WinX.Enums;
 using Com.TalmeRex.Launcher.WinX.Utility;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls

@@ -9,6 +9,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         public const int CONFIGURE_APPWIDGET = 900;
         public const int PICK_IMAGE_FOR_WALLPAPER = 1000;
         public const int PICK_IMAGE_FOR_ICON = 1100;
+        public const int PickImage = PICK_IMAGE_FOR_ICON;
         public const int PICK_IMAGE_FOR_CHANGE_ICON_SETTING = 1200;
         public const int REQUEST_BIND_APPWIDGET = 1300;
         public const int CONFIRM_DEVICE_CREDENTIALS = 1400;

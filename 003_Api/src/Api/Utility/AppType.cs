@@ -11,6 +11,15 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         SystemFile,
         SystemFileShortcut,
         SystemFolderShortcut,
-        RecycleBinFolder
+        RecycleBinFolder,
+        None,
+        YouTubeVideo,
+        WinAppsLink,
+        RootApp = App,
+        DesktopApp = App,
+        Normal = App,
+        RootFolder = SystemFolder,
+        RootFile = SystemFile,
+        FileExplorer = Shortcut
     }
 }

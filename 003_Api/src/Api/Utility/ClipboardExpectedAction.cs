@@ -4,6 +4,8 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
     {
         None,
         Cut,
-        Copy
+        Copy,
+        NA = None,
+        Nothing = None
     }
 }

@@ -3,6 +3,8 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
     public enum ContactsDisplayFlag
     {
         All,
-        Favorite
+        Favorite,
+        AllContacts = All,
+        FavoriteContacts = Favorite
     }
 }

@@ -7,6 +7,11 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         TxtFile,
         WordFile,
         ExcelFile,
-        PowerpointFile
+        PowerpointFile,
+        CreateFile,
+        CreateFolder = Folder,
+        CreateTxt = TxtFile,
+        CreateXls = ExcelFile,
+        CreatePpt = PowerpointFile
     }
 }

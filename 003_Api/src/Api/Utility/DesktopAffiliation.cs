@@ -4,6 +4,14 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
     {
         None,
         Left,
-        Right
+        Right,
+        Both,
+        LeftDesktop = Left,
+        RightDesktop = Right,
+        StartDesktopView = Left,
+        EndDesktopView = Right,
+        Main = None,
+        System = None,
+        Alone = None
     }
 }

@@ -5,6 +5,11 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         WinXWallpaper,
         SystemWallpaper,
         Color,
-        BingWallPaper
+        BingWallPaper,
+        Wallpaper = WinXWallpaper,
+        WinXPhotos = WinXWallpaper,
+        AcatsukiPhotos = SystemWallpaper,
+        SolidColor = Color,
+        BingWallpaper = BingWallPaper
     }
 }

@@ -5,10 +5,10 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         NA,
         NoOp,
         Succeeded,
-        Success,
-        Completed,
         Failed,
         Canceled,
-        EmptyFile
+        EmptyFile,
+        Success = Succeeded,
+        Completed = Succeeded
     }
 }

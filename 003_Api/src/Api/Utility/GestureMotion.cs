@@ -1,16 +1,17 @@
 namespace Com.TalmeRex.Launcher.WinX.Utility
 {
+    // The value is the index into LauncherSettings.SelectedGestures (four by default).
     public enum GestureMotion
     {
-        SwipeUp,
-        TapDownThenSwipeUp,
         SwipeUpFromLeft,
         SwipeUpFromRight,
         SwipeDownFromLeft,
         SwipeDownFromRight,
-        LeftSwipeUp,
-        LeftSwipeDown,
-        RightSwipeUp,
-        RightSwipeDown
+        SwipeUp,
+        TapDownThenSwipeUp,
+        LeftSwipeUp = SwipeUpFromLeft,
+        RightSwipeUp = SwipeUpFromRight,
+        LeftSwipeDown = SwipeDownFromLeft,
+        RightSwipeDown = SwipeDownFromRight
     }
 }

@@ -5,24 +5,26 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         None,
         Unknown,
         All,
-        Root,
         RootDirectory,
         Directory,
         Internal,
-        Desktop,
         QuickAccess,
         Files,
         FolderAppControl,
         Apps,
         Images,
-        Image,
-        Photos,
         Videos,
         Audio,
-        SoundToneFiles,
         RecycleBin,
         OneDrive,
-        Onedrive,
-        Ftp
+        Ftp,
+        // FTPService opens the Personalize window with it as the page: the file explorer settings hold the FTP drive.
+        SoundToneFiles = ButtonId.SETTINGS_FILE_EXPLORER,
+        // FolderView, MediaViewImagePage and the start menu spell these differently from the file explorer services.
+        Root = Files,
+        Desktop = FolderAppControl,
+        Image = Images,
+        Photos = Images,
+        Onedrive = OneDrive
     }
 }

@@ -6,8 +6,8 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         NetworkAvailable,
         Week,
         Fair,
-        Medium,
         Good,
-        Excellent
+        Excellent,
+        Medium = Fair
     }
 }

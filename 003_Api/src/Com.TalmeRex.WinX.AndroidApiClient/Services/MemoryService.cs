@@ -15,8 +15,9 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using static Com.TalmeRex.Launcher.WinX.Utility.BaseUtilities;
-using static Com.TalmeRex.Launcher.WinX.Api.Resource;
+using static Com.TalmeRex.Launcher.WinX.Resource;
 using Environment = Android.OS.Environment;
+using File = Java.IO.File;
 
 namespace Com.TalmeRex.Launcher.WinX.Services
 {
@@ -131,30 +132,30 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             var memControls = new List<MemoryControlData>();
             if (showRam)
             {
-                memControls.Add(new MemoryControlData { Id = 1, ImageResource = Api.Resource.Drawable.memory, MemoryControlTitle = mainActivity.GetString(Api.Resource.String.memoryView_ram), StorageMediaType = StorageMediaType.None, Clickable = false }); ;
+                memControls.Add(new MemoryControlData { Id = 1, ImageResource = Resource.Drawable.memory, MemoryControlTitle = mainActivity.GetString(Resource.String.memoryView_ram), StorageMediaType = StorageMediaType.None, Clickable = false }); ;
             }
 
-            memControls.Add(new MemoryControlData { Id = 2, ImageResource = Api.Resource.Drawable.cDrive, MemoryControlTitle = mainActivity.GetString(Api.Resource.String.memoryView_internalMemory) + string.Format(" ({0}:)", driveIndex++), DrivePath = GetLocalDiskRootPath(), RootFolderPath = CDriveInternalFolder, StorageMediaType = StorageMediaType.Files, Clickable = true });
+            memControls.Add(new MemoryControlData { Id = 2, ImageResource = Resource.Drawable.cDrive, MemoryControlTitle = mainActivity.GetString(Resource.String.memoryView_internalMemory) + string.Format(" ({0}:)", driveIndex++), DrivePath = GetLocalDiskRootPath(), RootFolderPath = CDriveInternalFolder, StorageMediaType = StorageMediaType.Files, Clickable = true });
 
             var externalStorage = GetSDCardPaths();
             int id = 3;
             foreach (var path in externalStorage)
             {
-                memControls.Add(new MemoryControlData { Id = id++, ImageResource = Api.Resource.Drawable.drive, MemoryControlTitle = mainActivity.GetString(Api.Resource.String.memoryView_externalMemory) + string.Format(" ({0}:)", driveIndex++), DrivePath = path, RootFolderPath = path, StorageMediaType = StorageMediaType.Files, Clickable = true });
+                memControls.Add(new MemoryControlData { Id = id++, ImageResource = Resource.Drawable.drive, MemoryControlTitle = mainActivity.GetString(Resource.String.memoryView_externalMemory) + string.Format(" ({0}:)", driveIndex++), DrivePath = path, RootFolderPath = path, StorageMediaType = StorageMediaType.Files, Clickable = true });
 
             }
             if (showFtp)
             {
                 if (!mainActivity.LauncherSettings.HideFtpShortcut)
                 {
-                    memControls.Add(new MemoryControlData { Id = id++, MemoryControlTitle = mainActivity.FTPService.FtpDriveName, RootFolderPath = mainActivity.FTPService.FtpDriveName, DrivePath= string.Empty, StorageMediaType = StorageMediaType.Ftp, ImageResource = Api.Resource.Drawable.ftpDrive , Clickable = true});
+                    memControls.Add(new MemoryControlData { Id = id++, MemoryControlTitle = mainActivity.FTPService.FtpDriveName, RootFolderPath = mainActivity.FTPService.FtpDriveName, DrivePath= string.Empty, StorageMediaType = StorageMediaType.Ftp, ImageResource = Resource.Drawable.ftpDrive , Clickable = true});
                 }
                 
             }
             
             if(!mainActivity.LauncherSettings.HideOneDriveShortcut)
             {
-                memControls.Add(new MemoryControlData { Id = id++, MemoryControlTitle = mainActivity.OneDriveService.OnedriveFolderName, RootFolderPath = mainActivity.OneDriveService.OnedriveFolderName, DrivePath = string.Empty, StorageMediaType = StorageMediaType.OneDrive, ImageResource = Api.Resource.Drawable.onedrive, Clickable = true });
+                memControls.Add(new MemoryControlData { Id = id++, MemoryControlTitle = mainActivity.OneDriveService.OnedriveFolderName, RootFolderPath = mainActivity.OneDriveService.OnedriveFolderName, DrivePath = string.Empty, StorageMediaType = StorageMediaType.OneDrive, ImageResource = Resource.Drawable.onedrive, Clickable = true });
             }
 
             if (memoryControlContainer != null)

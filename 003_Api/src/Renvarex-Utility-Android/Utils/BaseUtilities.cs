@@ -44,6 +44,8 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 
         #region All Fields Methods and Constructors
 
+        public const string LogTagPrefix = "TalmeRexWinX_";
+
         private static readonly string TAG = "TalmeRexWinX_" + MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
 
         private static readonly SemaphoreSlim semaphoreSlim = new(1, 1);
@@ -109,7 +111,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             catch { }
         }
 
-        public static StorageMediaType GetStorageMediaType(string storageMediaType)
+        public static StorageMediaType GetStorageMediaType(this string storageMediaType)
         {
             if (Enum.TryParse(storageMediaType, out StorageMediaType result))
             {
@@ -136,7 +138,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             progressBar.Visibility = progressPercentage == 100 ? ViewStates.Gone : ViewStates.Visible;
         }
 
-        public static bool SearchAppsFilterPredicate(App app, string filterString)
+        public static bool SearchAppsFilterPredicate(this App app, string filterString)
         {
             if (!string.IsNullOrEmpty(filterString))
             {
@@ -200,7 +202,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             currentVisibleViewId = null;
         }
 
-        public static View UpdateDynamicViewsVisibility(MainActivityBase context, int? currentViewId, out bool wasAnythingVisible,
+        public static View UpdateDynamicViewsVisibility(this MainActivityBase context, int? currentViewId, out bool wasAnythingVisible,
             bool show = false)
         {
             bool raiseEvent = false;
@@ -310,7 +312,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         /// </summary>
         /// <param name="button"></param>
         /// <param name="eventHandler"></param>
-        public static void ConfigureAsyncButtonHandlers(View button, EventHandler eventHandler)
+        public static void ConfigureAsyncButtonHandlers(this View button, EventHandler eventHandler)
         {
             // make sure it has no existing handler and then add it.
             if (!button.HasOnClickListeners)
@@ -323,7 +325,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             button.FocusChange += OnFocusChange;
         }
 
-        public static void RemoveButtonHandlers(View button, EventHandler eventHandler)
+        public static void RemoveButtonHandlers(this View button, EventHandler eventHandler)
         {
             if (button != null && eventHandler != null)
             {
@@ -332,17 +334,17 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             }
         }
 
-        public static void OnFocusChange(object sender, View.FocusChangeEventArgs e)
+        public static void OnFocusChange(this object sender, View.FocusChangeEventArgs e)
         {
             OnHighlightChange((View) sender, true, e.HasFocus);
         }
 
-        public static void OnFocusChange(object sender, View.FocusChangeEventArgs e, bool storeIt)
+        public static void OnFocusChange(this object sender, View.FocusChangeEventArgs e, bool storeIt)
         {
             OnHighlightChange((View) sender, true, e.HasFocus, storeIt);
         }
 
-        public static void OnViewHover(object sender, View.HoverEventArgs e)
+        public static void OnViewHover(this object sender, View.HoverEventArgs e)
         {
             OnHover((View) sender, e, true);
         }
@@ -428,7 +430,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             }
         }
 
-        public static async Task OpenBrowserAsync(MainActivityBase mainActivity, string uri, bool displayToast = true)
+        public static async Task OpenBrowserAsync(this MainActivityBase mainActivity, string uri, bool displayToast = true)
         {
             try
             {
@@ -505,7 +507,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             return (l1 - l2) / 10000;
         }
 
-        public static DateTime ConvertLongToDateTime(long dateNum, bool utc = false)
+        public static DateTime ConvertLongToDateTime(this long dateNum, bool utc = false)
         {
             if (dateNum <= 0)
             {
@@ -526,7 +528,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             return dateTime;
         }
 
-        public static string DisplayableDateLocalTime(MainActivityBase mainActivity, long dateNum, string format)
+        public static string DisplayableDateLocalTime(this MainActivityBase mainActivity, long dateNum, string format)
         {
             if (dateNum == 0)
             {
@@ -647,7 +649,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         /// <param name="isCurrentUser">chek if it belongs to the current user</param>
         /// <param name="userAgentId">agentId to be returned if it does not belong to the current user</param>
         /// <returns></returns>
-        public static string ParsePackageNameForDualApps(string packageName, out bool isCurrentUser, out long userAgentId)
+        public static string ParsePackageNameForDualApps(this string packageName, out bool isCurrentUser, out long userAgentId)
         {
             userAgentId = 0;
             var retValue = packageName;
@@ -739,7 +741,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             gridLayout.ColumnCount = newColumnNumber;
         }
 
-        public static void SetRoundedViewColorAndRadius(ViewGroup viewLayout, Color? color, int radius, Color? strokeColor = null)
+        public static void SetRoundedViewColorAndRadius(this ViewGroup viewLayout, Color? color, int radius, Color? strokeColor = null)
         {
             try
             {
@@ -776,7 +778,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             }
         }
 
-        public static void ShowConfirmationDialogForRestartingLauncher(MainActivityBase mainActivity, int messageResource)
+        public static void ShowConfirmationDialogForRestartingLauncher(this MainActivityBase mainActivity, int messageResource)
         {
             ShowDialogForConfirmation(mainActivity, () => mainActivity.RestartLauncher(), null,
                 Resource.String.power_menu_restartLauncher, messageResource,
@@ -917,7 +919,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         }
 
 
-        public static void ShowToast(Context context, int stringResource)
+        public static void ShowToast(this Context context, int stringResource)
         {
             try
             {
@@ -931,7 +933,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             catch { }
         }
 
-        public static void ShowToast(Context context, string message)
+        public static void ShowToast(this Context context, string message)
         {
             try
             {
@@ -979,7 +981,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         #endregion
 
         #region Colors
-        public static decimal GetLauncherCodeVersion(MainActivityBase mainActivity)
+        public static decimal GetLauncherCodeVersion(this MainActivityBase mainActivity)
         {
             PackageInfo packageInfo = mainActivity.ApplicationContext.PackageManager.GetPackageInfo(mainActivity.ApplicationContext.PackageName, 0);
             string sVersionName = packageInfo.VersionName;
@@ -1109,7 +1111,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         /// <param name="mainActivity"></param>
         /// <param name="ex"></param>
         /// <param name="additionalMessageToLog"></param>
-        public static void SendEmailForBenignException(MainActivityBase mainActivity, Exception ex,
+        public static void SendEmailForBenignException(this MainActivityBase mainActivity, Exception ex,
             string additionalMessageToLog)
         {
             string emailSubject = "Benign Exception report";
@@ -1166,7 +1168,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             {}
         }
 
-        public static async Task ShowPressEffectAsync(View button)
+        public static async Task ShowPressEffectAsync(this View button)
         {
             if (button == null)
             {
@@ -1190,7 +1192,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             }
         }
 
-        public static void ModifyBackgroundColor(View view, ViewState viewState)
+        public static void ModifyBackgroundColor(this View view, ViewState viewState)
         {
             try
             {
@@ -1222,7 +1224,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             catch { }
         }
 
-        public static Bitmap ConvertDrawableToBitmap(MainActivityBase mainActivity, Drawable drawable)
+        public static Bitmap ConvertDrawableToBitmap(this MainActivityBase mainActivity, Drawable drawable)
         {
             if (drawable is StateListDrawable)
             {
@@ -1270,7 +1272,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             return newBitmap;
         }
 
-        public static bool IsAppLayoutFrozen(MainActivityBase mainActivity)
+        public static bool IsAppLayoutFrozen(this MainActivityBase mainActivity)
         {
             if (mainActivity != null && mainActivity.LauncherSettings.FreezeAppLayout)
             {
@@ -1282,7 +1284,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             return false;
         }
 
-        public static void UninstallLauncher(MainActivityBase mainActivity)
+        public static void UninstallLauncher(this MainActivityBase mainActivity)
         {
             ShowDialogForConfirmation(mainActivity, () =>
             {

@@ -7,6 +7,7 @@ using Android.Media;
 using Android.OS;
 using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Utility;
+using Stream = Android.Media.Stream;
 
 namespace Com.TalmeRex.Launcher.WinX.Services
 {

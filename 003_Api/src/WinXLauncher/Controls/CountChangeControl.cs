@@ -8,7 +8,7 @@ using AndroidX.AppCompat.Widget;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Java.Lang;
 using System;
-using static Com.TalmeRex.Launcher.WinX.Api.Resource;
+using static Com.TalmeRex.Launcher.WinX.Resource;
 using Exception = System.Exception;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls

@@ -10,11 +10,11 @@ using Com.TalmeRex.Launcher.WinX.Api.Views.Interfaces;
 using Com.TalmeRex.Launcher.WinX.Data.App;
 using Com.TalmeRex.Launcher.WinX.Data.MediaPlayback;
 using Com.TalmeRex.Launcher.WinX.FileExplorer;
-using Com.TalmeRex.Launcher.WinX.FileExplorer.WindowView;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using System;
 using System.Collections.Generic;
+using Orientation = Android.Content.Res.Orientation;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {

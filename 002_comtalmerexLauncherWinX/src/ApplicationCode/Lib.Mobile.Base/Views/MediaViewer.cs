@@ -10,7 +10,6 @@ using Com.TalmeRex.Launcher.WinX.Api.Views;
 using Com.TalmeRex.Launcher.WinX.Api.Views.Interfaces;
 using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Data.App;
-using Com.TalmeRex.Launcher.WinX.Data.AppManager;
 using Com.TalmeRex.Launcher.WinX.Data.MediaPlayback;
 using Com.TalmeRex.Launcher.WinX.FileExplorer;
 using Com.TalmeRex.Launcher.WinX.Utility;

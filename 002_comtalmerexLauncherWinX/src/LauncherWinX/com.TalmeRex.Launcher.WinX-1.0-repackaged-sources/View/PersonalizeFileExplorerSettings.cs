@@ -9,7 +9,6 @@ using Com.TalmeRex.Launcher.WinX.Api;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using Com.TalmeRex.Launcher.WinX.Utility;
-using Com.TalmeRex.Launcher.WinX.Models;
 using Microsoft.Identity.Client;
 using System.Threading.Tasks;
 using JavaObject = Java.Lang.Object;

@@ -215,6 +215,26 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 			}
 		}
 
+		// Fetches the query suggestions (the XML of the suggest service) off the UI thread: Result = (query, xml or null).
+		private void BackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
+		{
+			string query = e.Argument as string;
+			string suggestions = null;
+			try
+			{
+				if(!string.IsNullOrEmpty(query) && !MainActivityBase.LauncherSettings.HideSuggestions)
+				{
+					using var client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+					suggestions = client.GetStringAsync("https://suggestqueries.google.com/complete/search?output=toolbar&q=" + Uri.EscapeDataString(query)).GetAwaiter().GetResult();
+				}
+			}
+			catch(Exception ex)
+			{
+				Log.Error(TAG, $"BackgroundWorker_DoWork. Exception: {ex}");
+			}
+			e.Result = new Tuple<string, string>(query, suggestions);
+		}
+
 		private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			if(e.Cancelled || e.Error != null || IsDisposed)

@@ -29,6 +29,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private TextView emptyFolderMessageTextView;
         private ProgressBar progressBar;
+        private readonly CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
         private RecyclerView appsRecyclerView;
         private BreadCrumbControl breadCrumbControl;
         private LinearLayout navigationButtonsContainer;
@@ -897,7 +898,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                             if (!string.IsNullOrEmpty(originalFilePath))
                             {
                                 var originalIFile = new Java.IO.File(originalFilePath);
-                                await MainActivity.LauncherClipboardService.ExecuteDesktopAppPasteAsync(originalIFile.Parent, this.NavigationStep.MediaType, true, false, originalIFile.Name);
+                                await MainActivity.LauncherClipboardService.ExecuteDesktopAppPasteAsync(originalIFile.Parent, this.NavigationStep.MediaType, this.GetCancellationToken(), true, false, originalIFile.Name);
                             }
                         }
 
@@ -977,7 +978,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 if (this.NavigationStep.MediaType == StorageMediaType.Onedrive)
                 {
                     
-                    result = await MainActivity.OneDriveService.DeleteFilesOrFoldersAsync(folderedApps);
+                    result = await MainActivity.OneDriveService.DeleteFilesOrFoldersAsync(this.GetCancellationToken(), folderedApps);
                     await this.RefreshCurrentViewAsync();
                 }
                 else
@@ -1056,6 +1057,22 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         public List<DesktopApp> GetFolderApps()
         {
             return this.folderApps;
+        }
+
+        public void ShowProgressBar()
+        {
+            this.progressBar.Visibility = ViewStates.Visible;
+        }
+
+        public void HideProgressBar()
+        {
+            this.progressBar.Visibility = ViewStates.Gone;
+        }
+
+        // File operations started from this window stop when it closes.
+        public CancellationToken GetCancellationToken()
+        {
+            return this.cancellationTokenSource.Token;
         }
 
         private void StoreCurrentScrollPosition()
@@ -1933,7 +1950,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             this.NavigateToNewLocationAsync(new NavigationStep(mediaType, windowViewId, path, folderName), true, true);
         }
 
-        private async Task FileExplorerService_ConventionalFolderCreatedAsync(object sender, EventArgs e)
+        private async void FileExplorerService_ConventionalFolderCreatedAsync(object sender, EventArgs e)
         {
             await this.RefreshCurrentViewAsync(false);
         }
@@ -2086,6 +2103,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 this.Shell = null;
 
                 this.RegisterOrUnRegisterEvents(false);
+                this.cancellationTokenSource.Cancel();
 
                 if (this.breadCrumbControl != null)
                 {

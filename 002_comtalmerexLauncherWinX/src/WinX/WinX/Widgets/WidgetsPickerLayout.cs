@@ -8,6 +8,7 @@ using Android.Widget;
 using AndroidX.Fragment.App;
 using Com.TalmeRex.Launcher.WinX.Data.Settings;
 using Com.TalmeRex.Launcher.WinX.Utility;
+using Com.TalmeRex.Launcher.WinX.Views;
 using Com.TalmeRex.Launcher.WinX.Views.Adapters;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using System;

@@ -24,7 +24,6 @@ using Android.Content.PM;
 using Android.Net;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using ConnectivityManager = Android.Net.ConnectivityManager;
-using Com.TalmeRex.Launcher.WinX.Views.Fragments;
 using Android.Graphics.Drawables;
 using Android.Content.Res;
 using Com.TalmeRex.Launcher.WinX.Data.Settings;

@@ -13,7 +13,6 @@ using Com.TalmeRex.Launcher.WinX.Views.Adapters;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Services;
-using Com.TalmeRex.Launcher.WinX.Views.Controls.Subscription;
 using AndroidX.AppCompat.App;
 using Com.TalmeRex.Launcher.WinX.Data.App;
 using AndroidX.Fragment.App;

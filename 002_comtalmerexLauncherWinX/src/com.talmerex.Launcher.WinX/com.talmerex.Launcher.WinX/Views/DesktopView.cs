@@ -562,7 +562,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                         case Resource.Id.menu_item_personalize:
                             //Add new personalize window for desktop applications context menu to create new personalize window
                             mainActivity.WindowsManagerBase.CreateNewWindowAsync("Personalize", "Personalize",
-                                WasLeftDesktopTouchedLast ? DesktopAffiliation.Left : DesktopAffiliation.Right);
+                                WasLeftDesktopTouchedLast ? DesktopAffiliation.Left : DesktopAffiliation.Right, null);
                             break;
                         case Resource.Id.menu_item_widgets:
                             MainActivity.WindowsTaskBar.SelectWidget();
@@ -574,7 +574,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                             MainActivity.AppService.CreateNewFolder();
                             break;
                         case Resource.Id.menu_item_paste_desktop_app:
-                            MainActivity.LauncherClipboardService.ExecuteDesktopAppPasteAsync(string.Empty, StorageMediaType.All, false, false, null);
+                            MainActivity.LauncherClipboardService.ExecuteDesktopAppPasteAsync(string.Empty, StorageMediaType.All, default, false, false, null);
                             break;
                         case Resource.Id.menu_item_hide_taskbar:
                             MainActivity.LauncherSettings.UpdateHideTaskBarSetting(true);
@@ -752,6 +752,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             //Look for any children
             viewPager = FindViewById<LauncherViewPager>(Resource.Id.desktopViewPager);
+            viewPager.Initialize(MainActivity, this);
 
             pagerDotIndicatorLayout = FindViewById<LinearLayout>(Resource.Id.pagerDotIndicatorLayout);
             SetpagerDotIndicatorMargins();

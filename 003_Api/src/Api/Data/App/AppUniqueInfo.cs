@@ -2,7 +2,7 @@ namespace Com.TalmeRex.Launcher.WinX.Data.App
 {
     public class AppUniqueInfo : IAppUniqueInfo
     {
-        public AppUniqueInfo(string packageName, string name)
+        public AppUniqueInfo(string packageName, string name = null)
         {
             PackageName = packageName;
             Name = name;

@@ -18,5 +18,7 @@ namespace Com.TalmeRex.Launcher.WinX.Data.App
         void Dispose();
 
         List<string> InAppListOtherThanDonation { get; }
+
+        event System.EventHandler<BillingDataEventArgs> BillingDataFetched;
     }
 }

@@ -3,6 +3,7 @@ using Android.Content.Res;
 using Android.Graphics;
 using Android.Views;
 using Com.TalmeRex.Launcher.WinX.Data.App;
+using Orientation = Android.Content.Res.Orientation;
 
 namespace Com.TalmeRex.Launcher.WinX.Api.Views.Interfaces
 {

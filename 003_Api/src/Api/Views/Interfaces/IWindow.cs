@@ -1,5 +1,4 @@
 using Com.TalmeRex.Launcher.WinX.Data.App;
-using Com.TalmeRex.Launcher.WinX.Data.Events.EventArguments;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using System.Threading.Tasks;
 

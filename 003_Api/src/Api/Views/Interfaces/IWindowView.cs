@@ -2,8 +2,6 @@ using Android.Graphics;
 using Android.Views;
 using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Data.App;
-using Com.TalmeRex.Launcher.WinX.Data.Events.EventArguments;
-using Com.TalmeRex.Launcher.WinX.Data.Shell;
 using Com.TalmeRex.Launcher.WinX.FileExplorer;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;

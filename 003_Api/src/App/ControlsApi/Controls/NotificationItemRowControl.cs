@@ -4,12 +4,10 @@ using Android.Views;
 using Android.Widget;
 using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Utility;
-using Com.TalmeRex.Launcher.WinX.Utility._Classes;
-using Com.TalmeRex.Launcher.WinX.Utility.Extensions;
 using System;
 using System.Collections.Generic;
 using static Com.TalmeRex.Launcher.WinX.Utility.BaseUtilities;
-using Resource = Com.TalmeRex.Launcher.WinX.Api.Resource;
+using Resource = Com.TalmeRex.Launcher.WinX.Resource;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {

@@ -7,10 +7,9 @@ using Com.TalmeRex.Launcher.WinX.Data.App;
 using Com.TalmeRex.Launcher.WinX.FileExplorer;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
-using Com.TalmeRex.Launcher.WinX.Utility.Extensions;
 using System;
 using System.Collections.Generic;
-using Resource = Com.TalmeRex.Launcher.WinX.Api.Resource;
+using Resource = Com.TalmeRex.Launcher.WinX.Resource;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {

@@ -3,10 +3,9 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Com.TalmeRex.Launcher.WinX.Utility;
-using Com.TalmeRex.Launcher.WinX.Utility.Extensions;
 using System;
 using static Com.TalmeRex.Launcher.WinX.Utility.BaseUtilities;
-using Resource = Com.TalmeRex.Launcher.WinX.Api.Resource;
+using Resource = Com.TalmeRex.Launcher.WinX.Resource;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {

@@ -6,7 +6,7 @@ using Android.Widget;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using System;
 using static Com.TalmeRex.Launcher.WinX.Utility.BaseUtilities;
-using Resource = Com.TalmeRex.Launcher.WinX.Api.Resource;
+using Resource = Com.TalmeRex.Launcher.WinX.Resource;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {

@@ -22,7 +22,6 @@ using System.Net.Http.Headers;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
-using Com.TalmeRex.Launcher.WinX.Views.BaseActivities;
 
 namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 {
@@ -868,7 +867,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 if (showProgressDialog)
                 {
                     progressDialog = BaseUtilities.ShowProgressDialog(
-                        mainActivity, () => { downloadCancelRequested = true; }, filename, Resource.String.download_progress, max: numberOfChunks);
+                        mainActivity, () => { downloadCancelRequested = true; }, filename, Resource.String.download_progress, numberOfChunks);
                 }
 
                 for (int i = 0; i < numberOfChunks; i++)
@@ -919,7 +918,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             }
         }
 
-        public async Task<Drawable?> GetThumbnailDrawableStartThreadedAsync(string inputPath, IAppUniqueInfo? appControl)
+        public async Task<Drawable?> GetThumbnailDrawableStartThreadedAsync(string inputPath, IAppUniqueInfo? appControl = null)
         {
             await InitConnectorAsync();
             await semaphore.WaitAsync();

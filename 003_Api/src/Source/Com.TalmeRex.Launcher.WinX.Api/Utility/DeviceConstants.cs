@@ -1,5 +1,5 @@
 using Android.Graphics;
-using Resource = Com.TalmeRex.Launcher.WinX.Api.Resource;
+using Resource = Com.TalmeRex.Launcher.WinX.Resource;
 
 namespace Com.TalmeRex.Launcher.WinX.Utility
 {

@@ -49,7 +49,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         public void Initialize(MainActivityBase mainActivity, int arrayResource)
         {
             var textViewResources = mainActivity.Resources.GetTextArray(arrayResource);
-            var arrayAdapter = new CustomSpinnerArrayAdapter(mainActivity, this, Api.Resource.Layout.CustomSpinnerItem, textViewResources);
+            var arrayAdapter = new CustomSpinnerArrayAdapter(mainActivity, this, Resource.Layout.CustomSpinnerItem, textViewResources);
             Adapter = arrayAdapter;
             SetBackgroundColor(ThemeUtilities.UnpressedButtonColor);
         }

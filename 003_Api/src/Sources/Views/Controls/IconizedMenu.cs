@@ -9,7 +9,6 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
     using Com.TalmeRex.Launcher.WinX.Api;
     using Com.TalmeRex.Launcher.WinX.Data;
     using Com.TalmeRex.Launcher.WinX.Utility;
-    using Com.TalmeRex.Launcher.WinX.ViewModels;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -9,10 +9,9 @@ using Android.App;
 using Android.Graphics;
 using Android.Widget;
 
-using Com.TalmeRex.Launcher.WinX.Listeners;
 using Com.TalmeRex.Launcher.WinX.Utility;
 
-using AndroidResource = Com.TalmeRex.Launcher.WinX.Api.Resource;
+using AndroidResource = Com.TalmeRex.Launcher.WinX.Resource;
 
 namespace Com.TalmeRex.Launcher.WinX.Services
 {

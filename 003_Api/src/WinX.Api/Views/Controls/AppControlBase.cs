@@ -10,8 +10,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using AndroidX.Core.Content;
 using Com.TalmeRex.Launcher.WinX.Api;
-using Com.TalmeRex.Launcher.WinX.Api.Settings;
-using Com.TalmeRex.Launcher.WinX.Api.Utility;
 using Com.TalmeRex.Launcher.WinX.Api.Views.Interfaces;
 using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Data.App;
@@ -733,9 +731,9 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             else if (itemId == Resource.Id.menu_share)
                 this.MainActivity.FileExplorerService.ShareAsync(new System.Collections.Generic.List<App> { this.ConvertToApp() }, StorageMediaType.FolderAppControl);
             else if (itemId == Resource.Id.menu_tile_app)
-                this.MainActivity.AppService.PinApps(new System.Collections.Generic.List<IAppUniqueInfo> { this }, pinToStart: false);
+                this.MainActivity.AppService.PinApps(new System.Collections.Generic.List<IAppUniqueInfo> { this }, pinToTaskBar: false);
             else if (itemId == Resource.Id.menu_pin_app)
-                this.MainActivity.AppService.PinApps(new System.Collections.Generic.List<IAppUniqueInfo> { this }, pinToStart: true);
+                this.MainActivity.AppService.PinApps(new System.Collections.Generic.List<IAppUniqueInfo> { this }, pinToTaskBar: true);
             else if (itemId == Resource.Id.menu_hideAway)
                 this.MainActivity.AppService.HideApp(this.PackageName);
             else if (itemId == Resource.Id.menu_go_to_desktop_location)

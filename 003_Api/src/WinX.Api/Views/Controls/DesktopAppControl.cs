@@ -12,11 +12,11 @@ using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Widgets;
 using AndroidX.Fragment.App;
 
-using Resource = Com.TalmeRex.Launcher.WinX.Api.Resource;
+using Resource = Com.TalmeRex.Launcher.WinX.Resource;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {
-	public class DesktopAppControl : DesktopAppControlBase, IDesktopAppControl
+	public class DesktopAppControl : DesktopAppControlBase, IDesktopAppControl, IResizableControl
 	{
 		private static readonly string TAG = "TalmeRexWinX_" + nameof(DesktopAppControl);
 

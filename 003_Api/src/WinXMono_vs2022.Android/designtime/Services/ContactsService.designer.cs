@@ -33,7 +33,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 {
                     var lookupUri = Android.Provider.ContactsContract.Contacts.GetLookupUri(contactId, contactLookup);
                     editContactIntent.SetDataAndType(lookupUri, "vnd.android.cursor.item/contact");
-                    mainActivity.TryStartActivity(editContactIntent, Api.Resource.String.quick_action_errorMessage);
+                    mainActivity.TryStartActivity(editContactIntent, Resource.String.quick_action_errorMessage);
                 }
             }
             catch
@@ -55,12 +55,12 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 {
                     var lookupUri = Android.Provider.ContactsContract.Contacts.GetLookupUri(contactId, contactLookup);
                     viewContactIntent.SetDataAndType(lookupUri, "vnd.android.cursor.item/contact");
-                    mainActivity.TryStartActivity(viewContactIntent, Api.Resource.String.quick_action_errorMessage);
+                    mainActivity.TryStartActivity(viewContactIntent, Resource.String.quick_action_errorMessage);
                 }
             }
             catch
             {
-                WinX.Utility.BaseUtilities.ShowToast(mainActivity, Api.Resource.String.quick_action_errorMessage);
+                WinX.Utility.BaseUtilities.ShowToast(mainActivity, Resource.String.quick_action_errorMessage);
             }
         }
 
@@ -76,11 +76,11 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 var addContactIntent = new Android.Content.Intent(Android.Content.Intent.ActionInsert);
                 addContactIntent.SetType("vnd.android.cursor.dir/raw_contact");
 
-                mainActivity.TryStartActivity(addContactIntent, Api.Resource.String.quick_action_errorMessage);
+                mainActivity.TryStartActivity(addContactIntent, Resource.String.quick_action_errorMessage);
             }
             catch
             {
-                WinX.Utility.BaseUtilities.ShowToast(mainActivity, Api.Resource.String.quick_action_errorMessage);
+                WinX.Utility.BaseUtilities.ShowToast(mainActivity, Resource.String.quick_action_errorMessage);
             }
         }
 
@@ -91,7 +91,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 return;
             }
 
-            var message = string.Format(((Android.Content.Context)mainActivity).GetString(Api.Resource.String.contactsView_deleteContactConfirmationMessageFormat), contactDisplayName);
+            var message = string.Format(((Android.Content.Context)mainActivity).GetString(Resource.String.contactsView_deleteContactConfirmationMessageFormat), contactDisplayName);
 
             WinX.Utility.BaseUtilities.ShowDialogForConfirmation(mainActivity,
                 () =>
@@ -104,11 +104,11 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                     }
                     catch
                     {
-                        WinX.Utility.BaseUtilities.ShowToast(mainActivity, Api.Resource.String.quick_action_errorMessage);
+                        WinX.Utility.BaseUtilities.ShowToast(mainActivity, Resource.String.quick_action_errorMessage);
                     }
                 },
                 null,
-                Api.Resource.String.contactsView_deleteContactConfirmationTitle,
+                Resource.String.contactsView_deleteContactConfirmationTitle,
                 -1,
                 0,
                 0,
@@ -134,7 +134,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             }
             catch
             {
-                WinX.Utility.BaseUtilities.ShowToast(mainActivity, Api.Resource.String.quick_action_errorMessage);
+                WinX.Utility.BaseUtilities.ShowToast(mainActivity, Resource.String.quick_action_errorMessage);
             }
         }
 

@@ -36,15 +36,15 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                         {
                             try
                             {
-                                mainActivity.TryStartActivityForResult(mainActivity.PermissionsManager.ChangeLauncherIntent, 0, Api.Resource.String.quick_action_errorMessage, "Method:DefaultLauncherManager.OnClick", true);
+                                mainActivity.TryStartActivityForResult(mainActivity.PermissionsManager.ChangeLauncherIntent, 0, Resource.String.quick_action_errorMessage, "Method:DefaultLauncherManager.OnClick", true);
                             }
                             catch (Exception ex)
                             {
                                 Android.Util.Log.Error(TAG, $"MakeThisLauncherDefault. Exception: {ex}");
-                                WinX.Utility.BaseUtilities.ShowToast(mainActivity, Api.Resource.String.unknownError_message);
+                                WinX.Utility.BaseUtilities.ShowToast(mainActivity, Resource.String.unknownError_message);
                             }
                         },
-                        null, Api.Resource.String.StartView_changeLauncher, Api.Resource.String.MakeDefaultLauncher);
+                        null, Resource.String.StartView_changeLauncher, Resource.String.MakeDefaultLauncher);
                     }
 
                     mainActivity.LocalStorageService.AskedQuestionAboutLauncherChange = true;
@@ -60,7 +60,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         {
             if (mainActivity.MemoryService.GetRamInfo().TotalInMB < 1024)
             {
-                BaseUtilities.ShowDialogForConfirmation(mainActivity, null, null, Api.Resource.String.device_memory_low_title, Api.Resource.String.device_memory_low_message);
+                BaseUtilities.ShowDialogForConfirmation(mainActivity, null, null, Resource.String.device_memory_low_title, Resource.String.device_memory_low_message);
             }
         }
 

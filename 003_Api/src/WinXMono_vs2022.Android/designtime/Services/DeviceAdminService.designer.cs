@@ -34,7 +34,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 intent.PutExtra(DevicePolicyManager.ExtraDeviceAdmin, compName);
                 intent.PutExtra(DevicePolicyManager.ExtraAddExplanation, "You should enable the app!");
 
-                return mainActivity.TryStartActivityForResult(intent, 500, Api.Resource.String.quick_action_errorMessage, "EnableDevice", false);
+                return mainActivity.TryStartActivityForResult(intent, 500, Resource.String.quick_action_errorMessage, "EnableDevice", false);
             }
 
             return true;
@@ -64,12 +64,12 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 else
                 {
                     this.mainActivity.WindowsManagerBase.CreateNewWindowAsync("Personalize", "Personalize", Utility.DesktopAffiliation.None, Utility.SettingsOptions.LockScreenSettings);
-                    Utility.BaseUtilities.ShowToast(mainActivity, Api.Resource.String.deviceAdminService_deviceLockNoAdminWarning);
+                    Utility.BaseUtilities.ShowToast(mainActivity, Resource.String.deviceAdminService_deviceLockNoAdminWarning);
                 }
             }
             catch
             {
-                Utility.BaseUtilities.ShowToast(mainActivity, Api.Resource.String.deviceAdminService_deviceLockUnknownError);
+                Utility.BaseUtilities.ShowToast(mainActivity, Resource.String.deviceAdminService_deviceLockUnknownError);
             }
         }
 

@@ -62,7 +62,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private async void OnHamburgerButtonClickAsync(object sender, System.EventArgs e)
         {
-            await sender.ShowPressEffectAsync();
+            await ((View)sender).ShowPressEffectAsync();
 
             ExpandOrContractOptionButtonsPanel(MainActivityBase);
         }

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Com.TalmeRex.Launcher.WinX.Data.App;
-using Com.TalmeRex.Launcher.WinX.Enums;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Adapters;
@@ -141,7 +140,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private async void OnAppSelectionButtonClickAsync(object sender, System.EventArgs e)
         {
-            await sender.ShowPressEffectAsync();
+            await ((View)sender).ShowPressEffectAsync();
 
             ChangeAppSelectonState(!pinnedAppsDisplayed);
         }

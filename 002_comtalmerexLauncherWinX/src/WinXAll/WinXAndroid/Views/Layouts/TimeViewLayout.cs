@@ -616,7 +616,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 int blue = Color.GetBlueComponent(colorRgb);
                 int green = Color.GetGreenComponent(colorRgb);
 
-                return (BaseUtilities.GetColorFromRGBA(red, green, blue, updateAlpha: true, alpha: 100));
+                return (BaseUtilities.GetColorFromRGBA(red, green, blue, 100));
             }
             catch
             {
@@ -689,7 +689,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         protected override void WinXSettingsChanged(object sender, EventArgs e)
         {
             // Might need to adjust margins when WinX appearance changes
-            AdjustLayoutAlignmentRules(DynamicAlignment: DynamicViewAlignment.LeftOrRightAlignedDevice);
+            AdjustLayoutAlignmentRules(DynamicViewAlignment.LeftOrRightAlignedDevice);
 
             // The parent settings alone don't account for the anchored alignment, and I don't want that to change anyway
             base.WinXSettingsChanged(sender, e);

@@ -70,7 +70,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         private void DrawViews(Context context)
         {
             var inflater = (Android.Views.LayoutInflater?)MainActivityBase.MainActivityInstance!.GetSystemService(Context.LayoutInflaterService);
-            inflater!.Inflate(Com.TalmeRex.Launcher.WinX.Api.Resource.Layout.ResizeControl, this);
+            inflater!.Inflate(Com.TalmeRex.Launcher.WinX.Resource.Layout.ResizeControl, this);
         }
 
         public void Initialize(IResizableControl resizableControl)
@@ -79,19 +79,19 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             this.resizableControl = resizableControl;
             resizableControl.OnDialogLaunch();
 
-            closeDialogButton = FindViewById<Com.TalmeRex.Launcher.WinX.Views.Controls.RoundedIcon>(Com.TalmeRex.Launcher.WinX.Api.Resource.Id.closeDialog2);
+            closeDialogButton = FindViewById<Com.TalmeRex.Launcher.WinX.Views.Controls.RoundedIcon>(Com.TalmeRex.Launcher.WinX.Resource.Id.closeDialog2);
             Com.TalmeRex.Launcher.WinX.Utility.BaseUtilities.ConfigureAsyncButtonHandlers(closeDialogButton, OnCloseButtonClicked);
 
-            leftButton = FindViewById<Com.TalmeRex.Launcher.WinX.Views.Controls.RoundedIcon>(Com.TalmeRex.Launcher.WinX.Api.Resource.Id.leftButton2);
-            int leftButtonIconId = MainActivity!.DeviceConstants!.IsRtl ? Com.TalmeRex.Launcher.WinX.Api.Resource.String.icon_rightArrow : Com.TalmeRex.Launcher.WinX.Api.Resource.String.icon_leftArrow;
+            leftButton = FindViewById<Com.TalmeRex.Launcher.WinX.Views.Controls.RoundedIcon>(Com.TalmeRex.Launcher.WinX.Resource.Id.leftButton2);
+            int leftButtonIconId = MainActivity!.DeviceConstants!.IsRtl ? Com.TalmeRex.Launcher.WinX.Resource.String.icon_rightArrow : Com.TalmeRex.Launcher.WinX.Resource.String.icon_leftArrow;
             leftButton.ButtonIcon = MainActivity!.GetString(leftButtonIconId);
 
-            rightButton = FindViewById<Com.TalmeRex.Launcher.WinX.Views.Controls.RoundedIcon>(Com.TalmeRex.Launcher.WinX.Api.Resource.Id.rightButton2);
-            int rightButtonIconId = MainActivity!.DeviceConstants!.IsRtl ? Com.TalmeRex.Launcher.WinX.Api.Resource.String.icon_leftArrow : Com.TalmeRex.Launcher.WinX.Api.Resource.String.icon_rightArrow;
+            rightButton = FindViewById<Com.TalmeRex.Launcher.WinX.Views.Controls.RoundedIcon>(Com.TalmeRex.Launcher.WinX.Resource.Id.rightButton2);
+            int rightButtonIconId = MainActivity!.DeviceConstants!.IsRtl ? Com.TalmeRex.Launcher.WinX.Resource.String.icon_leftArrow : Com.TalmeRex.Launcher.WinX.Resource.String.icon_rightArrow;
             rightButton.ButtonIcon = MainActivity!.GetString(rightButtonIconId);
 
-            upButton = FindViewById<Com.TalmeRex.Launcher.WinX.Views.Controls.RoundedIcon>(Com.TalmeRex.Launcher.WinX.Api.Resource.Id.upButton2);
-            downButton = FindViewById<Com.TalmeRex.Launcher.WinX.Views.Controls.RoundedIcon>(Com.TalmeRex.Launcher.WinX.Api.Resource.Id.downButton2);
+            upButton = FindViewById<Com.TalmeRex.Launcher.WinX.Views.Controls.RoundedIcon>(Com.TalmeRex.Launcher.WinX.Resource.Id.upButton2);
+            downButton = FindViewById<Com.TalmeRex.Launcher.WinX.Views.Controls.RoundedIcon>(Com.TalmeRex.Launcher.WinX.Resource.Id.downButton2);
 
             if(!resizableControl!.IsWidthChangeable)
             {
@@ -113,7 +113,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             upButton.Click += UpButton_Click;
             downButton.Click += DownButton_Click;
 
-            resetToDefaultButton = FindViewById<Android.Views.View>(Com.TalmeRex.Launcher.WinX.Api.Resource.Id.resetToDefaultButton1);
+            resetToDefaultButton = FindViewById<Android.Views.View>(Com.TalmeRex.Launcher.WinX.Resource.Id.resetToDefaultButton1);
             if(resizableControl.SupportsResettingSize)
             {
                 resetToDefaultButton.Visibility = Android.Views.ViewStates.Visible;

@@ -35,7 +35,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls {
         protected RibbonButtonControl(IntPtr javaReference, JniHandleOwnership transfer) 
             : base(javaReference, transfer) { }
 
-        protected virtual Views.Controls.CustomFontTextView? CustomFontTextView => FindViewById<Views.Controls.CustomFontTextView>(Api.Resource.Id.iconTextViewId3);
+        protected virtual Views.Controls.CustomFontTextView? CustomFontTextView => FindViewById<Views.Controls.CustomFontTextView>(Resource.Id.iconTextViewId3);
 
         public virtual string ButtonIcon {
             set {
@@ -75,7 +75,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls {
 
         private Android.Graphics.Color ButtonColorToSet(bool disabled) {
             var enabledColor = Utility.ThemeUtilities.MyTextColor;
-            var disabledColor = Utility.BaseUtilities.ConvertColorResourceToColor(Context!, Api.Resource.Color.mediumGray);
+            var disabledColor = Utility.BaseUtilities.ConvertColorResourceToColor(Context!, Resource.Color.mediumGray);
             return disabled ? disabledColor : enabledColor;
         }
 
@@ -99,21 +99,21 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls {
 
         protected virtual void DrawViews(Context? context) {
             var inflater = (Android.Views.LayoutInflater?)context!.GetSystemService(Context.LayoutInflaterService);
-            inflater!.Inflate(Api.Resource.Layout.RibbonButtonControl, this);
+            inflater!.Inflate(Resource.Layout.RibbonButtonControl, this);
 
             Focusable = true;
-            SetBackgroundResource(Api.Resource.Drawable.rounded_rectangle);
+            SetBackgroundResource(Resource.Drawable.rounded_rectangle);
             Latched = false;
         }
 
 
 
         protected virtual void ReadAttributeValues(IAttributeSet? attrs) {
-            Android.Content.Res.TypedArray typedArray = Context!.ObtainStyledAttributes(attrs, Api.Resource.Styleable.ribbon_button, 0, 0);
+            Android.Content.Res.TypedArray typedArray = Context!.ObtainStyledAttributes(attrs, Resource.Styleable.ribbon_button, 0, 0);
             try {
-                buttonIconValueFromAttr = typedArray.GetString(Api.Resource.Styleable.ribbon_button_button_icon);
-                buttonTextSizeValueFromAttr = typedArray.GetDimension(Api.Resource.Styleable.ribbon_button_button_text_size, -1);
-                buttonLatchedValueFromAttr = typedArray.GetBoolean(Api.Resource.Styleable.ribbon_button_button_latched, false);
+                buttonIconValueFromAttr = typedArray.GetString(Resource.Styleable.ribbon_button_button_icon);
+                buttonTextSizeValueFromAttr = typedArray.GetDimension(Resource.Styleable.ribbon_button_button_text_size, -1);
+                buttonLatchedValueFromAttr = typedArray.GetBoolean(Resource.Styleable.ribbon_button_button_latched, false);
             }
             finally {
                 typedArray.Recycle();
@@ -138,7 +138,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls {
             try {
                 base.OnAttachedToWindow();
                 this.WinXSettingsChanged(null, null);
-                var activity = Utility.MainActivityBase.MainActivityInstance;
+                var activity = MainActivityBase.MainActivityInstance;
                 activity!.LauncherSettings!.ThemeColorChanged += WinXSettingsChanged;
                 activity!.LauncherSettings!.LauncherStyleChanged += WinXSettingsChanged;
             }
@@ -151,7 +151,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls {
             if (isDisposed) return;
             if (disposing) {
                 Android.Util.Log.Debug(TAG, "Disposing");
-                var activity = Utility.MainActivityBase.MainActivityInstance;
+                var activity = MainActivityBase.MainActivityInstance;
                 if (activity?.LauncherSettings is not null) {
                     activity!.LauncherSettings!.ThemeColorChanged -= WinXSettingsChanged;
                     activity!.LauncherSettings!.LauncherStyleChanged -= WinXSettingsChanged;

@@ -24,12 +24,12 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls {
         }
 
         protected override void ReadAttributeValues(IAttributeSet? attrs) {
-            Android.Content.Res.TypedArray typedArray = Context!.ObtainStyledAttributes(attrs, Api.Resource.Styleable.ribbon_button_horizontal, 0, 0);
+            Android.Content.Res.TypedArray typedArray = Context!.ObtainStyledAttributes(attrs, Resource.Styleable.ribbon_button_horizontal, 0, 0);
             try {
-                buttonIconValueFromAttr = typedArray.GetString(Api.Resource.Styleable.ribbon_button_horizontal_button_icon);
-                buttonTextValueFromAttr = typedArray.GetString(Api.Resource.Styleable.ribbon_button_horizontal_button_text);
-                buttonTextSizeValueFromAttr = typedArray.GetDimension(Api.Resource.Styleable.ribbon_button_horizontal_button_text_size, -1);
-                buttonLatchedValueFromAttr = typedArray.GetBoolean(Api.Resource.Styleable.ribbon_button_horizontal_button_latched, false);
+                buttonIconValueFromAttr = typedArray.GetString(Resource.Styleable.ribbon_button_horizontal_button_icon);
+                buttonTextValueFromAttr = typedArray.GetString(Resource.Styleable.ribbon_button_horizontal_button_text);
+                buttonTextSizeValueFromAttr = typedArray.GetDimension(Resource.Styleable.ribbon_button_horizontal_button_text_size, -1);
+                buttonLatchedValueFromAttr = typedArray.GetBoolean(Resource.Styleable.ribbon_button_horizontal_button_latched, false);
             }
             finally {
                 typedArray.Recycle();
@@ -63,19 +63,19 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls {
 
         protected RibbonHorizontalButtonControl(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        protected override Views.Controls.CustomFontTextView? CustomFontTextView => FindViewById<Views.Controls.CustomFontTextView>(Api.Resource.Id.iconTextViewId4);
+        protected override Views.Controls.CustomFontTextView? CustomFontTextView => FindViewById<Views.Controls.CustomFontTextView>(Resource.Id.iconTextViewId4);
 
-        protected virtual TextView? TextView => FindViewById<TextView>(Api.Resource.Id.textViewId4);
+        protected virtual TextView? TextView => FindViewById<TextView>(Resource.Id.textViewId4);
 
 
 
         protected override void DrawViews(Context? context) {
             var inflater = (Android.Views.LayoutInflater?)context!.GetSystemService(Context.LayoutInflaterService);
-            inflater!.Inflate(Api.Resource.Layout.RibbonHorizontalButtonControl, this);
+            inflater!.Inflate(Resource.Layout.RibbonHorizontalButtonControl, this);
 
             Focusable = true;
             Orientation = Orientation.Horizontal;
-            SetBackgroundResource(Api.Resource.Drawable.rounded_rectangle);
+            SetBackgroundResource(Resource.Drawable.rounded_rectangle);
             Latched = false;
         }
 

@@ -31,7 +31,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
         public string? ButtonIcon {
             set {
-                var customFontTextView = FindViewById<Views.Controls.CustomFontTextView>(Api.Resource.Id.iconTextViewId4);
+                var customFontTextView = FindViewById<Views.Controls.CustomFontTextView>(Resource.Id.iconTextViewId4);
                 customFontTextView!.Text = value;
             }
         }
@@ -45,13 +45,13 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         private void DrawViews(Context? context)
         {
             var inflater = (Android.Views.LayoutInflater?)context!.GetSystemService(Context.LayoutInflaterService);
-            inflater!.Inflate(Api.Resource.Layout.RoundedIcon, this); 
+            inflater!.Inflate(Resource.Layout.RoundedIcon, this); 
             Focusable = true;
         }
 
         public void SetRoundedBackgroundColor(global::Android.Graphics.Color color)
         {
-            var buttonContainer = FindViewById<Android.Widget.LinearLayout>(Api.Resource.Id.buttonContainer);
+            var buttonContainer = FindViewById<Android.Widget.LinearLayout>(Resource.Id.buttonContainer);
             var mainView = (Android.Views.View?)buttonContainer!;
             Android.Graphics.Drawables.GradientDrawable background = (Android.Graphics.Drawables.GradientDrawable)mainView.Background!.Mutate();
             background.SetColor(color);
@@ -60,10 +60,10 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
         private void ReadAttributeValues(IAttributeSet? attrs)
         {
-            Android.Content.Res.TypedArray typedArray = Context!.ObtainStyledAttributes(attrs, Api.Resource.Styleable.rounded_icon, 0, 0);
+            Android.Content.Res.TypedArray typedArray = Context!.ObtainStyledAttributes(attrs, Resource.Styleable.rounded_icon, 0, 0);
             try{
-                buttonIconValueFromAttr = typedArray.GetString(Api.Resource.Styleable.rounded_icon_button_icon);
-                buttonColorValueFromAttr = typedArray.GetColor(Api.Resource.Styleable.rounded_icon_button_color, global::Android.Graphics.Color.White);
+                buttonIconValueFromAttr = typedArray.GetString(Resource.Styleable.rounded_icon_button_icon);
+                buttonColorValueFromAttr = typedArray.GetColor(Resource.Styleable.rounded_icon_button_color, global::Android.Graphics.Color.White);
             }
             finally {
                 typedArray.Recycle();

@@ -6,7 +6,6 @@ using   Android.Util;
 using  Android.Views;
 using  Android.Widget;
 using  Com.TalmeRex.Launcher.WinX.Views.Controls;
-using Com.TalmeRex.Launcher.WinX.Models.Apps;
 using Com.TalmeRex.Launcher.WinX.Utility;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls

@@ -3,7 +3,7 @@ using Android.Runtime;
 using System;
 using AndroidX.AppCompat.App;
 using Com.TalmeRex.Launcher.WinX.Utility;
-using Resource = Com.TalmeRex.Launcher.WinX.Api.Resource;
+using Resource = Com.TalmeRex.Launcher.WinX.Resource;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {

@@ -52,13 +52,13 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             mainActivity = (MainActivityBase)context;
 
             LayoutInflater inflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
-            inflater.Inflate(Com.TalmeRex.Launcher.WinX.Api.Resource.Layout.MemoryControl, this);
+            inflater.Inflate(Com.TalmeRex.Launcher.WinX.Resource.Layout.MemoryControl, this);
             Orientation = Android.Widget.Orientation.Horizontal;
             this.LayoutParameters = new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
-            memoryTitle = this.FindViewById<TextView>(Com.TalmeRex.Launcher.WinX.Api.Resource.Id.memoryTitle);
-            memoryImageView = this.FindViewById<ImageView>(Com.TalmeRex.Launcher.WinX.Api.Resource.Id.memoryImageView);
-            memoryUsageInfo = this.FindViewById<TextView>(Com.TalmeRex.Launcher.WinX.Api.Resource.Id.memoryUsageInfo);
-            memoryConsumptionProgress = this.FindViewById<ProgressBar>(Com.TalmeRex.Launcher.WinX.Api.Resource.Id.memoryConsumptionProgress);
+            memoryTitle = this.FindViewById<TextView>(Com.TalmeRex.Launcher.WinX.Resource.Id.memoryTitle);
+            memoryImageView = this.FindViewById<ImageView>(Com.TalmeRex.Launcher.WinX.Resource.Id.memoryImageView);
+            memoryUsageInfo = this.FindViewById<TextView>(Com.TalmeRex.Launcher.WinX.Resource.Id.memoryUsageInfo);
+            memoryConsumptionProgress = this.FindViewById<ProgressBar>(Com.TalmeRex.Launcher.WinX.Resource.Id.memoryConsumptionProgress);
         }
 
         internal void Initialize(MemoryControlData memoryControlData)
@@ -89,7 +89,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                 }
                 else
                 {
-                    string memoryUsageFormat = mainActivity.Resources.GetString(Com.TalmeRex.Launcher.WinX.Api.Resource.String.memoryView_memoryUsageFormat);
+                    string memoryUsageFormat = mainActivity.Resources.GetString(Com.TalmeRex.Launcher.WinX.Resource.String.memoryView_memoryUsageFormat);
                     memoryUsageInfo.Text = string.Format(memoryUsageFormat, memoryDetails.Available, memoryDetails.Total);
                     memoryConsumptionProgress.Progress = memoryDetails.FillPercentage;
                 }

@@ -15,7 +15,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using Resource = Com.TalmeRex.Launcher.WinX.Api.Resource;
+using Resource = Com.TalmeRex.Launcher.WinX.Resource;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {

@@ -11,7 +11,6 @@ using Android.Util;
 using Android.Widget;
 using Com.TalmeRex.Launcher.WinX.Api;
 using Com.TalmeRex.Launcher.WinX.Data.App;
-using Com.TalmeRex.Launcher.WinX.Data.Themes;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using ICSharpCode.SharpZipLib.Zip;
 using Java.Interop;

@@ -9,11 +9,8 @@ using AndroidX.Fragment.App;
 using AndroidX.Core.View;
 using Com.TalmeRex.Launcher.WinX.Data.App;
 using Com.TalmeRex.Launcher.WinX.Data.Settings;
-using Com.TalmeRex.Launcher.WinX.Data.Themes;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
-using Com.TalmeRex.Launcher.WinX.Views.Controls.Desktop;
-using Com.TalmeRex.Launcher.WinX.Views.Controls.View;
 using Google.Android.Material.BottomSheet;
 using Java.Util.Regex;
 using Xamarin.Essentials;
@@ -63,7 +60,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 || (keyCode == Keycode.ButtonB || keyCode == Keycode.ButtonY))
             {
                 bool isVisibilityUpdated;
-                BaseUtilities.UpdateDynamicViewsVisibility(mainActivity, dynamicLayoutComponentsUpdateFlag: false, isVisibilityUpdated: out isVisibilityUpdated);
+                BaseUtilities.UpdateDynamicViewsVisibility(mainActivity, null, out isVisibilityUpdated, false);
                 if (!isVisibilityUpdated)
                 {
                     BackKeyPressedAsync?.Invoke(this, new EventArgs());

@@ -10,7 +10,6 @@ using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Data.App;
 using Com.TalmeRex.Launcher.WinX.FileExplorer;
 using Com.TalmeRex.Launcher.WinX.Services;
-using Com.TalmeRex.Launcher.WinX.Services.Events;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using System.Collections.Generic;
 using Android.Views;
@@ -194,7 +193,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls {
                     ExecuteOnDoubleClick(v);
                     return;
                 }
-                if(BaseUtilities.IsTimeWithinThreshold(clickTime)) {
+                if(BaseUtilities.IsTimeWithinThreshold(clickTime, 400)) {
                     clickTime = DateTime.MinValue;
                     ExecuteOnDoubleClick(v);
                 } else {

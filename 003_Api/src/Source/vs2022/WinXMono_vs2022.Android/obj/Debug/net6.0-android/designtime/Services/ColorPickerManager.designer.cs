@@ -22,11 +22,11 @@ namespace Com.TalmeRex.Launcher.WinX.Services {
                 }
 
                 string id = "colorpicker_fragment";
-                var colorPickerDialog = new Views.Controls.ColorPickerDialog(colorList, selectedColorInHex, callOnColorChange);
+                var colorPickerDialog = new Dialogs.ColorPickerDialog(colorList, selectedColorInHex, callOnColorChange);
                 colorPickerDialog.Show(MainActivity.SupportFragmentManager, id);
             } catch (Exception ex) {
                 Android.Util.Log.Error(TAG, $"ShowColorPickerDialog. Exception: {ex}");
-                WinX.Utility.BaseUtilities.ShowToast(MainActivity, Api.Resource.String.colorPickerDialog_error);
+                WinX.Utility.BaseUtilities.ShowToast(MainActivity, Resource.String.colorPickerDialog_error);
             }
         }
     }

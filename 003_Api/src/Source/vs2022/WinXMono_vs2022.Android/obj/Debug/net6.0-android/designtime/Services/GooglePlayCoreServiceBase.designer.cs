@@ -98,8 +98,8 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 //Ask if the user wants to update--if true, prompt user to go to Play Store to update launcher
                 BaseUtilities.ShowDialogForConfirmation(mainActivity,
                 () => { OldLauncherHandler(); }, null,
-                Api.Resource.String.launcherVersionOldDialog_title,
-                Api.Resource.String.launcherVersionOldDialog_description);
+                Resource.String.launcherVersionOldDialog_title,
+                Resource.String.launcherVersionOldDialog_description);
             }
         }
 

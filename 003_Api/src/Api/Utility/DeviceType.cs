@@ -1,0 +1,10 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    public enum DeviceType
+    {
+        None,
+        Flat,
+        FoldType,
+        HingeType
+    }
+}

@@ -1,0 +1,9 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    public enum SwipeDirection
+    {
+        NoSwipe,
+        MovingLeft,
+        MovingRight
+    }
+}

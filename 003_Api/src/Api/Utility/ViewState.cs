@@ -1,0 +1,12 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    public enum ViewState
+    {
+        Press,
+        Unpress,
+        HoverEnter,
+        HoverExit,
+        ViewMadeActive,
+        ViewMadeInactive
+    }
+}

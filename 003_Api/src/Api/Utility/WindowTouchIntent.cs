@@ -1,0 +1,9 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    public enum WindowTouchIntent
+    {
+        None,
+        Move,
+        Resize
+    }
+}

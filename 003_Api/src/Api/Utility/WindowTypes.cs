@@ -1,0 +1,7 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    public enum WindowTypes
+    {
+        Personalize
+    }
+}

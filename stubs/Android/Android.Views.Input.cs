@@ -1,0 +1,352 @@
+// Stand-in for the input part of Android.Views of Mono.Android: motion, key and drag events with
+// their enums, gravity, and the drag-and-drop session that the device's input drops.
+using Android.Content;
+using Android.Views;
+
+namespace Android.Views
+{
+    [Flags]
+    public enum MotionEventActions
+    {
+        Down = 0,
+        Up = 1,
+        Move = 2,
+        Cancel = 3,
+        Outside = 4,
+        PointerDown = 5,
+        PointerUp = 6,
+        HoverMove = 7,
+        Scroll = 8,
+        HoverEnter = 9,
+        HoverExit = 10,
+        ButtonPress = 11,
+        ButtonRelease = 12,
+        Mask = 255,
+        PointerIdShift = 8,
+        PointerIdMask = 65280,
+    }
+
+    [Flags]
+    public enum MetaKeyStates
+    {
+        None = 0,
+        ShiftOn = 1,
+        AltOn = 2,
+        CtrlOn = 4096,
+    }
+
+    public enum KeyEventActions
+    {
+        Down = 0,
+        Up = 1,
+        Multiple = 2,
+    }
+
+    public enum Keycode
+    {
+        Unknown = 0,
+        Home = 3,
+        Back = 4,
+        DpadUp = 19,
+        DpadDown = 20,
+        DpadLeft = 21,
+        DpadRight = 22,
+        DpadCenter = 23,
+        A = 29, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Tab = 61,
+        Space = 62,
+        Enter = 66,
+        Del = 67,
+        Menu = 82,
+        ButtonA = 96,
+        ButtonB = 97,
+        ButtonX = 99,
+        ButtonY = 100,
+        ButtonL1 = 102,
+        ButtonR1 = 103,
+        ButtonL2 = 104,
+        ButtonR2 = 105,
+        ButtonThumbl = 106,
+        ButtonThumbr = 107,
+        Escape = 111,
+        CtrlLeft = 113,
+        CtrlRight = 114,
+    }
+
+    public enum DragAction
+    {
+        Started = 1,
+        Location = 2,
+        Drop = 3,
+        Ended = 4,
+        Entered = 5,
+        Exited = 6,
+    }
+
+    public enum FocusSearchDirection
+    {
+        Backward = 1,
+        Forward = 2,
+        Left = 17,
+        Up = 33,
+        Right = 66,
+        Down = 130,
+    }
+
+    [Flags]
+    public enum GravityFlags
+    {
+        NoGravity = 0,
+        CenterHorizontal = 1,
+        Left = 3,
+        Right = 5,
+        FillHorizontal = 7,
+        CenterVertical = 16,
+        Center = 17,
+        Top = 48,
+        Bottom = 80,
+        FillVertical = 112,
+        Fill = 119,
+        Start = 8388611,
+        End = 8388613,
+    }
+
+    public sealed partial class MotionEvent : Java.Lang.Object
+    {
+        private float x, y;
+
+        private MotionEvent() { }
+
+        public MotionEventActions Action { get; set; }
+
+        public MotionEventActions ActionMasked => Action & MotionEventActions.Mask;
+
+        public int ActionIndex => ((int)Action & (int)MotionEventActions.PointerIdMask) >> (int)MotionEventActions.PointerIdShift;
+
+        public long DownTime { get; private set; }
+
+        public long EventTime { get; private set; }
+
+        public MetaKeyStates MetaState { get; private set; }
+
+        public int PointerCount => 1;
+
+        /// <summary>Where the touch is on the screen; GetX/GetY are relative to the view receiving it.</summary>
+        public float RawX { get; private set; }
+
+        public float RawY { get; private set; }
+
+        public float GetX() => x;
+
+        public float GetY() => y;
+
+        public float GetX(int pointerIndex) => x;
+
+        public float GetY(int pointerIndex) => y;
+
+        public int GetPointerId(int pointerIndex) => 0;
+
+        public void OffsetLocation(float deltaX, float deltaY)
+        {
+            x += deltaX;
+            y += deltaY;
+        }
+
+        public void SetLocation(float x, float y) => (this.x, this.y) = (x, y);
+
+        public void Recycle() { }
+
+        public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState) =>
+            new MotionEvent { DownTime = downTime, EventTime = eventTime, Action = action, x = x, y = y, RawX = x, RawY = y, MetaState = metaState };
+
+        public static MotionEvent Obtain(MotionEvent other) => (MotionEvent)other.MemberwiseClone();
+
+        internal static MotionEvent Obtain(MotionEvent other, MotionEventActions action)
+        {
+            MotionEvent e = Obtain(other);
+            e.Action = action;
+            return e;
+        }
+    }
+
+    public partial class KeyEvent : Java.Lang.Object
+    {
+        public KeyEvent(KeyEventActions action, Keycode code) : this(Environment.TickCount64, Environment.TickCount64, action, code, 0, MetaKeyStates.None) { }
+
+        public KeyEvent(long downTime, long eventTime, KeyEventActions action, Keycode code, int repeat, MetaKeyStates metaState) =>
+            (DownTime, EventTime, Action, KeyCode, RepeatCount, MetaState) = (downTime, eventTime, action, code, repeat, metaState);
+
+        public KeyEventActions Action { get; }
+
+        public Keycode KeyCode { get; }
+
+        public int RepeatCount { get; }
+
+        public MetaKeyStates MetaState { get; }
+
+        public long DownTime { get; }
+
+        public long EventTime { get; }
+
+        public bool IsCtrlPressed => (MetaState & MetaKeyStates.CtrlOn) != 0;
+
+        public bool IsShiftPressed => (MetaState & MetaKeyStates.ShiftOn) != 0;
+
+        public bool IsAltPressed => (MetaState & MetaKeyStates.AltOn) != 0;
+    }
+
+    public partial class DragEvent : Java.Lang.Object
+    {
+        private readonly float x, y;
+
+        internal DragEvent(DragAction action, float x, float y, ClipData clipData, Java.Lang.Object localState, bool result) =>
+            (Action, this.x, this.y, ClipData, LocalState, Result) = (action, x, y, clipData, localState, result);
+
+        public DragAction Action { get; }
+
+        public ClipData ClipData { get; }
+
+        public ClipDescription ClipDescription => Action == DragAction.Ended ? null : ClipData?.Description;
+
+        public Java.Lang.Object LocalState { get; }
+
+        public bool Result { get; }
+
+        public float GetX() => x;
+
+        public float GetY() => y;
+    }
+
+    public partial class ViewConfiguration : Java.Lang.Object
+    {
+        public static int LongPressTimeout => 400;
+
+        public static int TapTimeout => 100;
+
+        public static int DoubleTapTimeout => 300;
+    }
+}
+
+namespace StandIn
+{
+    /// <summary>
+    /// The drag and drop in progress. StartDragAndDrop begins it (every attached view hears
+    /// DragAction.Started); the device's input ends it by dropping on a view or by cancelling.
+    /// </summary>
+    public static partial class Drag
+    {
+        private static List<View> listeners;
+        private static ClipData data;
+        private static Java.Lang.Object localState;
+
+        public static bool IsActive => listeners != null;
+
+        public static View Source { get; private set; }
+
+        internal static bool Start(View source, ClipData clipData, Java.Lang.Object state)
+        {
+            if (IsActive)
+            {
+                return false;
+            }
+            (Source, data, localState, listeners) = (source, clipData, state, new List<View>());
+            var started = new DragEvent(DragAction.Started, 0, 0, clipData, state, false);
+            foreach (View view in ViewRoot.AttachedViews().ToList())
+            {
+                if (view.Visibility == ViewStates.Visible && view.DispatchDragEvent(started))
+                {
+                    listeners.Add(view);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Drops on <paramref name="target"/> at (x, y) in its coordinates: it hears Entered, Location and
+        /// Drop if it accepted the drag; then every view that accepted it hears Ended. The drop's result.
+        /// </summary>
+        public static bool Drop(View target, float x, float y)
+        {
+            if (!IsActive)
+            {
+                return false;
+            }
+            bool result = false;
+            if (target != null && listeners.Contains(target))
+            {
+                target.DispatchDragEvent(new DragEvent(DragAction.Entered, x, y, null, localState, false));
+                target.DispatchDragEvent(new DragEvent(DragAction.Location, x, y, null, localState, false));
+                result = target.DispatchDragEvent(new DragEvent(DragAction.Drop, x, y, data, localState, false));
+            }
+            End(result);
+            return result;
+        }
+
+        /// <summary>Releases the drag where no view accepts it.</summary>
+        public static void Cancel() => End(false);
+
+        private static void End(bool result)
+        {
+            if (!IsActive)
+            {
+                return;
+            }
+            List<View> heard = listeners;
+            listeners = null;
+            Source = null;
+            var ended = new DragEvent(DragAction.Ended, 0, 0, null, localState, result);
+            foreach (View view in heard)
+            {
+                view.DispatchDragEvent(ended);
+            }
+        }
+    }
+}
+
+namespace Android.Views
+{
+    /// <summary>Detects two-finger scaling; the device's input has one pointer, so no scale begins.</summary>
+    public partial class ScaleGestureDetector : Java.Lang.Object
+    {
+        private readonly IOnScaleGestureListener listener;
+
+        public ScaleGestureDetector(Context context, IOnScaleGestureListener listener) => this.listener = listener;
+
+        public bool IsInProgress { get; private set; }
+
+        public float ScaleFactor { get; private set; } = 1f;
+
+        public float FocusX { get; private set; }
+
+        public float FocusY { get; private set; }
+
+        public virtual bool OnTouchEvent(MotionEvent e)
+        {
+            if (IsInProgress && (e.PointerCount < 2 || e.ActionMasked is MotionEventActions.Up or MotionEventActions.Cancel))
+            {
+                IsInProgress = false;
+                listener.OnScaleEnd(this);
+            }
+            (FocusX, FocusY) = (e.GetX(), e.GetY());
+            return true;
+        }
+
+        public interface IOnScaleGestureListener : Android.Runtime.IJavaObject
+        {
+            bool OnScale(ScaleGestureDetector detector);
+
+            bool OnScaleBegin(ScaleGestureDetector detector);
+
+            void OnScaleEnd(ScaleGestureDetector detector);
+        }
+
+        public partial class SimpleOnScaleGestureListener : Java.Lang.Object, IOnScaleGestureListener
+        {
+            public virtual bool OnScale(ScaleGestureDetector detector) => false;
+
+            public virtual bool OnScaleBegin(ScaleGestureDetector detector) => true;
+
+            public virtual void OnScaleEnd(ScaleGestureDetector detector) { }
+        }
+    }
+}

@@ -1,0 +1,159 @@
+// Stand-in for AndroidX.ViewPager.Widget (Xamarin.AndroidX.ViewPager, not served): a pager that
+// asks its PagerAdapter for the current page and its neighbours (InstantiateItem, DestroyItem) and
+// tells its listeners which page is selected.
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace AndroidX.ViewPager.Widget
+{
+    public partial class ViewPager : ViewGroup
+    {
+        private const int OffscreenPageLimit = 1;
+
+        private readonly Dictionary<int, Java.Lang.Object> items = new Dictionary<int, Java.Lang.Object>();
+        private readonly List<IOnPageChangeListener> listeners = new List<IOnPageChangeListener>();
+        private PagerAdapter adapter;
+
+        public ViewPager(Context context) : base(context) { }
+
+        public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        protected ViewPager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        protected override void OnLayout(bool changed, int l, int t, int r, int b) { }
+
+        public int CurrentItem { get; private set; }
+
+        public PagerAdapter Adapter
+        {
+            get => adapter;
+            set
+            {
+                if (adapter != null)
+                {
+                    adapter.Pagers.Remove(this);
+                    foreach (var (position, item) in items)
+                    {
+                        adapter.DestroyItem(this, position, item);
+                    }
+                    items.Clear();
+                }
+                adapter = value;
+                CurrentItem = 0;
+                if (adapter != null)
+                {
+                    adapter.Pagers.Add(this);
+                    Populate();
+                }
+            }
+        }
+
+        public void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
+
+        public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => listeners.Remove(listener);
+
+        public void SetCurrentItem(int item) => SetCurrentItem(item, true);
+
+        public void SetCurrentItem(int item, bool smoothScroll)
+        {
+            if (adapter == null || adapter.Count <= 0)
+            {
+                return;
+            }
+            item = Math.Clamp(item, 0, adapter.Count - 1);
+            if (item == CurrentItem && items.Count != 0)
+            {
+                return;
+            }
+            bool selected = item != CurrentItem;
+            CurrentItem = item;
+            Populate();
+            foreach (IOnPageChangeListener listener in listeners.ToList())
+            {
+                if (selected)
+                {
+                    listener.OnPageSelected(item);
+                }
+                listener.OnPageScrolled(item, 0, 0);
+            }
+        }
+
+        /// <summary>Destroys the pages that left the window around the current one, instantiates those that entered it.</summary>
+        internal void Populate()
+        {
+            if (adapter == null)
+            {
+                return;
+            }
+            int count = adapter.Count;
+            foreach (var (position, item) in items.ToList())
+            {
+                int now = adapter.GetItemPosition(item);
+                if (now == PagerAdapter.PositionNone || position >= count || Math.Abs(position - CurrentItem) > OffscreenPageLimit)
+                {
+                    items.Remove(position);
+                    adapter.DestroyItem(this, position, item);
+                }
+            }
+            CurrentItem = count == 0 ? 0 : Math.Clamp(CurrentItem, 0, count - 1);
+            adapter.StartUpdate(this);
+            for (int position = Math.Max(0, CurrentItem - OffscreenPageLimit); position < Math.Min(count, CurrentItem + OffscreenPageLimit + 1); position++)
+            {
+                if (!items.ContainsKey(position))
+                {
+                    items[position] = adapter.InstantiateItem(this, position);
+                }
+            }
+            if (items.TryGetValue(CurrentItem, out Java.Lang.Object current))
+            {
+                adapter.SetPrimaryItem(this, CurrentItem, current);
+            }
+            adapter.FinishUpdate(this);
+        }
+
+        public partial interface IOnPageChangeListener : IJavaObject
+        {
+            void OnPageScrollStateChanged(int state);
+
+            void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels);
+
+            void OnPageSelected(int position);
+        }
+    }
+
+    public abstract partial class PagerAdapter : Java.Lang.Object
+    {
+        public const int PositionUnchanged = -1;
+        public const int PositionNone = -2;
+
+        internal readonly List<ViewPager> Pagers = new List<ViewPager>();
+
+        protected PagerAdapter() { }
+
+        protected PagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public abstract int Count { get; }
+
+        public abstract bool IsViewFromObject(View view, Java.Lang.Object @object);
+
+        public abstract Java.Lang.Object InstantiateItem(ViewGroup container, int position);
+
+        public abstract void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object);
+
+        public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
+
+        public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
+
+        public virtual float GetPageWidth(int position) => 1f;
+
+        public virtual void StartUpdate(ViewGroup container) { }
+
+        public virtual void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object) { }
+
+        public virtual void FinishUpdate(ViewGroup container) { }
+
+        public virtual void NotifyDataSetChanged() => Pagers.ToList().ForEach(p => p.Populate());
+    }
+}
