@@ -125,6 +125,10 @@ namespace Android.App
 
         public virtual void StartActivityForResult(Intent intent, int requestCode) => ActivityTask.Start(this, intent, requestCode, this);
 
+        public void StartIntentSenderForResult(IntentSender intent, int requestCode, Intent fillInIntent, [GeneratedEnum] ActivityFlags flagsMask, [GeneratedEnum] ActivityFlags flagsValues, int extraFlags) => intent.Target.Send();
+
+        public void StartIntentSenderForResult(IntentSender intent, int requestCode, Intent fillInIntent, [GeneratedEnum] ActivityFlags flagsMask, [GeneratedEnum] ActivityFlags flagsValues, int extraFlags, Bundle options) => intent.Target.Send();
+
         public void SetResult([GeneratedEnum] Result resultCode) => SetResult(resultCode, null);
 
         public void SetResult([GeneratedEnum] Result resultCode, Intent data)
@@ -213,6 +217,11 @@ namespace Android.App
         {
             OnDestroy();
             IsDestroyed = true;
+        }
+
+        /// <summary>The finished activity's result goes to the activity that started it for one.</summary>
+        internal void ReturnResult()
+        {
             if (requestCode >= 0 && caller != null && !caller.IsDestroyed)
             {
                 caller.OnActivityResult(requestCode, resultCode, resultData);
@@ -235,9 +244,14 @@ namespace Android.App
                 {
                     throw new ActivityNotFoundException("No Activity found to handle " + intent);
                 }
+                var launch = new Intent(intent);
                 lock (Device.Launches)
                 {
-                    Device.Launches.Add(new Intent(intent));
+                    Device.Launches.Add(launch);
+                    if (caller != null && requestCode >= 0)
+                    {
+                        Device.PendingResults[launch] = (caller, requestCode);
+                    }
                 }
                 return;
             }
@@ -275,13 +289,18 @@ namespace Android.App
             }
             bool wasTop = activity.Resumed;
             activity.PerformPause();
-            activity.PerformStop();
-            activity.PerformDestroy();
             if (resumePrevious && wasTop && Device.Activities.LastOrDefault() is { } previous)
             {
                 previous.PerformRestart();
+                activity.ReturnResult();
                 previous.PerformResume();
             }
+            else
+            {
+                activity.ReturnResult();
+            }
+            activity.PerformStop();
+            activity.PerformDestroy();
         }
     }
 
@@ -301,8 +320,6 @@ namespace Android.App
         public abstract IBinder OnBind(Intent intent);
 
         public virtual void OnDestroy() { }
-
-        public void StopSelf() => ServiceRunner.Stop(this);
     }
 
     public enum StartCommandResult
@@ -367,6 +384,21 @@ namespace Android.App
         }, 0);
     }
 
+    /// <summary>A security exception the user can resolve through the action it carries (API 29).</summary>
+    public sealed partial class RecoverableSecurityException : Java.Lang.SecurityException
+    {
+        public RecoverableSecurityException(Java.Lang.Throwable cause, string message, RemoteAction userAction) : base(message) => UserAction = userAction;
+
+        public RemoteAction UserAction { get; }
+    }
+
+    public sealed partial class RemoteAction : Java.Lang.Object
+    {
+        public RemoteAction(Android.Graphics.Drawables.Icon icon, Java.Lang.ICharSequence title, Java.Lang.ICharSequence contentDescription, PendingIntent intent) => ActionIntent = intent;
+
+        public PendingIntent ActionIntent { get; }
+    }
+
     public partial class ActivityNotFoundException : Java.Lang.RuntimeException
     {
         public ActivityNotFoundException(string message) : base(message) { }
@@ -412,7 +444,6 @@ namespace Android.App
 
         public string[] Actions { get; }
         public string[] Categories { get; set; }
-        public string DataScheme { get; set; }
         public int Priority { get; set; }
     }
 
@@ -437,33 +468,19 @@ namespace Android.App
         Mutable = 0x02000000,
     }
 
-    /// <summary>An intent to be sent later on behalf of its creator (an activity start or a broadcast).</summary>
+    /// <summary>An activity start to be sent later on behalf of its creator.</summary>
     public sealed partial class PendingIntent : Java.Lang.Object
     {
         private readonly Context context;
         private readonly Intent intent;
-        private readonly bool broadcast;
 
-        private PendingIntent(Context context, Intent intent, bool broadcast) => (this.context, this.intent, this.broadcast) = (context, intent, broadcast);
+        private PendingIntent(Context context, Intent intent) => (this.context, this.intent) = (context, intent);
 
-        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new(context, new Intent(intent), false);
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new(context, new Intent(intent));
 
-        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new(context, new Intent(intent), true);
+        public IntentSender IntentSender => new(this);
 
-        public string CreatorPackage => intent.Component?.PackageName ?? intent.Package ?? context?.PackageName;
-
-        public void Send()
-        {
-            Context from = context ?? Device.Application;
-            if (broadcast)
-            {
-                from.SendBroadcast(intent);
-            }
-            else
-            {
-                from.StartActivity(new Intent(intent).AddFlags(ActivityFlags.NewTask));
-            }
-        }
+        public void Send() => (context ?? Device.Application).StartActivity(new Intent(intent).AddFlags(ActivityFlags.NewTask));
     }
 
     public partial class Notification : Java.Lang.Object
@@ -588,6 +605,23 @@ namespace Android.App
         public void SetResource(int resid) => SetBitmap(Android.Graphics.BitmapFactory.DecodeResource(context.Resources, resid) ?? throw new Android.Content.Res.Resources.NotFoundException("Resource ID #0x" + resid.ToString("x")));
     }
 
+    /// <summary>The status bar: its notification panel can be pulled down (the device reads StandIn.Device.StatusBarExpanded).</summary>
+    public partial class StatusBarManager : Java.Lang.Object
+    {
+        public void ExpandNotificationsPanel() => Device.StatusBarExpanded = true;
+    }
+
+    /// <summary>The lock screen: secure if the configuration says the device has a credential.</summary>
+    public partial class KeyguardManager : Java.Lang.Object
+    {
+        public const string ActionConfirmDeviceCredential = "android.app.action.CONFIRM_DEVICE_CREDENTIAL";
+
+        public bool IsKeyguardSecure => Device.Config.KeyguardSecure;
+
+        public Intent CreateConfirmDeviceCredentialIntent(string title, string description) => !IsKeyguardSecure ? null
+            : new Intent(ActionConfirmDeviceCredential).SetPackage("com.android.settings").PutExtra("android.app.extra.TITLE", title).PutExtra("android.app.extra.DESCRIPTION", description);
+    }
+
     public enum DialogFragmentStyle
     {
         Normal = 0,
@@ -608,6 +642,8 @@ namespace Android.App
             Device.Services[Context.LauncherAppsService] = _ => LauncherApps.Instance;
             Device.Services[Context.UserService] = _ => new UserManager();
             Device.Services[Context.VibratorService] = _ => new Vibrator();
+            Device.Services[Context.KeyguardService] = _ => new KeyguardManager();
+            Device.Services["statusbar"] = _ => new StatusBarManager();
         }
     }
 }
@@ -630,6 +666,26 @@ namespace StandIn
             string cls = intent.Component.ClassName;
             return AppAssemblies.SelectMany(a => a.GetTypes()).FirstOrDefault(t => kind.IsAssignableFrom(t) && !t.IsAbstract
                 && (t.FullName == cls || string.Equals(t.GetCustomAttributes(true).Select(x => (x as ActivityAttribute)?.Name ?? (x as ServiceAttribute)?.Name).FirstOrDefault(n => n != null), cls, StringComparison.OrdinalIgnoreCase)));
+        }
+
+        /// <summary>Launches of other apps' activities that were started for a result and await it.</summary>
+        internal static readonly Dictionary<Intent, (Activity caller, int requestCode)> PendingResults = new();
+
+        public static bool StatusBarExpanded { get; set; }
+
+        /// <summary>Finishes a launch recorded in Launches that an activity started for a result: its OnActivityResult gets the answer.</summary>
+        public static bool SendResult(Intent launch, Result result, Intent data = null)
+        {
+            (Activity caller, int requestCode) target;
+            lock (Launches)
+            {
+                if (!PendingResults.Remove(launch, out target))
+                {
+                    return false;
+                }
+            }
+            Looper.MainLooper.Enqueue(null, () => target.caller.DeliverResult(target.requestCode, result, data), 0);
+            return true;
         }
 
         /// <summary>Installs the app from its assembly: creates its Application and runs its OnCreate on the UI thread.</summary>
@@ -689,9 +745,11 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : Android.Views.View => Window.FindViewById<T>(id);
 
-        public void SetCancelable(bool flag) => Cancelable = flag;
+        public string Title { get; private set; }
 
-        public void SetCanceledOnTouchOutside(bool cancel) { }
+        public virtual void SetTitle(string title) => Title = title;
+
+        public void SetCancelable(bool flag) => Cancelable = flag;
 
         public void SetOnDismissListener(IDialogInterfaceOnDismissListener listener) => dismissListener = listener;
 

@@ -47,8 +47,6 @@ namespace Android.Content.PM
 
         public string Name { get; set; }
 
-        public virtual Java.Lang.ICharSequence LoadLabelFormatted(PackageManager pm) => new Java.Lang.String(LoadLabel(pm));
-
         public virtual string LoadLabel(PackageManager pm) => App?.Label ?? Name;
 
         public virtual Drawable LoadIcon(PackageManager pm) => Device.AppIcon(App);
@@ -56,8 +54,6 @@ namespace Android.Content.PM
 
     public partial class ApplicationInfo : PackageItemInfo
     {
-        public const int FlagSystem = 1;
-
         internal ApplicationInfo(AppConfig app)
         {
             App = app;
@@ -115,7 +111,6 @@ namespace Android.Content.PM
         public string PackageName { get; }
         public string VersionName { get; }
         public int VersionCode { get; }
-        public long LongVersionCode => VersionCode;
         public ApplicationInfo ApplicationInfo { get; }
         public long FirstInstallTime { get; }
         public long LastUpdateTime { get; }
@@ -124,8 +119,6 @@ namespace Android.Content.PM
     public partial class PackageManager : Java.Lang.Object
     {
         internal static readonly PackageManager Instance = new();
-
-        public const string FeatureTelephony = "android.hardware.telephony";
 
         public partial class NameNotFoundException : Java.Lang.Exception
         {
@@ -138,15 +131,8 @@ namespace Android.Content.PM
 
         public virtual PackageInfo GetPackageInfo(string packageName, int flags) => new(Find(packageName));
 
-        public virtual ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => new(Find(packageName));
-
-        public virtual IList<PackageInfo> GetInstalledPackages(PackageInfoFlags flags) => Device.InstalledApps.Select(a => new PackageInfo(a)).ToList();
-
-        public virtual IList<ApplicationInfo> GetInstalledApplications(PackageInfoFlags flags) => Device.InstalledApps.Select(a => new ApplicationInfo(a)).ToList();
-
-        public virtual Drawable GetApplicationIcon(string packageName) => Device.AppIcon(Find(packageName));
-
-        public virtual string GetApplicationLabel(ApplicationInfo info) => info.LoadLabel(this);
+        /// <summary>Another app's resources: the stand-in device holds none (see Context.CreatePackageContext).</summary>
+        public virtual Android.Content.Res.Resources GetResourcesForApplication(string packageName) => Device.Application.CreatePackageContext(packageName, 0).Resources;
 
         public virtual bool HasSystemFeature(string name) => Device.Config.Features.Contains(name);
 
@@ -188,8 +174,6 @@ namespace Android.Content.PM
 
         public long FirstInstallTime => new DateTimeOffset(ActivityInfo.App.InstallTime).ToUnixTimeMilliseconds();
 
-        public Drawable GetIcon(int density) => ActivityInfo.LoadIcon(null);
-
         public Drawable GetBadgedIcon(int density) => ActivityInfo.LoadIcon(null);
     }
 
@@ -229,7 +213,6 @@ namespace Android.Content.PM
     public partial class LauncherApps : Java.Lang.Object
     {
         internal static readonly LauncherApps Instance = new();
-        private readonly List<Callback> callbacks = new();
 
         public virtual IList<LauncherActivityInfo> GetActivityList(string packageName, UserHandle user) =>
             Device.Config.Apps.Where(a => a.Activity != null && (packageName == null || a.Package == packageName)).Select(a => new LauncherActivityInfo(a, user ?? UserHandle.Owner)).ToList();
@@ -264,22 +247,6 @@ namespace Android.Content.PM
         public virtual Drawable GetShortcutBadgedIconDrawable(ShortcutInfo shortcut, int density) => Device.AppIcon(Device.FindApp(shortcut.Package));
 
         public virtual PinItemRequest GetPinItemRequest(Intent intent) => intent?.GetParcelableExtra("android.content.pm.extra.PIN_ITEM_REQUEST") as PinItemRequest;
-
-        public virtual void RegisterCallback(Callback callback)
-        {
-            lock (callbacks)
-            {
-                callbacks.Add(callback);
-            }
-        }
-
-        public virtual void UnregisterCallback(Callback callback)
-        {
-            lock (callbacks)
-            {
-                callbacks.Remove(callback);
-            }
-        }
 
         public partial class ShortcutQuery : Java.Lang.Object
         {
@@ -321,15 +288,6 @@ namespace Android.Content.PM
                 Accepted = true;
                 return true;
             }
-        }
-
-        public abstract partial class Callback : Java.Lang.Object
-        {
-            public abstract void OnPackageAdded(string packageName, UserHandle user);
-            public abstract void OnPackageChanged(string packageName, UserHandle user);
-            public abstract void OnPackageRemoved(string packageName, UserHandle user);
-            public abstract void OnPackagesAvailable(string[] packageNames, UserHandle user, bool replacing);
-            public abstract void OnPackagesUnavailable(string[] packageNames, UserHandle user, bool replacing);
         }
     }
 }

@@ -44,6 +44,11 @@ namespace Android.Content
             return rows.Count;
         }
 
+        /// <summary>The file a file:// URI or a media store content:// URI names.</summary>
+        public Android.Content.Res.AssetFileDescriptor OpenAssetFileDescriptor(Uri uri, string mode) => MediaFiles.PathOf(uri) is { } file && File.Exists(file) ? new Android.Content.Res.AssetFileDescriptor(file) : throw new FileNotFoundException("No content provider file for " + uri);
+
+        public System.IO.Stream OpenInputStream(Uri uri) => MediaFiles.PathOf(uri) is { } file && File.Exists(file) ? File.OpenRead(file) : throw new FileNotFoundException("No content provider file for " + uri);
+
         /// <summary>A picture's thumbnail, fitted into the size; IOException for what the device cannot decode.</summary>
         public Android.Graphics.Bitmap LoadThumbnail(Uri uri, Android.Util.Size size, Android.OS.CancellationSignal signal)
         {

@@ -51,12 +51,12 @@ namespace Android.Content.Res
         public Orientation Orientation;
         public UiMode UiMode;
         public ScreenLayout ScreenLayout;
-        public float FontScale;
-        public int ScreenWidthDp;
-        public int ScreenHeightDp;
         public int DensityDpi;
+        public Java.Util.Locale Locale;
 
         public Configuration() { }
+
+        public Android.OS.LocaleList Locales => new Android.OS.LocaleList(Locale);
 
         internal static Configuration OfDevice()
         {
@@ -69,10 +69,8 @@ namespace Android.Content.Res
                 UiMode = UiMode.TypeNormal | (c.NightMode ? UiMode.NightYes : UiMode.NightNo),
                 ScreenLayout = (smallest >= 720 ? ScreenLayout.SizeXlarge : smallest >= 600 ? ScreenLayout.SizeLarge : ScreenLayout.SizeNormal)
                     | (Math.Max(widthDp, heightDp) * 3 > smallest * 5 ? ScreenLayout.LongYes : ScreenLayout.LongNo),
-                FontScale = c.FontScale,
-                ScreenWidthDp = widthDp,
-                ScreenHeightDp = heightDp,
                 DensityDpi = (int)(c.Density * 160),
+                Locale = Java.Util.Locale.Default,
             };
         }
     }
@@ -90,19 +88,13 @@ namespace Android.Content.Res
 
         public string GetString(int id, params Java.Lang.Object[] formatArgs) => StandIn.JavaFormat.Format(GetString(id), formatArgs);
 
-        public string GetText(int id) => GetString(id);
-
         public string[] GetStringArray(int id) => Values.Items(Entry(id, "array")).Select(i => Values.Text(i)).ToArray();
 
         public string[] GetTextArray(int id) => GetStringArray(id);
 
-        public int[] GetIntArray(int id) => Values.Items(Entry(id, "array")).Select(i => Values.Integer(i)).ToArray();
-
         public Color GetColor(int id) => GetColor(id, null);
 
         public Color GetColor(int id, Theme theme) => new Color(Values.Color(Entry(id, "color")));
-
-        public ColorStateList GetColorStateList(int id) => ColorStateList.ValueOf(GetColor(id));
 
         public float GetDimension(int id) => Values.Dimension(Entry(id, "dimen"));
 
@@ -114,7 +106,7 @@ namespace Android.Content.Res
 
         public bool GetBoolean(int id) => Values.Boolean(Entry(id, "bool"));
 
-        /// <summary>A colour resource gives a ColorDrawable, a PNG a BitmapDrawable, any other drawable a plain one.</summary>
+        /// <summary>A colour gives a ColorDrawable, a PNG a BitmapDrawable, a shape XML a GradientDrawable, anything else a plain one.</summary>
         public Drawable GetDrawable(int id) => GetDrawable(id, null);
 
         public Drawable GetDrawable(int id, Theme theme)
@@ -128,6 +120,10 @@ namespace Android.Content.Res
             if (path == null)
             {
                 throw NotFound(id);
+            }
+            if (path.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
+            {
+                return Values.XmlDrawable(XDocument.Load(path).Root);
             }
             Bitmap bitmap = path.EndsWith(".png", StringComparison.OrdinalIgnoreCase) ? BitmapFactory.DecodeFile(path) : null;
             return bitmap != null ? new BitmapDrawable(this, bitmap) : new Drawable();
@@ -145,10 +141,6 @@ namespace Android.Content.Res
             string type = slash > 0 ? name.Substring(colon + 1, slash - colon - 1) : defType;
             return type == null ? 0 : StandIn.ResourceTable.IdOf(type, name.Substring(slash + 1));
         }
-
-        public string GetResourceEntryName(int id) => StandIn.ResourceTable.NameOf(id) ?? throw NotFound(id);
-
-        public string GetResourceName(int id) => $"{StandIn.Device.Config.PackageName}:{StandIn.ResourceTable.KindOf(id)}/{GetResourceEntryName(id)}";
 
         public Theme NewTheme() => new Theme(this);
 
@@ -239,49 +231,53 @@ namespace Android.Content.Res
         {
             Resources = resources;
             string[] names = StandIn.ResourceTable.AttributeNamesOf(attrs);
-            values = names.Select(n => n == null ? null : set?.GetAttributeValue(null, n) ?? theme?.Item(n)).ToArray();
+            values = names.Select(n => n == null ? null : Lookup(set, n) ?? theme?.Item(n)).ToArray();
+        }
+
+        /// <summary>The app's attribute of that name on the element; "android_x" is the framework's android:x.</summary>
+        private static string Lookup(IAttributeSet set, string name)
+        {
+            if (set is not StandIn.XmlAttributeSet xml)
+            {
+                return set?.GetAttributeValue(null, name);
+            }
+            bool framework = name.StartsWith("android_", StringComparison.Ordinal);
+            string local = framework ? name.Substring(8) : name;
+            for (int i = 0; i < xml.AttributeCount; i++)
+            {
+                if (xml.GetAttributeName(i) == local && (xml.GetAttributeNamespace(i) == StandIn.XmlAttributeSet.AndroidNs) == framework)
+                {
+                    return xml.GetAttributeValue(i);
+                }
+            }
+            return null;
         }
 
         public Resources Resources { get; }
-
-        public int Length() => values.Length;
-
-        public int IndexCount => values.Count(v => v != null);
-
-        public bool HasValue(int index) => Value(index) != null;
 
         public string GetString(int index) => Value(index) is { } v ? Values.Text(Values.Resolve(v, "string")) : null;
 
         public bool GetBoolean(int index, bool defValue) => Value(index) is { } v ? Values.Boolean(Values.Resolve(v, "bool")) : defValue;
 
-        public int GetInt(int index, int defValue) => Value(index) is { } v ? Values.Integer(Values.Resolve(v, "integer")) : defValue;
-
-        public int GetInteger(int index, int defValue) => GetInt(index, defValue);
-
-        public float GetFloat(int index, float defValue) => Value(index) is { } v ? float.Parse(Values.Resolve(v, "dimen").Value, CultureInfo.InvariantCulture) : defValue;
-
         public float GetDimension(int index, float defValue) => Value(index) is { } v ? Values.Dimension(Values.Resolve(v, "dimen")) : defValue;
-
-        public int GetDimensionPixelSize(int index, int defValue) => Value(index) is { } ? Resources.PixelSize(GetDimension(index, 0)) : defValue;
 
         public Color GetColor(int index, Color defValue) => Value(index) is { } v ? new Color(Values.Color(Values.Resolve(v, "color"))) : defValue;
 
         public int GetColor(int index, int defValue) => Value(index) is { } ? GetColor(index, Color.Black).ToArgb() : defValue;
-
-        public int GetResourceId(int index, int defValue) => Value(index) is { } v && Values.Reference(v) is var (kind, name) ? StandIn.ResourceTable.IdOf(kind, name) : defValue;
 
         public void Recycle() { }
 
         private string Value(int index) => index >= 0 && index < values.Length ? values[index] : null;
     }
 
-    public partial class ColorStateList : Java.Lang.Object
+    /// <summary>A file (or a part of it) that a content provider opened, e.g. a contact's photo.</summary>
+    public partial class AssetFileDescriptor : Java.Lang.Object
     {
-        private ColorStateList(Color color) => DefaultColor = color;
+        internal AssetFileDescriptor(string path) => FileDescriptor = new Java.IO.FileDescriptor(path);
 
-        public Color DefaultColor { get; }
+        public Java.IO.FileDescriptor FileDescriptor { get; }
 
-        public static ColorStateList ValueOf(Color color) => new ColorStateList(color);
+        public void Close() => Dispose();
     }
 
     /// <summary>The app's values/*.xml: strings, colours, dimens, integers, bools, arrays and styles, by kind and name.</summary>
@@ -383,6 +379,42 @@ namespace Android.Content.Res
         }
 
         public static IEnumerable<XElement> Items(XElement array) => array.Elements("item");
+
+        /// <summary>A drawable XML: &lt;color&gt; and &lt;shape&gt; (solid colour, corners, stroke, size) as Android inflates them.</summary>
+        public static Drawable XmlDrawable(XElement root)
+        {
+            XNamespace android = StandIn.XmlAttributeSet.AndroidNs;
+            string Attr(XElement e, string name) => (string)e?.Attribute(android + name);
+            int ColorOf(string value) => Color(Resolve(value, "color"));
+            int Pixels(string value) => Resources.PixelSize(Dimension(Resolve(value, "dimen")));
+            if (root.Name.LocalName == "color")
+            {
+                return new ColorDrawable(new Android.Graphics.Color(ColorOf(Attr(root, "color"))));
+            }
+            if (root.Name.LocalName != "shape")
+            {
+                return new Drawable();
+            }
+            var shape = new GradientDrawable();
+            XElement stroke = root.Element("stroke"), size = root.Element("size");
+            if (Attr(root.Element("solid"), "color") is { } solid)
+            {
+                shape.SetColor(ColorOf(solid));
+            }
+            if (Attr(root.Element("corners"), "radius") is { } radius)
+            {
+                shape.SetCornerRadius(Dimension(Resolve(radius, "dimen")));
+            }
+            if (Attr(stroke, "width") is { } width)
+            {
+                shape.SetStroke(Pixels(width), new Android.Graphics.Color(ColorOf(Attr(stroke, "color") ?? "#00000000")));
+            }
+            if (size != null)
+            {
+                shape.SetSize(Attr(size, "width") is { } w ? Pixels(w) : -1, Attr(size, "height") is { } h ? Pixels(h) : -1);
+            }
+            return shape;
+        }
 
         private static string Raw(XElement e) => Reference(e.Value.Trim()) != null ? Resolve(e.Value.Trim(), e.Name.LocalName).Value : e.Value;
 
@@ -589,6 +621,21 @@ namespace StandIn
     }
 }
 
+namespace Android.OS
+{
+    /// <summary>The user's preferred locales (here the device's one).</summary>
+    public sealed partial class LocaleList : Java.Lang.Object
+    {
+        private readonly Java.Util.Locale[] locales;
+
+        public LocaleList(params Java.Util.Locale[] list) => locales = list;
+
+        public int Size() => locales.Length;
+
+        public Java.Util.Locale Get(int index) => index >= 0 && index < locales.Length ? locales[index] : null;
+    }
+}
+
 namespace Android.Content
 {
     /// <summary>The members of Context that the resources answer.</summary>
@@ -601,8 +648,6 @@ namespace Android.Content
         public string GetString(int resId) => Resources.GetString(resId);
 
         public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
-
-        public string GetText(int resId) => Resources.GetText(resId);
 
         public Android.Graphics.Color GetColor(int id) => Resources.GetColor(id, Theme);
 

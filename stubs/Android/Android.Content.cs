@@ -35,6 +35,7 @@ namespace Android.Content
         public const string ConnectivityService = "connectivity";
         public const string DevicePolicyService = "device_policy";
         public const string InputMethodService = "input_method";
+        public const string KeyguardService = "keyguard";
         public const string LauncherAppsService = "launcherapps";
         public const string LayoutInflaterService = "layout_inflater";
         public const string NfcService = "nfc";
@@ -92,8 +93,6 @@ namespace Android.Content
         public virtual Java.IO.File ExternalCacheDir => new(Device.Folder("sdcard", "Android", "data", PackageName, "cache"));
 
         public virtual Java.IO.File GetExternalFilesDir(string type) => new(type == null ? Device.Folder("sdcard", "Android", "data", PackageName, "files") : Device.Folder("sdcard", "Android", "data", PackageName, "files", type));
-
-        public virtual Java.IO.File GetDir(string name, FileCreationMode mode) => new(Device.Folder("data", PackageName, "app_" + name));
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
         {
@@ -169,8 +168,6 @@ namespace Android.Content
         public virtual bool StopService(Intent intent) => ServiceRunner.Stop(intent);
 
         public virtual Android.Content.PM.Permission CheckSelfPermission(string permission) => Device.IsGranted(permission) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied;
-
-        public virtual Android.Content.PM.Permission CheckCallingOrSelfPermission(string permission) => CheckSelfPermission(permission);
     }
 
     public partial class ContextWrapper : Context
@@ -358,6 +355,7 @@ namespace Android.Content
     {
         public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionView = "android.intent.action.VIEW";
+        public const string ActionGetContent = "android.intent.action.GET_CONTENT";
         public const string ActionEdit = "android.intent.action.EDIT";
         public const string ActionInsert = "android.intent.action.INSERT";
         public const string ActionPickActivity = "android.intent.action.PICK_ACTIVITY";
@@ -411,8 +409,6 @@ namespace Android.Content
 
         public Android.Net.Uri Data { get; set; }
 
-        public string DataString => Data?.ToString();
-
         public string Type { get; set; }
 
         public ActivityFlags Flags { get; set; }
@@ -435,7 +431,6 @@ namespace Android.Content
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent AddCategory(string category) { categories.Add(category); return this; }
-        public bool HasCategory(string category) => categories.Contains(category);
 
         private Intent Put(string name, object value)
         {
@@ -452,22 +447,133 @@ namespace Android.Content
         public Intent PutExtra(string name, string[] value) => Put(name, value);
         public Intent PutExtra(string name, IParcelable value) => Put(name, value);
         public Intent PutExtra(string name, Bundle value) => Put(name, value);
-        public Intent PutExtras(Bundle extras) { (Extras ??= new Bundle()).PutAll(extras); return this; }
 
-        public bool HasExtra(string name) => Extras?.ContainsKey(name) == true;
         public string GetStringExtra(string name) => Extras?.GetString(name);
-        public bool GetBooleanExtra(string name, bool defaultValue) => Extras == null ? defaultValue : Extras.GetBoolean(name, defaultValue);
         public int GetIntExtra(string name, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => Extras == null ? defaultValue : Extras.GetLong(name, defaultValue);
         public Java.Lang.Object GetParcelableExtra(string name) => Extras?.GetParcelable(name);
 
-        public Android.Content.PM.ResolveInfo ResolveActivityInfo(Android.Content.PM.PackageManager pm, int flags) => pm.ResolveActivity(this, 0);
-
         public ComponentName ResolveActivity(Android.Content.PM.PackageManager pm) => pm.ResolveActivity(this, 0)?.ActivityInfo is { } info ? new ComponentName(info.PackageName, info.Name) : null;
+
+        public Intent SetDataAndTypeAndNormalize(Android.Net.Uri data, string type) => SetDataAndType(data, type?.Trim().ToLowerInvariant());
+
+        public Intent PutParcelableArrayListExtra(string name, IList<IParcelable> value) => Put(name, value);
+
+        /// <summary>The intent as a URI: "DATA#Intent;action=..;category=..;type=..;launchFlags=..;component=..;package=..;S.key=..;end" (prefixed "intent:" for the Scheme form).</summary>
+        public string ToUri(IntentUriType flags)
+        {
+            var b = new System.Text.StringBuilder(flags == IntentUriType.Scheme ? "intent:" : "");
+            if (Data != null)
+            {
+                b.Append(Data);
+            }
+            b.Append("#Intent;");
+            void Add(string key, string value)
+            {
+                if (value != null)
+                {
+                    b.Append(key).Append('=').Append(System.Uri.EscapeDataString(value)).Append(';');
+                }
+            }
+            Add("action", Action);
+            foreach (string c in categories)
+            {
+                Add("category", c);
+            }
+            Add("type", Type);
+            Add("launchFlags", Flags == 0 ? null : "0x" + ((int)Flags).ToString("x"));
+            Add("component", Component?.FlattenToShortString());
+            Add("package", Package);
+            foreach (string key in Extras?.KeySet() ?? Array.Empty<string>())
+            {
+                switch (Extras.Get(key))
+                {
+                    case Java.Lang.String v: Add("S." + key, v.Value); break;
+                    case Java.Lang.Boolean v: Add("B." + key, v.ToString()); break;
+                    case Java.Lang.Integer v: Add("i." + key, v.ToString()); break;
+                    case Java.Lang.Long v: Add("l." + key, v.ToString()); break;
+                }
+            }
+            return b.Append("end").ToString();
+        }
+
+        public static Intent ParseUri(string uri, IntentUriType flags)
+        {
+            string text = uri.StartsWith("intent:") ? uri.Substring(7) : uri;
+            int start = text.LastIndexOf("#Intent;", StringComparison.Ordinal);
+            if (start < 0)
+            {
+                return new Intent(ActionView, Android.Net.Uri.Parse(uri));
+            }
+            var intent = new Intent(ActionView);
+            if (start > 0)
+            {
+                intent.Data = Android.Net.Uri.Parse(text.Substring(0, start));
+            }
+            foreach (string part in text.Substring(start + 8).Split(';'))
+            {
+                int eq = part.IndexOf('=');
+                if (part == "end" || eq < 0)
+                {
+                    continue;
+                }
+                string key = part.Substring(0, eq), value = System.Uri.UnescapeDataString(part.Substring(eq + 1));
+                switch (key)
+                {
+                    case "action": intent.Action = value; break;
+                    case "category": intent.AddCategory(value); break;
+                    case "type": intent.Type = value; break;
+                    case "launchFlags": intent.Flags = (ActivityFlags)Convert.ToInt32(value, 16); break;
+                    case "component": intent.Component = ComponentName.UnflattenFromString(value) ?? throw new Java.Net.URISyntaxException(uri, "bad component"); break;
+                    case "package": intent.Package = value; break;
+                    default:
+                        if (key.Length > 2 && key[1] == '.')
+                        {
+                            string name = key.Substring(2);
+                            _ = key[0] switch
+                            {
+                                'S' => intent.PutExtra(name, value),
+                                'B' => intent.PutExtra(name, value == "true"),
+                                'i' => intent.PutExtra(name, int.Parse(value)),
+                                'l' => intent.PutExtra(name, long.Parse(value)),
+                                _ => intent,
+                            };
+                        }
+                        break;
+                }
+            }
+            return intent;
+        }
+
+        public sealed partial class ShortcutIconResource : Java.Lang.Object, IParcelable
+        {
+            public string PackageName { get; set; }
+
+            public string ResourceName { get; set; }
+        }
 
         public static Intent CreateChooser(Intent target, string title) => new Intent("android.intent.action.CHOOSER").PutExtra(ExtraIntent, target).PutExtra("android.intent.extra.TITLE", title);
 
         public override string ToString() => $"Intent {{ act={Action} dat={Data} typ={Type} cmp={Component?.FlattenToString()} pkg={Package} }}";
+    }
+
+    public enum IntentUriType
+    {
+        None = 0,
+        Scheme = 1,
+    }
+
+    public static partial class ContentUris
+    {
+        public static Android.Net.Uri.Builder AppendId(Android.Net.Uri.Builder builder, long id) => builder.AppendPath(id.ToString());
+
+        public static Android.Net.Uri WithAppendedId(Android.Net.Uri contentUri, long id) => AppendId(contentUri.BuildUpon(), id).Build();
+    }
+
+    public sealed partial class IntentSender : Java.Lang.Object
+    {
+        internal IntentSender(Android.App.PendingIntent target) => Target = target;
+
+        internal Android.App.PendingIntent Target { get; }
     }
 
     [Flags]
@@ -556,12 +662,6 @@ namespace Android.Content
 
         public ClipDescription Description { get; }
 
-        public int ItemCount => items.Count;
-
-        public Item GetItemAt(int index) => items[index];
-
-        public void AddItem(Item item) => items.Add(item);
-
         public static ClipData NewPlainText(string label, string text) => new(label, new[] { ClipDescription.MimetypeTextPlain }, new Item(text));
 
         public static ClipData NewUri(ContentResolver resolver, string label, Android.Net.Uri uri) => new(label, new[] { ClipDescription.MimetypeTextUrilist }, new Item(uri));
@@ -592,12 +692,6 @@ namespace Android.Content
         public string Label { get; }
 
         internal string[] MimeTypes { get; }
-
-        public int MimeTypeCount => MimeTypes.Length;
-
-        public string GetMimeType(int index) => MimeTypes[index];
-
-        public bool HasMimeType(string mimeType) => MimeTypes.Contains(mimeType);
     }
 
     /// <summary>The way to the device's content providers (the providers themselves are in Android.Provider).</summary>

@@ -14,8 +14,6 @@ namespace Android.Graphics.Drawables
 
         public virtual int IntrinsicHeight => -1;
 
-        public virtual int Alpha { get; set; } = 255;
-
         public ColorFilter ColorFilter { get; private set; }
 
         public virtual void SetBounds(int left, int top, int right, int bottom) => Bounds = new Rect(left, top, right, bottom);
@@ -25,10 +23,6 @@ namespace Android.Graphics.Drawables
         public virtual void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
 
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => SetColorFilter(new PorterDuffColorFilter(color, mode));
-
-        public void ClearColorFilter() => SetColorFilter(null);
-
-        public virtual void SetAlpha(int alpha) => Alpha = alpha;
 
         public virtual void Draw(Canvas canvas) { }
     }
@@ -40,12 +34,6 @@ namespace Android.Graphics.Drawables
         public ColorDrawable(Color color) => Color = color;
 
         public Color Color { get; set; }
-
-        public override int Alpha
-        {
-            get => Color.A;
-            set => Color = new Color(Color.R, Color.G, Color.B, value & 0xFF);
-        }
     }
 
     public partial class GradientDrawable : Drawable
@@ -59,6 +47,14 @@ namespace Android.Graphics.Drawables
         public int StrokeWidth { get; private set; }
 
         public Color StrokeColor { get; private set; }
+
+        private int width = -1, height = -1;
+
+        public override int IntrinsicWidth => width;
+
+        public override int IntrinsicHeight => height;
+
+        public void SetSize(int width, int height) => (this.width, this.height) = (width, height);
 
         public void SetColor(int argb) => Color = new Color(argb);
 
@@ -113,13 +109,9 @@ namespace Android.Graphics.Drawables
 
         private Icon() { }
 
-        public string ResPackage { get; private set; }
-
-        public int ResId => resId;
-
         public static Icon CreateWithBitmap(Bitmap bits) => new Icon { bitmap = bits };
 
-        public static Icon CreateWithResource(string resPackage, int resId) => new Icon { ResPackage = resPackage, resId = resId };
+        public static Icon CreateWithResource(string resPackage, int resId) => new Icon { resId = resId };
 
         public Drawable LoadDrawable(Android.Content.Context context) => bitmap != null ? new BitmapDrawable(context?.Resources, bitmap) : resId != 0 ? context?.Resources.GetDrawable(resId, null) : null;
     }

@@ -126,36 +126,8 @@ namespace Android.Graphics
 
         public int GetPixel(int x, int y) => pixels[(y * Width) + x];
 
-        public void GetPixels(int[] dest, int offset, int stride, int x, int y, int width, int height)
-        {
-            for (int row = 0; row < height; row++)
-            {
-                Array.Copy(pixels, ((y + row) * Width) + x, dest, offset + (row * stride), width);
-            }
-        }
-
-        public void SetPixels(int[] src, int offset, int stride, int x, int y, int width, int height)
-        {
-            for (int row = 0; row < height; row++)
-            {
-                Array.Copy(src, offset + (row * stride), pixels, ((y + row) * Width) + x, width);
-            }
-        }
-
         public void EraseColor(int color) => Array.Fill(pixels, color);
 
-        public Bitmap Copy(Config config, bool isMutable) => FromPixels(Width, Height, pixels);
-
-        /// <summary>A bitmap of the source's alpha channel only (ALPHA_8), as Android makes it.</summary>
-        public Bitmap ExtractAlpha()
-        {
-            var alpha = new Bitmap(Width, Height, Config.Alpha8);
-            for (int i = 0; i < pixels.Length; i++)
-            {
-                alpha.pixels[i] = pixels[i] & unchecked((int)0xFF000000);
-            }
-            return alpha;
-        }
 
         /// <summary>Nearest-neighbour scaling of the pixels.</summary>
         public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter)
@@ -234,7 +206,6 @@ namespace Android.Graphics
 
             public static Config Argb8888 { get; } = new Config("ARGB_8888");
             public static Config Rgb565 { get; } = new Config("RGB_565");
-            public static Config Alpha8 { get; } = new Config("ALPHA_8");
 
             public override string ToString() => name;
         }
@@ -278,6 +249,8 @@ namespace Android.Graphics
 
         public static Bitmap DecodeFile(string pathName) => File.Exists(pathName) ? DecodeByteArray(File.ReadAllBytes(pathName), 0, (int)new FileInfo(pathName).Length) : null;
 
+        public static Bitmap DecodeFileDescriptor(Java.IO.FileDescriptor fd, Rect outPadding, Options opts) => DecodeFile(fd?.Path);
+
         public static Task<Bitmap> DecodeFileAsync(string pathName) => Task.Run(() => DecodeFile(pathName));
 
         public static Task<Bitmap> DecodeStreamAsync(Stream stream) => Task.Run(() => DecodeStream(stream));
@@ -288,6 +261,10 @@ namespace Android.Graphics
             string name = StandIn.ResourceTable.NameOf(id), kind = StandIn.ResourceTable.KindOf(id);
             string path = kind is "drawable" or "mipmap" ? StandIn.ResourceTable.PathOf(kind, name) : null;
             return path != null && path.EndsWith(".png", StringComparison.OrdinalIgnoreCase) ? DecodeFile(path) : null;
+        }
+
+        public partial class Options : Java.Lang.Object
+        {
         }
     }
 
@@ -464,12 +441,6 @@ namespace Android.Graphics
 
         public int Height() => Bottom - Top;
 
-        public int CenterX() => (Left + Right) >> 1;
-
-        public int CenterY() => (Top + Bottom) >> 1;
-
-        public bool Contains(int x, int y) => Left < Right && Top < Bottom && x >= Left && x < Right && y >= Top && y < Bottom;
-
         public void Set(int left, int top, int right, int bottom) => (Left, Top, Right, Bottom) = (left, top, right, bottom);
 
         public override bool Equals(object obj) => obj is Rect r && r.Left == Left && r.Top == Top && r.Right == Right && r.Bottom == Bottom;
@@ -477,32 +448,6 @@ namespace Android.Graphics
         public override int GetHashCode() => HashCode.Combine(Left, Top, Right, Bottom);
 
         public override string ToString() => $"Rect({Left}, {Top} - {Right}, {Bottom})";
-    }
-
-    public partial class RectF : Java.Lang.Object
-    {
-        public float Left;
-        public float Top;
-        public float Right;
-        public float Bottom;
-
-        public RectF() { }
-
-        public RectF(float left, float top, float right, float bottom) => (Left, Top, Right, Bottom) = (left, top, right, bottom);
-
-        public float Width() => Right - Left;
-
-        public float Height() => Bottom - Top;
-    }
-
-    public partial class PointF : Java.Lang.Object
-    {
-        public float X;
-        public float Y;
-
-        public PointF() { }
-
-        public PointF(float x, float y) => (X, Y) = (x, y);
     }
 
     /// <summary>A 3x3 affine matrix, row-major as Android keeps it: [scaleX skewX transX; skewY scaleY transY; 0 0 1].</summary>
@@ -520,17 +465,9 @@ namespace Android.Graphics
             }
         }
 
-        public bool IsIdentity => v.SequenceEqual(new float[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 });
-
         public void Reset() => v = [1, 0, 0, 0, 1, 0, 0, 0, 1];
 
-        public void GetValues(float[] values) => Array.Copy(v, values, 9);
-
-        public void SetValues(float[] values) => Array.Copy(values, v, 9);
-
         public void SetScale(float sx, float sy) => v = [sx, 0, 0, 0, sy, 0, 0, 0, 1];
-
-        public void SetTranslate(float dx, float dy) => v = [1, 0, dx, 0, 1, dy, 0, 0, 1];
 
         public void SetRotate(float degrees)
         {
@@ -635,8 +572,6 @@ namespace Android.Graphics
 
         public int Height => Bitmap?.Height ?? 0;
 
-        public int SaveCount => saved.Count + 1;
-
         public void SetBitmap(Bitmap bitmap) => Bitmap = bitmap;
 
         public int Save()
@@ -686,8 +621,6 @@ namespace Android.Graphics
         public void DrawBitmap(Bitmap bitmap, Matrix matrix, Paint paint) { }
 
         public void DrawBitmap(Bitmap bitmap, Rect src, Rect dst, Paint paint) { }
-
-        public void DrawBitmap(Bitmap bitmap, Rect src, RectF dst, Paint paint) { }
     }
 
     [Flags]
@@ -715,33 +648,7 @@ namespace Android.Graphics
             set => Flags = value ? Flags | PaintFlags.AntiAlias : Flags & ~PaintFlags.AntiAlias;
         }
 
-        public bool FilterBitmap
-        {
-            get => Flags.HasFlag(PaintFlags.FilterBitmap);
-            set => Flags = value ? Flags | PaintFlags.FilterBitmap : Flags & ~PaintFlags.FilterBitmap;
-        }
-
-        public Color Color { get; set; } = Color.Black;
-
-        public int Alpha
-        {
-            get => Color.A;
-            set => Color = new Color(Color.R, Color.G, Color.B, value & 0xFF);
-        }
-
-        public float TextSize { get; set; } = 12f;
-
-        public float StrokeWidth { get; set; }
-
-        public Typeface Typeface { get; private set; }
-
-        public ColorFilter ColorFilter { get; private set; }
-
         public Xfermode Xfermode { get; private set; }
-
-        public Typeface SetTypeface(Typeface typeface) => Typeface = typeface;
-
-        public ColorFilter SetColorFilter(ColorFilter filter) => ColorFilter = filter;
 
         public Xfermode SetXfermode(Xfermode xfermode) => Xfermode = xfermode;
     }
@@ -826,17 +733,7 @@ namespace Android.Graphics
 
         public TypefaceStyle Style { get; }
 
-        public bool IsBold => Style.HasFlag(TypefaceStyle.Bold);
-
-        public bool IsItalic => Style.HasFlag(TypefaceStyle.Italic);
-
         public static Typeface Default { get; } = new Typeface("sans-serif", null, TypefaceStyle.Normal);
-        public static Typeface DefaultBold { get; } = new Typeface("sans-serif", null, TypefaceStyle.Bold);
-        public static Typeface SansSerif { get; } = new Typeface("sans-serif", null, TypefaceStyle.Normal);
-        public static Typeface Serif { get; } = new Typeface("serif", null, TypefaceStyle.Normal);
-        public static Typeface Monospace { get; } = new Typeface("monospace", null, TypefaceStyle.Normal);
-
-        public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface(familyName ?? "sans-serif", null, style);
 
         public static Typeface Create(Typeface family, TypefaceStyle style) => new Typeface((family ?? Default).FamilyName, family?.File, style);
 
@@ -864,8 +761,6 @@ namespace Android.Graphics
         public int Height() => heightValue;
 
         public int Duration() => durationValue;
-
-        public bool IsOpaque => false;
 
         public bool SetTime(int relativeMilliseconds)
         {
@@ -937,5 +832,16 @@ namespace Android.Graphics
             }
             return i + 1;
         }
+    }
+}
+
+namespace Java.IO
+{
+    /// <summary>An open file of the device, as a content provider hands it out (by its path here).</summary>
+    public sealed partial class FileDescriptor : Java.Lang.Object
+    {
+        internal FileDescriptor(string path) => Path = path;
+
+        internal string Path { get; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Android.Net of Mono.Android: URIs (android.net.Uri), parsed as Android does.
 namespace Android.Net
 {
-    public partial class Uri : Java.Lang.Object
+    public partial class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
         private readonly string text;
 
@@ -40,12 +40,47 @@ namespace Android.Net
 
         public string LastPathSegment => PathSegments.LastOrDefault();
 
-        public string GetQueryParameter(string key) => Query?.Split('&').Select(p => p.Split('=', 2)).FirstOrDefault(p => p[0] == key) is { } kv ? (kv.Length > 1 ? kv[1] : "") : null;
+        public static Uri WithAppendedPath(Uri baseUri, string pathSegment) => baseUri.BuildUpon().AppendPath(pathSegment).Build();
+
+        public Builder BuildUpon() => new(text);
 
         public override bool Equals(object obj) => obj is Uri u && u.text == text;
 
         public override int GetHashCode() => text.GetHashCode();
 
         public override string ToString() => text;
+
+        /// <summary>Builds a URI from an existing one: path segments are appended before the query.</summary>
+        public sealed partial class Builder : Java.Lang.Object
+        {
+            private string head;
+            private string tail = "";
+
+            public Builder() => head = "";
+
+            internal Builder(string text)
+            {
+                int cut = text.IndexOfAny(new[] { '?', '#' });
+                head = cut < 0 ? text : text.Substring(0, cut);
+                tail = cut < 0 ? "" : text.Substring(cut);
+            }
+
+            public Builder AppendPath(string newSegment)
+            {
+                head = head.TrimEnd('/') + "/" + System.Uri.EscapeDataString(newSegment);
+                return this;
+            }
+
+            public Builder AppendQueryParameter(string key, string value)
+            {
+                string pair = System.Uri.EscapeDataString(key) + "=" + System.Uri.EscapeDataString(value ?? "");
+                int hash = tail.IndexOf('#');
+                string query = hash < 0 ? tail : tail.Substring(0, hash), fragment = hash < 0 ? "" : tail.Substring(hash);
+                tail = (query.Length == 0 ? "?" + pair : query + "&" + pair) + fragment;
+                return this;
+            }
+
+            public Uri Build() => new(head + tail);
+        }
     }
 }

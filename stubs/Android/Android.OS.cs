@@ -349,10 +349,7 @@ namespace Android.OS
         public void PutInt(string key, int value) => Put(key, value);
         public void PutLong(string key, long value) => Put(key, value);
         public void PutFloat(string key, float value) => Put(key, value);
-        public void PutDouble(string key, double value) => Put(key, value);
-        public void PutStringArray(string key, string[] value) => Put(key, value);
         public void PutParcelable(string key, IParcelable value) => Put(key, value);
-        public void PutBundle(string key, Bundle value) => Put(key, value);
 
         public string GetString(string key) => Get<string>(key, null);
         public string GetString(string key, string defaultValue) => Get(key, defaultValue);
@@ -363,10 +360,7 @@ namespace Android.OS
         public long GetLong(string key) => Get(key, 0L);
         public long GetLong(string key, long defaultValue) => Get(key, defaultValue);
         public float GetFloat(string key) => Get(key, 0f);
-        public double GetDouble(string key) => Get(key, 0d);
-        public string[] GetStringArray(string key) => Get<string[]>(key, null);
         public Java.Lang.Object GetParcelable(string key) => Get<Java.Lang.Object>(key, null);
-        public Bundle GetBundle(string key) => Get<Bundle>(key, null);
     }
 
     public enum BuildVersionCodes
@@ -382,9 +376,6 @@ namespace Android.OS
 
     public static partial class Build
     {
-        public static string Manufacturer => "StandIn";
-        public static string Model => "StandIn Device";
-
         public static partial class VERSION
         {
             public static BuildVersionCodes SdkInt => (BuildVersionCodes)StandIn.Device.Config.Sdk;
@@ -412,15 +403,11 @@ namespace Android.OS
         public IList<UserHandle> UserProfiles => new List<UserHandle> { UserHandle.Owner };
 
         public long GetSerialNumberForUser(UserHandle user) => user?.Id ?? -1;
-
-        public UserHandle GetUserForSerialNumber(long serialNumber) => serialNumber == 0 ? UserHandle.Owner : null;
     }
 
     public partial class Process
     {
         public static UserHandle MyUserHandle() => UserHandle.Owner;
-
-        public static int MyPid() => System.Environment.ProcessId;
     }
 
     /// <summary>External storage and its public folders: real folders under the device's data folder.</summary>
@@ -457,22 +444,11 @@ namespace Android.OS
         public long BlockSizeLong => 4096;
         public long BlockCountLong => drive.TotalSize / BlockSizeLong;
         public long AvailableBlocksLong => drive.AvailableFreeSpace / BlockSizeLong;
-        public long FreeBlocksLong => drive.TotalFreeSpace / BlockSizeLong;
-        public long TotalBytes => drive.TotalSize;
-        public long AvailableBytes => drive.AvailableFreeSpace;
-        public long FreeBytes => drive.TotalFreeSpace;
     }
 
     public partial class Vibrator : Java.Lang.Object
     {
         public bool HasVibrator => StandIn.Device.Config.Features.Contains("android.hardware.vibrator");
-    }
-
-    public static partial class SystemClock
-    {
-        public static long ElapsedRealtime() => System.Environment.TickCount64;
-
-        public static long UptimeMillis() => System.Environment.TickCount64;
     }
 
     public sealed partial class StrictMode
@@ -495,8 +471,15 @@ namespace Android.OS
 {
     public sealed partial class Message : Java.Lang.Object
     {
-        public int What { get; set; }
+    }
+}
 
-        public Java.Lang.Object Obj { get; set; }
+namespace Android.OS
+{
+    public static partial class SystemClock
+    {
+        private static readonly long Boot = System.Environment.TickCount64;
+
+        public static long UptimeMillis() => System.Environment.TickCount64 - Boot;
     }
 }

@@ -27,6 +27,7 @@ namespace Android.Provider
     {
         public const string ActionSettings = "android.settings.SETTINGS";
         public const string ActionWifiSettings = "android.settings.WIFI_SETTINGS";
+        public const string ActionBluetoothSettings = "android.settings.BLUETOOTH_SETTINGS";
         public const string ActionMemoryCardSettings = "android.settings.MEMORY_CARD_SETTINGS";
         public const string ActionManageApplicationsSettings = "android.settings.MANAGE_APPLICATIONS_SETTINGS";
         public const string ActionApplicationSettings = "android.settings.APPLICATION_SETTINGS";
@@ -206,17 +207,6 @@ namespace Android.Provider
             {
                 public static Uri ExternalContentUri => Uri.Parse("content://media/external/audio/media");
             }
-        }
-    }
-}
-
-namespace Android.Graphics
-{
-    // Minimal, until the owner of Android.Graphics ("graphics") declares it.
-    public static partial class BitmapFactory
-    {
-        public partial class Options : Java.Lang.Object
-        {
         }
     }
 }

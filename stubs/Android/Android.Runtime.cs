@@ -119,15 +119,15 @@ namespace Android.Runtime
     /// <summary>One JNI argument.</summary>
     public readonly struct JValue
     {
-        public JValue(bool value) => Value = value;
-        public JValue(int value) => Value = value;
-        public JValue(long value) => Value = value;
-        public JValue(float value) => Value = value;
-        public JValue(double value) => Value = value;
-        public JValue(IntPtr value) => Value = value;
-        public JValue(IJavaObject value) => Value = value;
+        private readonly long bits;
 
-        public object Value { get; }
+        public JValue(bool value) => bits = value ? 1 : 0;
+        public JValue(int value) => bits = value;
+        public JValue(long value) => bits = value;
+        public JValue(float value) => bits = BitConverter.SingleToInt32Bits(value);
+        public JValue(double value) => bits = BitConverter.DoubleToInt64Bits(value);
+        public JValue(IntPtr value) => bits = value;
+        public JValue(IJavaObject value) => bits = value?.Handle ?? IntPtr.Zero;
     }
 
     public static partial class JNINativeWrapper

@@ -58,12 +58,12 @@ namespace StandIn
 {
     public static partial class Device
     {
-        private static readonly List<Android.Service.Notification.NotificationListenerService> listeners = new();
+        private static readonly List<Android.Service.Notification.NotificationListenerService> notificationListeners = new();
 
         /// <summary>Binds the app's notification listeners, if Settings.Secure "enabled_notification_listeners" names the app; on the UI thread.</summary>
         public static void BindNotificationListeners()
         {
-            listeners.Clear();
+            notificationListeners.Clear();
             bool enabled = Config.SecureSettings.GetValueOrDefault("enabled_notification_listeners", "").Split(':').Any(c => c.Split('/')[0] == Config.PackageName);
             IEnumerable<System.Type> types = AppAssemblies.SelectMany(a => a.GetTypes()).Where(t => !t.IsAbstract && typeof(Android.Service.Notification.NotificationListenerService).IsAssignableFrom(t));
             foreach (System.Type type in enabled ? types : Enumerable.Empty<System.Type>())
@@ -73,7 +73,7 @@ namespace StandIn
                     var service = (Android.Service.Notification.NotificationListenerService)Activator.CreateInstance(type);
                     service.Attach(Application);
                     RunningServices.Add(service);
-                    listeners.Add(service);
+                    notificationListeners.Add(service);
                     service.OnCreate();
                     service.OnBind(new Intent("android.service.notification.NotificationListenerService"));
                     service.OnListenerConnected();
@@ -81,20 +81,20 @@ namespace StandIn
             }
         }
 
-        /// <summary>Another app posts a notification: it joins the status bar and the bound listeners hear of it.</summary>
+        /// <summary>Another app posts a notification: it joins the status bar and the bound notificationListeners hear of it.</summary>
         public static void PostNotification(NotificationConfig notification)
         {
             Config.Notifications.RemoveAll(n => Android.Service.Notification.StatusBarNotification.KeyOf(n) == Android.Service.Notification.StatusBarNotification.KeyOf(notification));
             Config.Notifications.Add(notification);
             var sbn = new Android.Service.Notification.StatusBarNotification(notification);
-            Looper.MainLooper.Enqueue(null, () => listeners.ForEach(l => l.OnNotificationPosted(sbn)), 0);
+            Looper.MainLooper.Enqueue(null, () => notificationListeners.ForEach(l => l.OnNotificationPosted(sbn)), 0);
         }
 
         internal static void RemoveNotifications(Predicate<NotificationConfig> match)
         {
             List<NotificationConfig> removed = Config.Notifications.FindAll(match);
             Config.Notifications.RemoveAll(match);
-            Looper.MainLooper.Enqueue(null, () => removed.ForEach(n => listeners.ForEach(l => l.OnNotificationRemoved(new Android.Service.Notification.StatusBarNotification(n)))), 0);
+            Looper.MainLooper.Enqueue(null, () => removed.ForEach(n => notificationListeners.ForEach(l => l.OnNotificationRemoved(new Android.Service.Notification.StatusBarNotification(n)))), 0);
         }
     }
 }

@@ -29,24 +29,16 @@ namespace Android.Text
         public int AfterCount { get; }
     }
 
-    public partial class AfterTextChangedEventArgs : EventArgs
-    {
-        public AfterTextChangedEventArgs(IEditable editable) => Editable = editable;
-
-        public IEditable Editable { get; }
-    }
-
     public static partial class Html
     {
         public partial interface ITagHandler : Android.Runtime.IJavaObject
         {
+            void HandleTag(bool opening, string tag, IEditable output, Org.Xml.Sax.IXMLReader xmlReader);
         }
     }
 
     public static partial class TextUtils
     {
-        public static bool IsEmpty(string str) => string.IsNullOrEmpty(str);
-
         public sealed partial class TruncateAt : Java.Lang.Object
         {
             private readonly string name;

@@ -35,6 +35,17 @@ namespace Android.Views
         CtrlOn = 4096,
     }
 
+    public enum InputSourceType
+    {
+        Unknown = 0,
+        Keyboard = 257,
+        Dpad = 513,
+        Gamepad = 1025,
+        Touchscreen = 4098,
+        Mouse = 8194,
+        Joystick = 16777232,
+    }
+
     public enum KeyEventActions
     {
         Down = 0,
@@ -146,6 +157,8 @@ namespace Android.Views
 
         public int GetPointerId(int pointerIndex) => 0;
 
+        public int FindPointerIndex(int pointerId) => pointerId == 0 ? 0 : -1;
+
         public void OffsetLocation(float deltaX, float deltaY)
         {
             x += deltaX;
@@ -187,6 +200,9 @@ namespace Android.Views
         public long DownTime { get; }
 
         public long EventTime { get; }
+
+        /// <summary>The device the key came from; the device's input sets it (Android leaves it unknown for made events).</summary>
+        public InputSourceType Source { get; set; }
 
         public bool IsCtrlPressed => (MetaState & MetaKeyStates.CtrlOn) != 0;
 

@@ -22,6 +22,7 @@ namespace Android.Views
     public partial class LayoutInflater : Java.Lang.Object
     {
         private static readonly Dictionary<string, System.Type> viewTypes = new(StringComparer.OrdinalIgnoreCase);
+        private static int indexedAssemblies;
 
         internal LayoutInflater(Context context) => Context = context;
 
@@ -83,10 +84,6 @@ namespace Android.Views
                     case "requestFocus":
                         parent.Focusable = true;
                         parent.Post(() => parent.RequestFocus());
-                        break;
-                    case "tag":
-                        var tagAttrs = new XmlAttributeSet(child);
-                        parent.SetTag(LayoutAttrs.Id(tagAttrs, "id"), LayoutAttrs.Text(parent.Context, tagAttrs, "value"));
                         break;
                     case "include":
                         Include(child, (ViewGroup)parent);
@@ -189,7 +186,7 @@ namespace Android.Views
         {
             lock (viewTypes)
             {
-                if (!viewTypes.TryGetValue(name, out System.Type type))
+                if (!viewTypes.TryGetValue(name, out System.Type type) && AppDomain.CurrentDomain.GetAssemblies().Length + Device.AppAssemblies.Count != indexedAssemblies)
                 {
                     IndexViewTypes();
                     viewTypes.TryGetValue(name, out type);
@@ -200,7 +197,9 @@ namespace Android.Views
 
         private static void IndexViewTypes()
         {
-            var assemblies = AppDomain.CurrentDomain.GetAssemblies().Concat(Device.AppAssemblies).Distinct();
+            Assembly[] loaded = AppDomain.CurrentDomain.GetAssemblies();
+            indexedAssemblies = loaded.Length + Device.AppAssemblies.Count;
+            var assemblies = loaded.Concat(Device.AppAssemblies).Distinct().Where(a => a == typeof(View).Assembly || a.GetReferencedAssemblies().Any(r => r.Name == typeof(View).Assembly.GetName().Name));
             foreach (Assembly assembly in assemblies)
             {
                 System.Type[] types;
@@ -258,7 +257,6 @@ namespace Android.Views
             view.ScaleY = LayoutAttrs.Float(attrs, "scaleY", view.ScaleY);
             view.TranslationX = LayoutAttrs.Dimension(c, attrs, "translationX", 0);
             view.TranslationY = LayoutAttrs.Dimension(c, attrs, "translationY", 0);
-            view.Elevation = LayoutAttrs.Dimension(c, attrs, "elevation", 0);
             view.MinimumWidth = LayoutAttrs.Dimension(c, attrs, "minWidth", 0);
             view.MinimumHeight = LayoutAttrs.Dimension(c, attrs, "minHeight", 0);
             int all = LayoutAttrs.Dimension(c, attrs, "padding", -1);

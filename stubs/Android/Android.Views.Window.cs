@@ -203,7 +203,7 @@ namespace Android.Views
         internal static void Register()
         {
             StandIn.Device.Services[Context.LayoutInflaterService] = c => new LayoutInflater(c);
-            StandIn.Device.Services["window"] = _ => new WindowManagerImpl();
+            StandIn.Device.Services[Context.WindowService] = _ => new WindowManagerImpl();
             StandIn.Device.Services[Context.InputMethodService] = _ => InputMethodManager.Instance;
         }
     }

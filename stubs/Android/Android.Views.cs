@@ -34,6 +34,13 @@ namespace Android.Views
         NavigationDown = 4,
     }
 
+    public enum ScrollbarPosition
+    {
+        Default = 0,
+        Left = 1,
+        Right = 2,
+    }
+
     public enum TextAlignment
     {
         Inherit = 0,
@@ -198,15 +205,9 @@ namespace Android.Views
 
         public virtual float ScaleY { get; set; } = 1f;
 
-        public virtual float PivotX { get; set; }
-
-        public virtual float PivotY { get; set; }
-
         public virtual float TranslationX { get; set; }
 
         public virtual float TranslationY { get; set; }
-
-        public virtual float Elevation { get; set; }
 
         public float GetX() => left + TranslationX;
 
@@ -236,10 +237,6 @@ namespace Android.Views
 
         public int MinimumHeight { get; set; }
 
-        public void SetMinimumWidth(int minWidth) => MinimumWidth = minWidth;
-
-        public void SetMinimumHeight(int minHeight) => MinimumHeight = minHeight;
-
         protected virtual int SuggestedMinimumWidth => System.Math.Max(MinimumWidth, Background?.IntrinsicWidth ?? 0);
 
         protected virtual int SuggestedMinimumHeight => System.Math.Max(MinimumHeight, Background?.IntrinsicHeight ?? 0);
@@ -251,10 +248,6 @@ namespace Android.Views
         public int PaddingRight { get; private set; }
 
         public int PaddingBottom { get; private set; }
-
-        public int PaddingStart => PaddingLeft;
-
-        public int PaddingEnd => PaddingRight;
 
         public virtual void SetPadding(int left, int top, int right, int bottom)
         {
@@ -291,6 +284,12 @@ namespace Android.Views
         public string TooltipText { get; set; }
 
         public virtual TextAlignment TextAlignment { get; set; } = TextAlignment.Gravity;
+
+        public virtual int NextFocusForwardId { get; set; } = NoId;
+
+        public virtual ScrollbarPosition VerticalScrollbarPosition { get; set; }
+
+        public virtual void RefreshDrawableState() => Invalidate();
 
         public virtual void BringToFront() => parent?.BringChildToFront(this);
 
@@ -346,8 +345,6 @@ namespace Android.Views
             }
         }
 
-        public bool IsLayoutRequested => LayoutRequested;
-
         internal bool LayoutRequested { get; set; } = true;
 
         public virtual void Invalidate()
@@ -355,8 +352,6 @@ namespace Android.Views
             Invalidated = true;
             RootView.root?.Schedule();
         }
-
-        public void PostInvalidate() => Post(Invalidate);
 
         internal bool Invalidated { get; set; } = true;
 
@@ -378,14 +373,9 @@ namespace Android.Views
 
         public void Layout(int l, int t, int r, int b)
         {
-            int oldL = left, oldT = top, oldR = right, oldB = bottom;
             bool changed = SetFrame(l, t, r, b);
             OnLayout(changed, l, t, r, b);
             LayoutRequested = false;
-            if (changed)
-            {
-                layoutChange?.Invoke(this, new LayoutChangeEventArgs(l, t, r, b, oldL, oldT, oldR, oldB));
-            }
         }
 
         private bool SetFrame(int l, int t, int r, int b)
@@ -449,10 +439,7 @@ namespace Android.Views
 
         internal void DispatchDetachedFromWindow()
         {
-            if (IsFocused)
-            {
-                focused = null;
-            }
+            ClearFocus();
             if (this is ViewGroup group)
             {
                 foreach (View child in group.children.ToArray())
@@ -520,7 +507,6 @@ namespace Android.Views
 
         protected virtual void OnFocusChanged(bool gainFocus, FocusSearchDirection direction, Rect previouslyFocusedRect)
         {
-            focusChangeListener?.OnFocusChange(this, gainFocus);
             focusChange?.Invoke(this, new FocusChangeEventArgs(gainFocus));
         }
 
@@ -532,17 +518,10 @@ namespace Android.Views
         private EventHandler<LongClickEventArgs> longClick;
         private IOnTouchListener touchListener;
         private EventHandler<TouchEventArgs> touch;
-        private IOnDragListener dragListener;
         private EventHandler<DragEventArgs> drag;
-        private IOnHoverListener hoverListener;
         private EventHandler<HoverEventArgs> hover;
-        private IOnFocusChangeListener focusChangeListener;
         private EventHandler<FocusChangeEventArgs> focusChange;
-        private IOnKeyListener keyListener;
         private EventHandler<KeyEventArgs> keyPress;
-        private IOnGenericMotionListener genericMotionListener;
-        private EventHandler<GenericMotionEventArgs> genericMotion;
-        private EventHandler<LayoutChangeEventArgs> layoutChange;
 
         public event EventHandler Click { add { clickListener = null; click += value; Clickable = true; } remove => click -= value; }
 
@@ -550,17 +529,13 @@ namespace Android.Views
 
         public event EventHandler<TouchEventArgs> Touch { add { touchListener = null; touch += value; } remove => touch -= value; }
 
-        public event EventHandler<DragEventArgs> Drag { add { dragListener = null; drag += value; } remove => drag -= value; }
+        public event EventHandler<DragEventArgs> Drag { add => drag += value; remove => drag -= value; }
 
-        public event EventHandler<HoverEventArgs> Hover { add { hoverListener = null; hover += value; } remove => hover -= value; }
+        public event EventHandler<HoverEventArgs> Hover { add => hover += value; remove => hover -= value; }
 
-        public event EventHandler<FocusChangeEventArgs> FocusChange { add { focusChangeListener = null; focusChange += value; } remove => focusChange -= value; }
+        public event EventHandler<FocusChangeEventArgs> FocusChange { add => focusChange += value; remove => focusChange -= value; }
 
-        public event EventHandler<KeyEventArgs> KeyPress { add { keyListener = null; keyPress += value; } remove => keyPress -= value; }
-
-        public event EventHandler<GenericMotionEventArgs> GenericMotion { add { genericMotionListener = null; genericMotion += value; } remove => genericMotion -= value; }
-
-        public event EventHandler<LayoutChangeEventArgs> LayoutChange { add => layoutChange += value; remove => layoutChange -= value; }
+        public event EventHandler<KeyEventArgs> KeyPress { add => keyPress += value; remove => keyPress -= value; }
 
         public void SetOnClickListener(IOnClickListener l)
         {
@@ -577,16 +552,6 @@ namespace Android.Views
         }
 
         public void SetOnTouchListener(IOnTouchListener l) => (touch, touchListener) = (null, l);
-
-        public void SetOnDragListener(IOnDragListener l) => (drag, dragListener) = (null, l);
-
-        public void SetOnHoverListener(IOnHoverListener l) => (hover, hoverListener) = (null, l);
-
-        public void SetOnKeyListener(IOnKeyListener l) => (keyPress, keyListener) = (null, l);
-
-        public void SetOnGenericMotionListener(IOnGenericMotionListener l) => (genericMotion, genericMotionListener) = (null, l);
-
-        public IOnFocusChangeListener OnFocusChangeListener { get => focusChangeListener; set => (focusChange, focusChangeListener) = (null, value); }
 
         public bool HasOnClickListeners => clickListener != null || click != null;
 
@@ -712,43 +677,17 @@ namespace Android.Views
             RemoveCallbacks(CheckLongPress);
         }
 
-        public virtual bool DispatchGenericMotionEvent(MotionEvent e)
-        {
-            if (e.ActionMasked is MotionEventActions.HoverEnter or MotionEventActions.HoverMove or MotionEventActions.HoverExit)
-            {
-                return DispatchHoverEvent(e);
-            }
-            if (enabled && (genericMotionListener != null || genericMotion != null))
-            {
-                bool handled = genericMotionListener?.OnGenericMotion(this, e) ?? false;
-                if (genericMotion != null)
-                {
-                    var args = new GenericMotionEventArgs(true, e);
-                    genericMotion(this, args);
-                    handled |= args.Handled;
-                }
-                if (handled)
-                {
-                    return true;
-                }
-            }
-            return OnGenericMotionEvent(e);
-        }
-
-        public virtual bool OnGenericMotionEvent(MotionEvent e) => false;
+        /// <summary>Hover (and other pointer events that are not touches) from the device's mouse.</summary>
+        public virtual bool DispatchGenericMotionEvent(MotionEvent e) =>
+            e.ActionMasked is MotionEventActions.HoverEnter or MotionEventActions.HoverMove or MotionEventActions.HoverExit && DispatchHoverEvent(e);
 
         protected virtual bool DispatchHoverEvent(MotionEvent e)
         {
-            if (enabled && (hoverListener != null || hover != null))
+            if (enabled && hover != null)
             {
-                bool handled = hoverListener?.OnHover(this, e) ?? false;
-                if (hover != null)
-                {
-                    var args = new HoverEventArgs(true, e);
-                    hover(this, args);
-                    handled |= args.Handled;
-                }
-                if (handled)
+                var args = new HoverEventArgs(true, e);
+                hover(this, args);
+                if (args.Handled)
                 {
                     return true;
                 }
@@ -760,16 +699,11 @@ namespace Android.Views
 
         public virtual bool DispatchKeyEvent(KeyEvent e)
         {
-            if (enabled && (keyListener != null || keyPress != null))
+            if (enabled && keyPress != null)
             {
-                bool handled = keyListener?.OnKey(this, e.KeyCode, e) ?? false;
-                if (keyPress != null)
-                {
-                    var args = new KeyEventArgs(true, e.KeyCode, e);
-                    keyPress(this, args);
-                    handled |= args.Handled;
-                }
-                if (handled)
+                var args = new KeyEventArgs(true, e.KeyCode, e);
+                keyPress(this, args);
+                if (args.Handled)
                 {
                     return true;
                 }
@@ -792,21 +726,13 @@ namespace Android.Views
         public bool StartDragAndDrop(ClipData data, DragShadowBuilder shadowBuilder, Java.Lang.Object myLocalState, int flags) =>
             root != null && StandIn.Drag.Start(this, data, myLocalState);
 
-        [Obsolete]
-        public bool StartDrag(ClipData data, DragShadowBuilder shadowBuilder, Java.Lang.Object myLocalState, int flags) => StartDragAndDrop(data, shadowBuilder, myLocalState, flags);
-
         public virtual bool DispatchDragEvent(DragEvent e)
         {
-            if (enabled && (dragListener != null || drag != null))
+            if (enabled && drag != null)
             {
-                bool handled = dragListener?.OnDrag(this, e) ?? false;
-                if (drag != null)
-                {
-                    var args = new DragEventArgs(true, e);
-                    drag(this, args);
-                    handled |= args.Handled;
-                }
-                if (handled)
+                var args = new DragEventArgs(true, e);
+                drag(this, args);
+                if (args.Handled)
                 {
                     return true;
                 }
@@ -853,31 +779,6 @@ namespace Android.Views
             bool OnTouch(View v, MotionEvent e);
         }
 
-        public interface IOnDragListener : IJavaObject
-        {
-            bool OnDrag(View v, DragEvent e);
-        }
-
-        public interface IOnHoverListener : IJavaObject
-        {
-            bool OnHover(View v, MotionEvent e);
-        }
-
-        public interface IOnFocusChangeListener : IJavaObject
-        {
-            void OnFocusChange(View v, bool hasFocus);
-        }
-
-        public interface IOnKeyListener : IJavaObject
-        {
-            bool OnKey(View v, Keycode keyCode, KeyEvent e);
-        }
-
-        public interface IOnGenericMotionListener : IJavaObject
-        {
-            bool OnGenericMotion(View v, MotionEvent e);
-        }
-
         public partial class LongClickEventArgs : EventArgs
         {
             public LongClickEventArgs(bool handled) => Handled = handled;
@@ -897,15 +798,6 @@ namespace Android.Views
         public partial class HoverEventArgs : EventArgs
         {
             public HoverEventArgs(bool handled, MotionEvent e) => (Handled, Event) = (handled, e);
-
-            public bool Handled { get; set; }
-
-            public MotionEvent Event { get; }
-        }
-
-        public partial class GenericMotionEventArgs : EventArgs
-        {
-            public GenericMotionEventArgs(bool handled, MotionEvent e) => (Handled, Event) = (handled, e);
 
             public bool Handled { get; set; }
 
@@ -937,21 +829,6 @@ namespace Android.Views
             public FocusChangeEventArgs(bool hasFocus) => HasFocus = hasFocus;
 
             public bool HasFocus { get; }
-        }
-
-        public partial class LayoutChangeEventArgs : EventArgs
-        {
-            public LayoutChangeEventArgs(int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom) =>
-                (Left, Top, Right, Bottom, OldLeft, OldTop, OldRight, OldBottom) = (left, top, right, bottom, oldLeft, oldTop, oldRight, oldBottom);
-
-            public int Left { get; }
-            public int Top { get; }
-            public int Right { get; }
-            public int Bottom { get; }
-            public int OldLeft { get; }
-            public int OldTop { get; }
-            public int OldRight { get; }
-            public int OldBottom { get; }
         }
     }
 
@@ -1022,8 +899,6 @@ namespace Android.Views
 
         public virtual void OnViewAdded(View child) { }
 
-        public virtual void OnViewRemoved(View child) { }
-
         public virtual void RemoveView(View view)
         {
             int index = children.IndexOf(view);
@@ -1042,18 +917,7 @@ namespace Android.Views
             }
             children.RemoveAt(index);
             child.parent = null;
-            OnViewRemoved(child);
             RequestLayout();
-        }
-
-        public virtual void RemoveViewInLayout(View view) => RemoveView(view);
-
-        public virtual void RemoveViews(int start, int count)
-        {
-            for (int i = start + count - 1; i >= start; i--)
-            {
-                RemoveViewAt(i);
-            }
         }
 
         public virtual void RemoveAllViews()
@@ -1181,6 +1045,26 @@ namespace Android.Views
             }
         }
 
+        public override bool DispatchGenericMotionEvent(MotionEvent e)
+        {
+            for (int i = children.Count - 1; i >= 0; i--)
+            {
+                View child = children[i];
+                if (child.Visibility == ViewStates.Visible && IsUnder(child, e.GetX(), e.GetY()))
+                {
+                    float dx = child.GetX(), dy = child.GetY();
+                    e.OffsetLocation(-dx, -dy);
+                    bool handled = child.DispatchGenericMotionEvent(e);
+                    e.OffsetLocation(dx, dy);
+                    if (handled)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return base.DispatchGenericMotionEvent(e);
+        }
+
         public override bool DispatchKeyEvent(KeyEvent e)
         {
             View target = focused != null && focused != this && focused.IsDescendantOfGroup(this) ? focused : null;
@@ -1216,30 +1100,12 @@ namespace Android.Views
             return specMode == MeasureSpecMode.Unspecified ? MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified) : MeasureSpec.MakeMeasureSpec(size, MeasureSpecMode.AtMost);
         }
 
-        protected virtual void MeasureChild(View child, int parentWidthMeasureSpec, int parentHeightMeasureSpec)
-        {
-            var lp = child.LayoutParameters;
-            child.Measure(GetChildMeasureSpec(parentWidthMeasureSpec, PaddingLeft + PaddingRight, lp.Width),
-                GetChildMeasureSpec(parentHeightMeasureSpec, PaddingTop + PaddingBottom, lp.Height));
-        }
-
         protected virtual void MeasureChildWithMargins(View child, int parentWidthMeasureSpec, int widthUsed, int parentHeightMeasureSpec, int heightUsed)
         {
             var lp = child.LayoutParameters;
             var m = lp as MarginLayoutParams;
             child.Measure(GetChildMeasureSpec(parentWidthMeasureSpec, PaddingLeft + PaddingRight + (m?.LeftMargin ?? 0) + (m?.RightMargin ?? 0) + widthUsed, lp.Width),
                 GetChildMeasureSpec(parentHeightMeasureSpec, PaddingTop + PaddingBottom + (m?.TopMargin ?? 0) + (m?.BottomMargin ?? 0) + heightUsed, lp.Height));
-        }
-
-        protected virtual void MeasureChildren(int widthMeasureSpec, int heightMeasureSpec)
-        {
-            foreach (View child in children)
-            {
-                if (child.Visibility != ViewStates.Gone)
-                {
-                    MeasureChild(child, widthMeasureSpec, heightMeasureSpec);
-                }
-            }
         }
 
         /// <summary>
@@ -1370,8 +1236,6 @@ namespace Android.Views
 
         public int Height { get; set; }
 
-        public ViewTreeObserver Observer { get; } = new ViewTreeObserver();
-
         private static readonly List<ViewRoot> attached = new();
 
         public View View => view;
@@ -1432,7 +1296,6 @@ namespace Android.Views
                     ViewGroup.GetChildMeasureSpec(View.MeasureSpec.MakeMeasureSpec(h, MeasureSpecMode.Exactly), 0, lp?.Height ?? ViewGroup.LayoutParams.MatchParent));
                 view.Layout(0, 0, view.MeasuredWidth, view.MeasuredHeight);
                 ClearLayoutRequests(view);
-                Observer.DispatchGlobalLayout();
             }
             if (view.Invalidated && view.Visibility == ViewStates.Visible)
             {
@@ -1458,19 +1321,5 @@ namespace Android.Views
                 g.children.ForEach(ClearInvalidated);
             }
         }
-    }
-
-    public sealed partial class ViewTreeObserver : Java.Lang.Object
-    {
-        public event EventHandler GlobalLayout;
-
-        internal void DispatchGlobalLayout() => GlobalLayout?.Invoke(this, EventArgs.Empty);
-    }
-
-    public partial class View
-    {
-        private ViewTreeObserver floatingObserver;
-
-        public ViewTreeObserver ViewTreeObserver => RootView.root?.Observer ?? (floatingObserver ??= new ViewTreeObserver());
     }
 }

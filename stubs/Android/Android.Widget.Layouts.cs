@@ -12,26 +12,18 @@ namespace Android.Views
 {
     public partial class View
     {
-        private int scrollX, scrollY;
+        public int ScrollX { get; private set; }
 
-        public int ScrollX { get => scrollX; set => ScrollTo(value, scrollY); }
-
-        public int ScrollY { get => scrollY; set => ScrollTo(scrollX, value); }
+        public int ScrollY { get; private set; }
 
         public virtual void ScrollTo(int x, int y)
         {
-            if (x != scrollX || y != scrollY)
+            if (x != ScrollX || y != ScrollY)
             {
-                int oldX = scrollX, oldY = scrollY;
-                (scrollX, scrollY) = (x, y);
-                OnScrollChanged(x, y, oldX, oldY);
+                (ScrollX, ScrollY) = (x, y);
                 Invalidate();
             }
         }
-
-        public void ScrollBy(int x, int y) => ScrollTo(scrollX + x, scrollY + y);
-
-        protected virtual void OnScrollChanged(int l, int t, int oldl, int oldt) { }
     }
 
     public abstract partial class ViewGroup
@@ -204,10 +196,9 @@ namespace Android.Widget
         }
     }
 
+    /// <summary>A column of radio buttons, at most one of them checked.</summary>
     public partial class RadioGroup : LinearLayout
     {
-        private EventHandler<CheckedChangeEventArgs> checkedChange;
-        private IOnCheckedChangeListener checkedChangeListener;
         private bool propagating;
 
         public RadioGroup(Context context) : this(context, null) { }
@@ -218,38 +209,9 @@ namespace Android.Widget
             {
                 Orientation = Orientation.Vertical;
             }
-            CheckedRadioButtonId = LayoutAttrs.Id(attrs, "checkedButton") is int id and not 0 ? id : NoId;
         }
 
         protected RadioGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
-        public int CheckedRadioButtonId { get; private set; }
-
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange
-        {
-            add { checkedChangeListener = null; checkedChange += value; }
-            remove => checkedChange -= value;
-        }
-
-        public void SetOnCheckedChangeListener(IOnCheckedChangeListener listener) => (checkedChange, checkedChangeListener) = (null, listener);
-
-        public void Check(int id)
-        {
-            if (id != NoId && id == CheckedRadioButtonId)
-            {
-                return;
-            }
-            if (id != NoId && FindViewById(id) is CompoundButton button && button.Parent == this)
-            {
-                button.Checked = true;
-            }
-            else
-            {
-                SetChecked(id, null);
-            }
-        }
-
-        public void ClearCheck() => Check(NoId);
 
         public override void OnViewAdded(View child)
         {
@@ -263,44 +225,16 @@ namespace Android.Widget
         /// <summary>A radio button of the group was checked: the others are unchecked.</summary>
         internal void ChildChecked(CompoundButton button)
         {
-            if (!propagating)
+            if (propagating)
             {
-                if (button.Id == NoId)
-                {
-                    button.Id = GenerateViewId();
-                }
-                SetChecked(button.Id, button);
+                return;
             }
-        }
-
-        private void SetChecked(int id, CompoundButton except)
-        {
             propagating = true;
-            foreach (CompoundButton other in children.OfType<RadioButton>().Where(b => b != except && b.Checked))
+            foreach (CompoundButton other in children.OfType<RadioButton>().Where(b => b != button && b.Checked))
             {
                 other.Checked = false;
             }
             propagating = false;
-            if (CheckedRadioButtonId != id)
-            {
-                CheckedRadioButtonId = id;
-                checkedChangeListener?.OnCheckedChanged(this, id);
-                checkedChange?.Invoke(this, new CheckedChangeEventArgs(this, id));
-            }
-        }
-
-        public interface IOnCheckedChangeListener : IJavaObject
-        {
-            void OnCheckedChanged(RadioGroup group, int checkedId);
-        }
-
-        public partial class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(RadioGroup group, int checkedId) => (Group, CheckedId) = (group, checkedId);
-
-            public RadioGroup Group { get; }
-
-            public int CheckedId { get; }
         }
     }
 
@@ -401,8 +335,6 @@ namespace Android.Widget
 
         public override void ScrollTo(int x, int y) => base.ScrollTo(ScrollX, System.Math.Clamp(y, 0, ScrollRange));
 
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-
         public bool FullScroll(FocusSearchDirection direction)
         {
             ScrollTo(0, direction == FocusSearchDirection.Down ? ScrollRange : 0);
@@ -426,8 +358,6 @@ namespace Android.Widget
 
         public override void ScrollTo(int x, int y) => base.ScrollTo(System.Math.Clamp(x, 0, ScrollRange), ScrollY);
 
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-
         public bool FullScroll(FocusSearchDirection direction)
         {
             ScrollTo(direction == FocusSearchDirection.Right ? ScrollRange : 0, 0);
@@ -449,10 +379,25 @@ namespace Android.Widget
 
         protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) => MeasureAsFrame(widthMeasureSpec, heightMeasureSpec);
+        /// <summary>Measures the children as a frame does, then grows to hold them where their rules put them.</summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            MeasureAsFrame(widthMeasureSpec, heightMeasureSpec);
+            var frames = Arrange(MeasuredWidth, MeasuredHeight).Values;
+            int right = frames.Select(f => f.R).DefaultIfEmpty(0).Max() + PaddingRight, bottom = frames.Select(f => f.B).DefaultIfEmpty(0).Max() + PaddingBottom;
+            SetMeasuredDimension(ResolveSize(System.Math.Max(MeasuredWidth, right), widthMeasureSpec), ResolveSize(System.Math.Max(MeasuredHeight, bottom), heightMeasureSpec));
+        }
 
-        /// <summary>Places each child by its rules: against the parent's edges or centre, or beside and aligned with a sibling.</summary>
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
+        {
+            foreach (var (child, f) in Arrange(Width, Height))
+            {
+                child.Layout(f.L, f.T, f.R, f.B);
+            }
+        }
+
+        /// <summary>Where each measured child goes by its rules: against the parent's edges or centre, or beside and aligned with a sibling.</summary>
+        private Dictionary<View, (int L, int T, int R, int B)> Arrange(int width, int height)
         {
             var placed = new Dictionary<View, (int L, int T, int R, int B)>();
             var placing = new HashSet<View>();
@@ -500,11 +445,11 @@ namespace Android.Widget
                 }
                 else if (Rule(LayoutRules.AlignParentRight) != 0 || Rule(LayoutRules.AlignParentEnd) != 0)
                 {
-                    left = Width - PaddingRight - rm - w;
+                    left = width - PaddingRight - rm - w;
                 }
                 else if (Rule(LayoutRules.CenterHorizontal) != 0 || Rule(LayoutRules.CenterInParent) != 0)
                 {
-                    left = (Width - w) / 2;
+                    left = (width - w) / 2;
                 }
                 if (Anchor(LayoutRules.Below, LayoutRules.Below) is { } be)
                 {
@@ -524,21 +469,21 @@ namespace Android.Widget
                 }
                 else if (Rule(LayoutRules.AlignParentBottom) != 0)
                 {
-                    top = Height - PaddingBottom - bm - h;
+                    top = height - PaddingBottom - bm - h;
                 }
                 else if (Rule(LayoutRules.CenterVertical) != 0 || Rule(LayoutRules.CenterInParent) != 0)
                 {
-                    top = (Height - h) / 2;
+                    top = (height - h) / 2;
                 }
                 placing.Remove(child);
                 return placed[child] = (left, top, left + w, top + h);
             }
 
-            foreach (View child in children.Where(c => c.Visibility != ViewStates.Gone).ToList())
+            foreach (View child in children.Where(c => c.Visibility != ViewStates.Gone))
             {
-                var f = Place(child);
-                child.Layout(f.L, f.T, f.R, f.B);
+                Place(child);
             }
+            return placed;
         }
 
         protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;

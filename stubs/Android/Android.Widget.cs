@@ -51,8 +51,19 @@ namespace Android.Widget
         Long = 1,
     }
 
+    /// <summary>A view hierarchy of another process (a notification's or a widget's): a layout of a package.</summary>
     public partial class RemoteViews : Java.Lang.Object
     {
+        public RemoteViews(string packageName, int layoutId) => (Package, LayoutId) = (packageName, layoutId);
+
+        public string Package { get; }
+
+        public int LayoutId { get; }
+
+        /// <summary>Inflates the layout; the device holds the layouts of the app's own package only.</summary>
+        public View Apply(Context context, ViewGroup parent) => Package == context.PackageName
+            ? LayoutInflater.From(context).Inflate(LayoutId, parent, false)
+            : throw new Android.Content.Res.Resources.NotFoundException($"Resource ID #0x{LayoutId:x} of package {Package}");
     }
 
     public partial class TextView : View
@@ -81,7 +92,6 @@ namespace Android.Widget
             textSize = LayoutAttrs.Dimension(context, attrs, "textSize", (int)textSize);
             textColor = LayoutAttrs.Color(context, attrs, "textColor") ?? textColor;
             Gravity = WidgetAttrs.Gravity(LayoutAttrs.Raw(attrs, "gravity"), Gravity);
-            MaxLines = LayoutAttrs.Int(context, attrs, "maxLines", LayoutAttrs.Bool(context, attrs, "singleLine", false) ? 1 : MaxLines);
         }
 
         protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -98,10 +108,6 @@ namespace Android.Widget
             set => SetText(value, BufferType.Normal);
         }
 
-        public void SetText(string value, BufferType type) => SetText(new Java.Lang.String(value ?? ""), type);
-
-        public void SetText(int resid) => Text = Context.GetString(resid);
-
         public virtual void SetText(Java.Lang.ICharSequence value, BufferType type)
         {
             string old = Text;
@@ -109,21 +115,16 @@ namespace Android.Widget
             string now = Text;
             if (old != now)
             {
-                OnTextChanged(now, 0, old.Length, now.Length);
                 TextChanged?.Invoke(this, new TextChangedEventArgs(now, 0, old.Length, now.Length));
                 RequestLayout();
             }
         }
 
-        protected virtual void OnTextChanged(Java.Lang.ICharSequence text, int start, int lengthBefore, int lengthAfter) { }
-
-        private void OnTextChanged(string value, int start, int before, int after) => OnTextChanged(new Java.Lang.String(value), start, before, after);
-
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
         public string Hint { get; set; }
 
-        public float TextSize
+        public virtual float TextSize
         {
             get => textSize;
             set => SetTextSize(ComplexUnitType.Sp, value);
@@ -141,15 +142,47 @@ namespace Android.Widget
 
         public virtual Typeface Typeface { get; set; } = Typeface.Default;
 
-        public virtual void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = Typeface.Create(tf, style);
-
         public virtual GravityFlags Gravity { get; set; } = GravityFlags.Top | GravityFlags.Start;
-
-        public virtual int MaxLines { get; set; } = int.MaxValue;
 
         public TextUtils.TruncateAt Ellipsize { get; set; }
 
-        public ImeAction ImeOptions { get; set; }
+        public int MaxWidth { get; private set; } = int.MaxValue;
+
+        public virtual void SetMaxWidth(int maxPixels)
+        {
+            MaxWidth = maxPixels;
+            RequestLayout();
+        }
+
+        public bool HorizontallyScrolling { get; private set; }
+
+        public virtual void SetHorizontallyScrolling(bool whether) => HorizontallyScrolling = whether;
+
+        public Android.Text.Util.MatchOptions AutoLinkMask { get; set; }
+
+        public Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
+
+        private Drawable[] compoundDrawables = new Drawable[4];
+
+        public void SetCompoundDrawablesRelative(Drawable start, Drawable top, Drawable end, Drawable bottom)
+        {
+            compoundDrawables = new[] { start, top, end, bottom };
+            RequestLayout();
+        }
+
+        public int CompoundDrawablePadding { get; set; }
+
+        /// <summary>The text's size: its longest line at about half an em a character (within MaxWidth), its lines at the font's line height.</summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            string[] lines = Text.Split('\n');
+            int count = lines.Length;
+            int compound(int i) => compoundDrawables[i] == null ? 0 : System.Math.Max(0, compoundDrawables[i].IntrinsicWidth) + CompoundDrawablePadding;
+            int width = (int)System.Math.Ceiling(lines.Max(l => l.Length) * textSize * 0.55f) + PaddingLeft + PaddingRight + compound(0) + compound(2);
+            int height = (int)System.Math.Ceiling(count * textSize * 1.17f) + PaddingTop + PaddingBottom;
+            SetMeasuredDimension(ResolveSize(System.Math.Max(System.Math.Min(width, MaxWidth), SuggestedMinimumWidth), widthMeasureSpec),
+                ResolveSize(System.Math.Max(height, SuggestedMinimumHeight), heightMeasureSpec));
+        }
 
         // Editor actions: the keyboard's action key (or Enter) on the field.
         public event EventHandler<EditorActionEventArgs> EditorAction
@@ -363,19 +396,6 @@ namespace Android.Widget
         }
     }
 
-    public partial class Switch : CompoundButton
-    {
-        public Switch(Context context) : base(context) { }
-
-        public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-        public Switch(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-
-        public Switch(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
-
-        protected Switch(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-
     public partial class ImageView : View
     {
         public ImageView(Context context) : this(context, null) { }
@@ -441,23 +461,6 @@ namespace Android.Widget
         }
     }
 
-    public partial class ImageButton : ImageView
-    {
-        public ImageButton(Context context) : this(context, null) { }
-
-        public ImageButton(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
-
-        public ImageButton(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs, defStyleAttr, 0) { }
-
-        public ImageButton(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
-        {
-            Clickable = LayoutAttrs.Bool(context, attrs, "clickable", true);
-            Focusable = LayoutAttrs.Bool(context, attrs, "focusable", true);
-        }
-
-        protected ImageButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-
     public partial class ProgressBar : View
     {
         private int progress, max = 100;
@@ -498,8 +501,6 @@ namespace Android.Widget
             set => SetProgress(value, false, false);
         }
 
-        public void SetProgress(int value, bool animate) => SetProgress(value, false, false);
-
         internal void SetProgress(int value, bool animate, bool fromUser)
         {
             value = System.Math.Clamp(value, 0, max);
@@ -513,20 +514,7 @@ namespace Android.Widget
         private protected virtual void OnProgressRefresh(int value, bool fromUser) => Invalidate();
     }
 
-    public abstract partial class AbsSeekBar : ProgressBar
-    {
-        public AbsSeekBar(Context context) : base(context) { }
-
-        public AbsSeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-        public AbsSeekBar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-
-        public AbsSeekBar(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
-
-        protected AbsSeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-
-    public partial class SeekBar : AbsSeekBar
+    public partial class SeekBar : ProgressBar
     {
         private IOnSeekBarChangeListener listener;
 
@@ -541,19 +529,12 @@ namespace Android.Widget
 
         protected SeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-
-        public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
-
-        public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
-
         public void SetOnSeekBarChangeListener(IOnSeekBarChangeListener l) => listener = l;
 
         private protected override void OnProgressRefresh(int value, bool fromUser)
         {
             base.OnProgressRefresh(value, fromUser);
             listener?.OnProgressChanged(this, value, fromUser);
-            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, value, fromUser));
         }
 
         /// <summary>The user drags the thumb: tracking starts on touch down, the progress follows the finger, tracking stops on release.</summary>
@@ -568,7 +549,6 @@ namespace Android.Widget
             {
                 Pressed = true;
                 listener?.OnStartTrackingTouch(this);
-                StartTrackingTouch?.Invoke(this, new StartTrackingTouchEventArgs(this));
             }
             int available = Width - PaddingLeft - PaddingRight;
             if (action is MotionEventActions.Down or MotionEventActions.Move or MotionEventActions.Up && available > 0)
@@ -580,7 +560,6 @@ namespace Android.Widget
             {
                 Pressed = false;
                 listener?.OnStopTrackingTouch(this);
-                StopTrackingTouch?.Invoke(this, new StopTrackingTouchEventArgs(this));
             }
             return true;
         }
@@ -592,31 +571,6 @@ namespace Android.Widget
             void OnStartTrackingTouch(SeekBar seekBar);
 
             void OnStopTrackingTouch(SeekBar seekBar);
-        }
-
-        public partial class ProgressChangedEventArgs : EventArgs
-        {
-            public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser) => (SeekBar, Progress, FromUser) = (seekBar, progress, fromUser);
-
-            public SeekBar SeekBar { get; }
-
-            public int Progress { get; }
-
-            public bool FromUser { get; }
-        }
-
-        public partial class StartTrackingTouchEventArgs : EventArgs
-        {
-            public StartTrackingTouchEventArgs(SeekBar seekBar) => SeekBar = seekBar;
-
-            public SeekBar SeekBar { get; }
-        }
-
-        public partial class StopTrackingTouchEventArgs : EventArgs
-        {
-            public StopTrackingTouchEventArgs(SeekBar seekBar) => SeekBar = seekBar;
-
-            public SeekBar SeekBar { get; }
         }
     }
 
@@ -646,6 +600,20 @@ namespace Android.Widget
                 Shown.Add(Text);
             }
         }
+    }
+}
+
+namespace Android.Text.Util
+{
+    /// <summary>The kinds of links a text view finds in its text (TextView.AutoLinkMask).</summary>
+    [Flags]
+    public enum MatchOptions
+    {
+        WebUrls = 1,
+        EmailAddresses = 2,
+        PhoneNumbers = 4,
+        MapAddresses = 8,
+        All = 15,
     }
 }
 

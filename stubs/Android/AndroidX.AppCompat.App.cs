@@ -36,14 +36,10 @@ namespace AndroidX.AppCompat.App
 
         protected AlertDialog(Context context) : base(context) { }
 
-        public string Title { get; private set; }
-
         public string Message { get; private set; }
 
         /// <summary>The buttons' texts, positive first, as the dialog shows them.</summary>
         public IReadOnlyList<string> ButtonTexts => buttons.OrderBy(b => -(int)b.Key).Select(b => b.Value.text).ToList();
-
-        public void SetTitle(string title) => Title = title;
 
         public void SetMessage(string message) => Message = message;
 
@@ -70,12 +66,11 @@ namespace AndroidX.AppCompat.App
 
             public Context Context => dialog.Context;
 
-            public Builder SetTitle(string title) { dialog.Title = title; return this; }
+            public Builder SetTitle(string title) { dialog.SetTitle(title); return this; }
             public Builder SetTitle(int titleId) => SetTitle(Context.GetString(titleId));
             public Builder SetMessage(string message) { dialog.Message = message; return this; }
             public Builder SetMessage(int messageId) => SetMessage(Context.GetString(messageId));
             public Builder SetCancelable(bool cancelable) { dialog.SetCancelable(cancelable); return this; }
-            public Builder SetView(Android.Views.View view) { dialog.SetContentView(view); return this; }
 
             private Builder Button(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)
             {
@@ -87,8 +82,6 @@ namespace AndroidX.AppCompat.App
             public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(Context.GetString(textId), handler);
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(DialogButtonType.Negative, text, handler);
             public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(Context.GetString(textId), handler);
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(DialogButtonType.Neutral, text, handler);
-            public Builder SetNeutralButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNeutralButton(Context.GetString(textId), handler);
 
             public AlertDialog Create() => dialog;
 

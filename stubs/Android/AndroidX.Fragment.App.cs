@@ -51,21 +51,15 @@ namespace AndroidX.Fragment.App
 
         public FragmentManager FragmentManager { get; internal set; }
 
-        public FragmentManager ParentFragmentManager => FragmentManager;
-
         public View View { get; private set; }
 
         public string Tag { get; internal set; }
 
         public int Id { get; internal set; }
 
-        public Bundle Arguments { get; set; }
-
         public bool RetainInstance { get; set; }
 
         public bool IsAdded => FragmentManager != null;
-
-        public bool IsResumed => resumed;
 
         public bool IsVisible => IsAdded && View != null && View.IsAttachedToWindow && View.Visibility == ViewStates.Visible;
 
@@ -143,10 +137,6 @@ namespace AndroidX.Fragment.App
 
         public FragmentTransaction BeginTransaction() => new(this);
 
-        public Fragment FindFragmentByTag(string tag) => fragments.LastOrDefault(f => f.Tag == tag);
-
-        public Fragment FindFragmentById(int id) => fragments.LastOrDefault(f => f.Id == id);
-
         internal void Dispatch(Action<Fragment> action) => fragments.ToList().ForEach(action);
 
         /// <summary>Adds a fragment: its view goes into the container (none for a dialog fragment).</summary>
@@ -215,14 +205,6 @@ namespace AndroidX.Fragment.App
             return 0;
         }
 
-        public int CommitAllowingStateLoss() => Commit();
-
-        public void CommitNow()
-        {
-            CheckCommitted();
-            Run();
-        }
-
         private void CheckCommitted()
         {
             if (committed)
@@ -237,10 +219,6 @@ namespace AndroidX.Fragment.App
 
     public partial class DialogFragment : Fragment, IDialogInterfaceOnDismissListener, IDialogInterfaceOnCancelListener
     {
-        public const int StyleNormal = 0;
-        public const int StyleNoTitle = 1;
-        public const int StyleNoFrame = 2;
-
         private bool dismissed = true;
 
         public DialogFragment() { }
@@ -254,8 +232,6 @@ namespace AndroidX.Fragment.App
         public int Theme { get; private set; }
 
         public bool Cancelable { get; set; } = true;
-
-        public bool ShowsDialog { get; set; } = true;
 
         public void SetStyle(int style, int theme)
         {
@@ -272,8 +248,6 @@ namespace AndroidX.Fragment.App
         }
 
         public virtual void Dismiss() => DismissInternal();
-
-        public virtual void DismissAllowingStateLoss() => DismissInternal();
 
         private void DismissInternal()
         {

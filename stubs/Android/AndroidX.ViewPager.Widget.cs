@@ -52,10 +52,6 @@ namespace AndroidX.ViewPager.Widget
 
         public void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
 
-        public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => listeners.Remove(listener);
-
-        public void SetCurrentItem(int item) => SetCurrentItem(item, true);
-
         public void SetCurrentItem(int item, bool smoothScroll)
         {
             if (adapter == null || adapter.Count <= 0)
@@ -97,8 +93,8 @@ namespace AndroidX.ViewPager.Widget
                     adapter.DestroyItem(this, position, item);
                 }
             }
+            int before = CurrentItem;
             CurrentItem = count == 0 ? 0 : Math.Clamp(CurrentItem, 0, count - 1);
-            adapter.StartUpdate(this);
             for (int position = Math.Max(0, CurrentItem - OffscreenPageLimit); position < Math.Min(count, CurrentItem + OffscreenPageLimit + 1); position++)
             {
                 if (!items.ContainsKey(position))
@@ -106,11 +102,10 @@ namespace AndroidX.ViewPager.Widget
                     items[position] = adapter.InstantiateItem(this, position);
                 }
             }
-            if (items.TryGetValue(CurrentItem, out Java.Lang.Object current))
+            if (before != CurrentItem)
             {
-                adapter.SetPrimaryItem(this, CurrentItem, current);
+                listeners.ToList().ForEach(l => l.OnPageSelected(CurrentItem));
             }
-            adapter.FinishUpdate(this);
         }
 
         public partial interface IOnPageChangeListener : IJavaObject
@@ -147,12 +142,6 @@ namespace AndroidX.ViewPager.Widget
         public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
 
         public virtual float GetPageWidth(int position) => 1f;
-
-        public virtual void StartUpdate(ViewGroup container) { }
-
-        public virtual void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object) { }
-
-        public virtual void FinishUpdate(ViewGroup container) { }
 
         public virtual void NotifyDataSetChanged() => Pagers.ToList().ForEach(p => p.Populate());
     }

@@ -10,13 +10,11 @@ namespace Java.IO
 
         public File(File parent, string child) : this(parent?.Path, child) { }
 
+        public const string Separator = "/";
+
         public string Path { get; }
 
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
-
-        public File AbsoluteFile => new(AbsolutePath);
-
-        public string CanonicalPath => AbsolutePath;
 
         public string Name => System.IO.Path.GetFileName(Path.TrimEnd('/'));
 
@@ -28,11 +26,7 @@ namespace Java.IO
 
         public bool IsFile => System.IO.File.Exists(Path);
 
-        public bool IsHidden => Name.StartsWith('.');
-
         public bool Exists() => IsFile || IsDirectory;
-
-        public bool CanRead() => Exists();
 
         public bool CanWrite() => Exists() && (IsDirectory || !new FileInfo(Path).IsReadOnly);
 
@@ -107,6 +101,8 @@ namespace Java.IO
 
         public string[] List() => IsDirectory ? Directory.EnumerateFileSystemEntries(Path).Select(System.IO.Path.GetFileName).ToArray() : null;
 
+        public Task<File[]> ListFilesAsync() => Task.Run(ListFiles);
+
         public File[] ListFiles() => IsDirectory ? Directory.EnumerateFileSystemEntries(Path).Select(p => new File(p)).ToArray() : null;
 
         public override bool Equals(object obj) => obj is File f && f.Path == Path;
@@ -114,5 +110,29 @@ namespace Java.IO
         public override int GetHashCode() => Path.GetHashCode();
 
         public override string ToString() => Path;
+    }
+}
+
+namespace Java.IO
+{
+    /// <summary>Writes characters to a file, replacing what it held.</summary>
+    public partial class FileWriter : Java.Lang.Object
+    {
+        private readonly StreamWriter writer;
+
+        public FileWriter(File file) => writer = new StreamWriter(file.Path, false);
+
+        public Task WriteAsync(string str) => writer.WriteAsync(str);
+
+        public void Flush() => writer.Flush();
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                writer.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }

@@ -139,6 +139,21 @@ namespace Java.Lang
     {
         public Class(System.Type type) => Type = type;
 
+        /// <summary>A Java class by its name ("android.app.StatusBarManager"): the stand-in type of the same name.</summary>
+        public static Class ForName(string className)
+        {
+            string name = string.Join(".", className.Split('.').Select(p => char.ToUpperInvariant(p[0]) + p.Substring(1))).Replace('$', '+');
+            System.Type type = typeof(Object).Assembly.GetType(name) ?? throw new ClassNotFoundException(className);
+            return new Class(type);
+        }
+
+        public Reflect.Method GetMethod(string name, params Class[] parameterTypes)
+        {
+            string member = char.ToUpperInvariant(name[0]) + name.Substring(1);
+            var info = Type.GetMethod(member, parameterTypes.Select(p => p.Type).ToArray()) ?? throw new NoSuchMethodException(name);
+            return new Reflect.Method(info);
+        }
+
         public System.Type Type { get; }
 
         public string Name => Type.FullName;
@@ -224,6 +239,23 @@ namespace Java.Lang
         public ClassCastException(string message) : base(message) { }
     }
 
+    public partial class ReflectiveOperationException : Exception
+    {
+        public ReflectiveOperationException(string message) : base(message) { }
+
+        public ReflectiveOperationException(string message, System.Exception cause) : base(message, cause) { }
+    }
+
+    public partial class ClassNotFoundException : ReflectiveOperationException
+    {
+        public ClassNotFoundException(string message) : base(message) { }
+    }
+
+    public partial class NoSuchMethodException : ReflectiveOperationException
+    {
+        public NoSuchMethodException(string message) : base(message) { }
+    }
+
     public partial class SecurityException : RuntimeException
     {
         public SecurityException(string message) : base(message) { }
@@ -247,7 +279,34 @@ namespace Java.Lang
 
 namespace Java.Lang.Reflect
 {
-    public sealed partial class Modifier : Java.Lang.Object
+    public sealed partial class Method : Java.Lang.Object
     {
+        private readonly System.Reflection.MethodInfo info;
+
+        internal Method(System.Reflection.MethodInfo info) => this.info = info;
+
+        public string Name => info.Name;
+
+        public Java.Lang.Object Invoke(Java.Lang.Object receiver, params Java.Lang.Object[] args)
+        {
+            try
+            {
+                return info.Invoke(receiver, args) switch
+                {
+                    null => null,
+                    Java.Lang.Object o => o,
+                    object o => new Java.Lang.String(o.ToString()),
+                };
+            }
+            catch (System.Reflection.TargetInvocationException e)
+            {
+                throw new InvocationTargetException(e.InnerException);
+            }
+        }
+    }
+
+    public partial class InvocationTargetException : ReflectiveOperationException
+    {
+        public InvocationTargetException(System.Exception target) : base(target?.Message, target) { }
     }
 }

@@ -50,6 +50,11 @@ namespace Java.Net
         public MalformedURLException(string message) : base(message) { }
     }
 
+    public partial class URISyntaxException : Java.Lang.Exception
+    {
+        public URISyntaxException(string input, string reason) : base(reason + ": " + input) { }
+    }
+
     public abstract partial class URLConnection : Java.Lang.Object
     {
     }

@@ -159,23 +159,9 @@ namespace Java.Util
         /// <summary>The device's time zone: the configuration's, else the host's.</summary>
         public static TimeZone Default => new(StandIn.Device.Config.TimeZone is { } id ? TimeZoneInfo.FindSystemTimeZoneById(id) : TimeZoneInfo.Local);
 
-        public static TimeZone GetTimeZone(string id)
-        {
-            try
-            {
-                return new TimeZone(TimeZoneInfo.FindSystemTimeZoneById(id));
-            }
-            catch (TimeZoneNotFoundException)
-            {
-                return new TimeZone(TimeZoneInfo.Utc);
-            }
-        }
-
         public string ID => Info.Id;
 
         public string DisplayName => Info.DisplayName;
-
-        public int RawOffset => (int)Info.BaseUtcOffset.TotalMilliseconds;
 
         public int GetOffset(long date) => (int)Info.GetUtcOffset(DateTimeOffset.FromUnixTimeMilliseconds(date)).TotalMilliseconds;
     }
@@ -202,8 +188,6 @@ namespace Java.Util
         public string Language { get; }
 
         public string Country { get; }
-
-        public string DisplayLanguage => Culture?.Parent.EnglishName ?? Language;
 
         public string DisplayName => Culture?.EnglishName ?? ToString();
 

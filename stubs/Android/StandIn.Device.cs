@@ -42,6 +42,9 @@ namespace StandIn
         /// <summary>Do-not-disturb: 1 all, 2 priority, 3 none, 4 alarms (Android's InterruptionFilter).</summary>
         public int InterruptionFilter { get; set; } = 1;
 
+        /// <summary>Whether the lock screen has a credential (PIN, pattern, password).</summary>
+        public bool KeyguardSecure { get; set; }
+
         /// <summary>A foldable device's hinge ("flat" or "half_opened"); null for a plain phone.</summary>
         public string FoldState { get; set; }
 

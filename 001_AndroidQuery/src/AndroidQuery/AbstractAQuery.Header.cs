@@ -1,5 +1,6 @@
 // The binding generator's header of com.androidquery.AbstractAQuery: the class handle, the threshold
-// overrides, the JNI constructor and the method ids and callbacks that the four partial pieces use.
+// overrides, the JNI constructor, the method ids and callbacks that the four partial pieces use, and the
+// methods their JNI callbacks call but no piece declares (ajax with an expiry and a type, invoke, visibility).
 using System;
 using Android.Runtime;
 
@@ -89,6 +90,50 @@ namespace Com.Androidquery {
 		static IntPtr id_transformer_Lcom_androidquery_callback_Transformer_;
 		static IntPtr id_transparent_Z;
 		static IntPtr id_typeface_Landroid_graphics_Typeface_;
+
+		static IntPtr id_ajax_Ljava_lang_String_Ljava_lang_Class_JLjava_lang_Object_Ljava_lang_String_;
+		[Register("ajax", "(Ljava/lang/String;Ljava/lang/Class;JLjava/lang/Object;Ljava/lang/String;)Lcom/androidquery/AbstractAQuery;", "GetAjax_Ljava_lang_String_Ljava_lang_Class_JLjava_lang_Object_Ljava_lang_String_Handler")]
+		public virtual global::Java.Lang.Object Ajax (string p0, global::Java.Lang.Class p1, long p2, global::Java.Lang.Object p3, string p4)
+		{
+			if (id_ajax_Ljava_lang_String_Ljava_lang_Class_JLjava_lang_Object_Ljava_lang_String_ == IntPtr.Zero)
+				id_ajax_Ljava_lang_String_Ljava_lang_Class_JLjava_lang_Object_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "ajax", "(Ljava/lang/String;Ljava/lang/Class;JLjava/lang/Object;Ljava/lang/String;)Lcom/androidquery/AbstractAQuery;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			IntPtr native_p4 = JNIEnv.NewString (p4);
+			global::Java.Lang.Object __ret;
+			if (GetType () == ThresholdType)
+				__ret = Java.Lang.Object.GetObject<Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_ajax_Ljava_lang_String_Ljava_lang_Class_JLjava_lang_Object_Ljava_lang_String_, new JValue (native_p0), new JValue (p1), new JValue (p2), new JValue (p3), new JValue (native_p4)), JniHandleOwnership.TransferLocalRef);
+			else
+				__ret = Java.Lang.Object.GetObject<Java.Lang.Object> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, id_ajax_Ljava_lang_String_Ljava_lang_Class_JLjava_lang_Object_Ljava_lang_String_, new JValue (native_p0), new JValue (p1), new JValue (p2), new JValue (p3), new JValue (native_p4)), JniHandleOwnership.TransferLocalRef);
+			JNIEnv.DeleteLocalRef (native_p0);
+			JNIEnv.DeleteLocalRef (native_p4);
+			return __ret;
+		}
+
+		static IntPtr id_invoke_Ljava_lang_String_arrayLjava_lang_Class_arrayLjava_lang_Object_;
+		[Register ("invoke", "(Ljava/lang/String;[Ljava/lang/Class;[Ljava/lang/Object;)Ljava/lang/Object;", "GetInvoke_Ljava_lang_String_arrayLjava_lang_Class_arrayLjava_lang_Object_Handler")]
+		public virtual global::Java.Lang.Object Invoke (string p0, global::Java.Lang.Class[] p1, params global::Java.Lang.Object[] p2)
+		{
+			if (id_invoke_Ljava_lang_String_arrayLjava_lang_Class_arrayLjava_lang_Object_ == IntPtr.Zero)
+				id_invoke_Ljava_lang_String_arrayLjava_lang_Class_arrayLjava_lang_Object_ = JNIEnv.GetMethodID (class_ref, "invoke", "(Ljava/lang/String;[Ljava/lang/Class;[Ljava/lang/Object;)Ljava/lang/Object;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			IntPtr native_p1 = JNIEnv.NewArray (p1);
+			IntPtr native_p2 = JNIEnv.NewArray (p2);
+			global::Java.Lang.Object __ret;
+			if (GetType () == ThresholdType)
+				__ret = Java.Lang.Object.GetObject<Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_invoke_Ljava_lang_String_arrayLjava_lang_Class_arrayLjava_lang_Object_, new JValue (native_p0), new JValue (native_p1), new JValue (native_p2)), JniHandleOwnership.TransferLocalRef);
+			else
+				__ret = Java.Lang.Object.GetObject<Java.Lang.Object> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, id_invoke_Ljava_lang_String_arrayLjava_lang_Class_arrayLjava_lang_Object_, new JValue (native_p0), new JValue (native_p1), new JValue (native_p2)), JniHandleOwnership.TransferLocalRef);
+			JNIEnv.DeleteLocalRef (native_p0);
+			if (p1 != null) {
+				JNIEnv.CopyArray (native_p1, p1);
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+			if (p2 != null) {
+				JNIEnv.CopyArray (native_p2, p2);
+				JNIEnv.DeleteLocalRef (native_p2);
+			}
+			return __ret;
+		}
 
 		static IntPtr id_visibility_I;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.androidquery']/class[@name='AbstractAQuery']/method[@name='visibility' and count(parameter)=1 and parameter[1][@type='int']]"

@@ -134,12 +134,12 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
                     if (!isDisposed)
                     {
-                        backupPath = await MainActivity.MemoryService.GetLauncherBackupPathAsync(true);
+                        backupPath = await MainActivity.MemoryService.GetLauncherBackupPathAsync(default, true);
                     }
 
                     if (!isDisposed)
                     {
-                        await MainActivity.LocalStorageService.BackupSettingsAsync(backupPath, BackupProgressHander);
+                        await MainActivity.LocalStorageService.BackupSettingsAsync(default, backupPath, BackupProgressHander);
                     }
                 }
                 catch
@@ -188,7 +188,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
                 if (!isDisposed)
                 {
-                    backupPath = await MainActivity.MemoryService.GetLauncherBackupPathAsync(false);
+                    backupPath = await MainActivity.MemoryService.GetLauncherBackupPathAsync(default, false);
                 }
 
                 if (!isDisposed)
@@ -197,7 +197,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     MainActivity.IconPackServiceNeedsDisposingBeforeRestart = true;
 
 
-                    await MainActivity.LocalStorageService.RestoreSettingsAsync(backupPath, RestoreProgressHander);
+                    await MainActivity.LocalStorageService.RestoreSettingsAsync(default, backupPath, RestoreProgressHander);
                 }
             }
             catch

@@ -283,13 +283,13 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         {
             BaseUtilities.ShowDialogForConfirmation(
                     mainActivity: MainActivity,
-                    positiveCallback: this.ShowPaymentDialog,
-                    negativeCallback: null,
-                    titleStringId: Resource.String.subscription_title,
-                    messageStringId: Resource.String.subscription_expired_or_missing,
-                    positiveButtonStringId: 0,
-                    negativeButtonStringId: 0,
-                    subMessage: ""
+                    okAction: this.ShowPaymentDialog,
+                    cancelAction: null,
+                    titleResource: Resource.String.subscription_title,
+                    messageResource: Resource.String.subscription_expired_or_missing,
+                    okButtonResource: 0,
+                    cancelButtonResource: 0,
+                    messageString: ""
                 );
         }
 

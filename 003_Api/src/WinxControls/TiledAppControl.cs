@@ -186,7 +186,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             switch (e.Action)
             {
                 case DragAction.Drop:
-                    return MainActivity.AppService.HandleViewDropForPinnedAppControl(e, this);
+                    return MainActivity.AppService.HandleViewDropForPinnedAppControl(e, this, false);
                 default:
                     return base.OnDragEvent(e);
             }

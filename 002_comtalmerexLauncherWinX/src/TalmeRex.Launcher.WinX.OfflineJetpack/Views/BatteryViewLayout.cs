@@ -72,7 +72,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private async void OnBrightnessButtonClicked(object sender,
                                                      EventArgs e)
         {
-            _ = await BaseUtilities.ShowPressEffectAsync((View)sender);
+            await BaseUtilities.ShowPressEffectAsync((View)sender);
 
             Intent intent = new(Android.Provider.Settings.ActionDisplaySettings);
             _ = MainActivityBase.TryStartActivityForResult(intent, 0, Resource.String.BrightnessSettingsActionName);
@@ -81,7 +81,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private async void OnPowerSaverButtonClicked(object sender,
                                                      EventArgs e)
         {
-            _ = await BaseUtilities.ShowPressEffectAsync((View)sender);
+            await BaseUtilities.ShowPressEffectAsync((View)sender);
 
             if (!MainActivityBase.TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionBatterySaverSettings)))
             {

@@ -208,7 +208,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                         break;
                     }
                     case Resource.Id.menu_Launch:
-                        MainActivity.AppService.LaunchApp(appPackageName: packageName);
+                        MainActivity.AppService.LaunchApp(string.Empty, packageName);
                         break;
                     case Resource.Id.menu_Pin:
                         MainActivity.AppService.UninstallApp(packageName);

@@ -138,7 +138,7 @@ public class MediaPlaybackControl : LinearLayout, SeekBar.IOnSeekBarChangeListen
 
         try
         {
-            _ = (playbackControlData?.ChangeMediaCurrentPosition(true));
+            playbackControlData?.ChangeMediaCurrentPosition(true);
 
             _ = TryToUpdateTimestampsAndSeekbarPosition();
         }
@@ -151,7 +151,7 @@ public class MediaPlaybackControl : LinearLayout, SeekBar.IOnSeekBarChangeListen
 
         try
         {
-            _ = (playbackControlData?.ChangeMediaCurrentPosition(false));
+            playbackControlData?.ChangeMediaCurrentPosition(false);
 
             _ = TryToUpdateTimestampsAndSeekbarPosition();
         }

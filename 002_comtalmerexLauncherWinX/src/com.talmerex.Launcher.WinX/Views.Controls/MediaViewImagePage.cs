@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
 using Android.Util;
+using Android.Views;
 using Com.TalmeRex.Launcher.WinX.FileExplorer;
 using Com.TalmeRex.Launcher.WinX.Utility;
 
@@ -112,7 +113,7 @@ public class MediaViewImagePage : MediaViewPageBase
         imageView = new(mainActivity!);
         imageViewLinearLayout!.AddView(imageView);
 
-        _ = (mediaViewer?.SetLayoutParamsForDynamicView(imageView));
+        mediaViewer?.SetLayoutParamsForDynamicView(imageView);
 
         imageView.OnEnableSwipe -= ImageView_OnEnableSwipe;
         imageView.OnDisableSwipe -= ImageView_OnDisableSwipe;
@@ -144,7 +145,7 @@ public class MediaViewImagePage : MediaViewPageBase
     {
         try
         {
-            _ = (imageView?.RotateView());
+            imageView?.RotateView();
         }
         catch { }
     }

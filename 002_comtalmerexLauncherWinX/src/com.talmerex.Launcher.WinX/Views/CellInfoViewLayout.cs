@@ -114,7 +114,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private async void OnAirplaneModeButtonClicked(object sender, EventArgs e)
         {
-            await BaseUtilities.ShowPressEffectAsync(sender);
+            await BaseUtilities.ShowPressEffectAsync((View)sender);
             MainActivityBase.LauncherWifiService.LaunchAirplanModeSettings();
         }
 

@@ -86,7 +86,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                         {
                             (IAppUniqueInfo)view
                         },
-                        isStartControl: true);
+                        fromTaskBar: true);
                     return;
                 }
 
@@ -98,7 +98,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                         {
                             (IAppUniqueInfo)view
                         },
-                        isStartControl: false);
+                        fromTaskBar: false);
                     return;
                 }
 
@@ -119,7 +119,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                         {
                             (IAppUniqueInfo)view
                         },
-                        folderName: null))
+                        newFolderId: null))
 
                     {
                         // Move to this desktop path

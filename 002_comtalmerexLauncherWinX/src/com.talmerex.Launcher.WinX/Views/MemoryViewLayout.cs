@@ -93,7 +93,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             string breadCrumbPath,
             StorageMediaType mediaType)
         {
-            string newWindowViewId = BaseUtilities.GetWindowViewId(breadCrumbPath, mediaType.ToString());
+            string newWindowViewId = BaseUtilities.GetWindowViewId(breadCrumbPath, mediaType.ToString(), null);
 
             BaseUtilities.UpdateDynamicViewsVisibility(
                 mainActivity,
@@ -118,13 +118,13 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private async void OnDiskSpaceSettingsButtonClicked(object sender, EventArgs e)
         {
-            await BaseUtilities.ShowPressEffectAsync(sender);
+            await BaseUtilities.ShowPressEffectAsync((View)sender);
             MainActivityBase.TryStartActivityForResult(
                 new Intent(Android.Provider.Settings.ActionMemoryCardSettings),
                 0,
                 Resource.String.activity_start_failure_toast,
                 nameof(OnDiskSpaceSettingsButtonClicked),
-                shouldFinish: true);
+                true);
         }
 
         protected override int RecurringIntervalInMilliSeconds => 3000;
@@ -138,7 +138,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 MainActivityBase.MemoryService.InitializeMemoryControls(
                     MainActivityBase,
                     memoryControlLayout,
-                    true,
+                    true, true,
                     OnMemoryControlClick);
                 return;
             }

@@ -159,7 +159,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         public override void SetBackgroundColor(Android.Graphics.Color color)
         {
             backgroundColor = color;
-            BaseUtilities.SetRoundedViewColorAndRadius(Root, color);
+            BaseUtilities.SetRoundedViewColorAndRadius(Root, color, -1);
         }
 
         private void DrawViews(Context context)

@@ -71,7 +71,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             }
         }
 
-        public static void SetBadgeColor(LinearLayout badge, string colorString)
+        public static void SetBadgeColor(this LinearLayout badge, string colorString)
         {
             try
             {
@@ -82,7 +82,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             catch { }
         }
 
-        public static void SetBadgeColor(LinearLayout badge, Color color)
+        public static void SetBadgeColor(this LinearLayout badge, Color color)
         {
             GradientDrawable backgroundGradient = (GradientDrawable) badge.Background.Mutate();
             backgroundGradient.SetColor((int)color);
@@ -697,7 +697,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             return color;
         }
 
-        public static void OrganizeGridLayoutColumns(GridLayout gridLayout, int availableWidth, int columnWidth)
+        public static void OrganizeGridLayoutColumns(this GridLayout gridLayout, int availableWidth, int columnWidth)
         {
             if (availableWidth <= 0 || columnWidth <= 0)
             {
@@ -797,7 +797,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         /// <param name="okButtonResource"></param>
         /// <param name="cancelButtonResource"></param>
         /// <param name="messageString"></param>
-        public static void ShowDialogForConfirmation(MainActivityBase mainActivity, Action okAction, Action cancelAction,
+        public static void ShowDialogForConfirmation(this MainActivityBase mainActivity, Action okAction, Action cancelAction,
             int titleResource, int messageResource, int okButtonResource = 0, int cancelButtonResource = 0, string messageString = "")
         {
             try
@@ -1055,7 +1055,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             return skipAlpha ? $"#{red:X2}{green:X2}{blue:X2}" : $"#{alpha:X2}{red:X2}{green:X2}{blue:X2}";
         }
 
-        public static string GetHexString(Color color, bool skipAlpha = true)
+        public static string GetHexString(this Color color, bool skipAlpha = true)
         {
             byte red = color.R;
             int green = color.G;
@@ -1293,7 +1293,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             }, null, Resource.String.power_menu_uninstallLauncher, Resource.String.power_menu_uninstallLauncherMessage , Resource.String.Ok, Resource.String.cancel);
         }
 
-        public static bool IsDoNotDisturbModeOn(NotificationManager notificationManager)
+        public static bool IsDoNotDisturbModeOn(this NotificationManager notificationManager)
         {
             // if we are allowing notifications through the DoNotDisturb switch then the user has turned on the switch
             // If we are suppressing everything, then the user has turned on the switch

@@ -164,15 +164,15 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                     text = bigTextObject;
                 }
 
-                var smallIconBitmap = sbn.Notification.SmallIcon?.CreateColoredBitmap(
-                    MainActivityBase.MainActivityInstance, ThemeUtilities.MyTextColor,
+                var smallIconBitmap = NotificationItemControl.CreateColoredBitmap(
+                    MainActivityBase.MainActivityInstance, sbn.Notification.SmallIcon, ThemeUtilities.MyTextColor,
                     sbn.PackageName);
                 var largeIconBitmap = (Bitmap)extras.Get(Notification.ExtraPicture);
 
                 if (largeIconBitmap == null)
                 {
-                    largeIconBitmap = sbn.Notification.GetLargeIcon()?.CreateColoredBitmap(
-                        MainActivityBase.MainActivityInstance);
+                    largeIconBitmap = NotificationItemControl.CreateColoredBitmap(
+                        MainActivityBase.MainActivityInstance, sbn.Notification.GetLargeIcon(), null, sbn.PackageName);
                 }
 
                 var ticker = sbn.Notification.TickerText?.ToString();

@@ -476,7 +476,7 @@ namespace Com.TalmeRex.Launcher.WinX
         public event EventHandler ActivityStarted;
         public event EventHandler ActivityStopped;
 
-        public bool TryStartActivityForResult(Intent intent, int requestCode, int? errorMessageResource, string additionalMessageToLog, bool sendEmailForError = true)
+        public bool TryStartActivityForResult(Intent intent, int requestCode = 0, int? errorMessageResource = null, string additionalMessageToLog = null, bool sendEmailForError = true)
         {
             Android.Util.Log.Info(TAG, $"Inside TryStartActivityForResult. Intent: {intent}");
             try
@@ -499,7 +499,7 @@ namespace Com.TalmeRex.Launcher.WinX
             return false;
         }
 
-        public bool TryStartActivity(Intent intent, int? errorMessageResource)
+        public bool TryStartActivity(Intent intent, int? errorMessageResource = null, string additionalMessageToLog = null, bool sendEmailForError = false)
         {
             Android.Util.Log.Info(TAG, $"Inside TryStartActivity. Intent: {intent}");
             Exception exception = null;
@@ -561,6 +561,10 @@ namespace Com.TalmeRex.Launcher.WinX
             if (exception != null && errorMessageResource != null)
             {
                 BaseUtilities.ShowToast(this, errorMessageResource.Value);
+            }
+            if (exception != null && sendEmailForError)
+            {
+                BaseUtilities.SendEmailForBenignException(this, exception, additionalMessageToLog);
             }
             return false;
         }

@@ -203,7 +203,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             var thumbnailSize = mainActivity.DeviceConstants.ThumbnailPalatteSize;
             var gridLayout = FindViewById<GridLayout>(Resource.Id.colorsGridLayout);
 
-            OrganizeGridLayoutColumns(gridLayout, containerWidth, thumbnailSize);
+            BaseUtilities.OrganizeGridLayoutColumns(gridLayout, containerWidth, thumbnailSize);
         }
 
         private bool ColorChangeCallBack(string newColorValue)

@@ -69,15 +69,15 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         private void DrawViews(Context context)
         {
             LayoutInflater layoutInflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
-            layoutInflater.Inflate(Layout.CountChangeControl, this);
+            layoutInflater.Inflate(Resource.Layout.CountChangeControl, this);
 
             Orientation = Android.Widget.Orientation.Vertical;
             Focusable = true;
 
-            titleTextView = FindViewById<TextView>(Id.titleTextView);
-            resetButton = FindViewById<IconizedButton>(Id.resetButton);
+            titleTextView = FindViewById<TextView>(Resource.Id.titleTextView);
+            resetButton = FindViewById<IconizedButton>(Resource.Id.resetButton);
 
-            valuesBar = FindViewById<AppCompatSeekBar>(Id.valuesBar);
+            valuesBar = FindViewById<AppCompatSeekBar>(Resource.Id.valuesBar);
             valuesBar.SetOnSeekBarChangeListener(this);
 
             BaseUtilities.ConfigureAsyncButtonHandlers(resetButton, ResetButton_Click);

@@ -59,7 +59,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             try
             {
                 var horizontalGravity = MainActivity.DeviceConstants.IsRtl ? GravityFlags.End : GravityFlags.Start;
-                labelTextView.Gravity = orientation == Orientation.Landscape ? horizontalGravity : GravityFlags.Center;
+                labelTextView.Gravity = orientation == Android.Content.Res.Orientation.Landscape ? horizontalGravity : GravityFlags.Center;
             }
             catch { }
         }
@@ -415,7 +415,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                     FolderFiles = desktopApps.GetRange(0, desktopApps.Count)
                 };
 
-                MainActivity.WindowsManagerBase.CreateNewWindowAsync(nameof(ImageViewer), fileUri, GetDesktopAffiliation(), mediaViewerInput);
+                MainActivity.WindowsManagerBase.CreateNewWindowAsync(WindowsManagerBase.MediaViewerWindow, fileUri, GetDesktopAffiliation(), mediaViewerInput);
                 return true;
             }
 

@@ -1836,7 +1836,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private async Task CreateNewFileOrFolderAsync(StorageMediaType mediaType, string relativePath, CreateOption createType)
         {
-            FileActionState result = await this.MainActivity.FileExplorerService.CreateNewFileOrFolderAsync(mediaType, relativePath, createType);
+            FileActionState result = await this.MainActivity.FileExplorerService.CreateNewFileOrFolderAsync(this.GetCancellationToken(), mediaType, relativePath, createType);
             if (mediaType == StorageMediaType.Onedrive && result == FileActionState.Success)
             {
                 await this.RefreshCurrentViewAsync();

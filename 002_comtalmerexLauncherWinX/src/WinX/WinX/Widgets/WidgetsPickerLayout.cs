@@ -277,7 +277,7 @@ namespace Com.TalmeRex.Launcher.WinX.Widgets
         }
         private void DisposeExistingWidgetListChildren()
         {
-            resultListView.DisposeAndRemoveChildren(recycle: false);
+            resultListView.DisposeAndRemoveChildren(false);
         }
     }
 }

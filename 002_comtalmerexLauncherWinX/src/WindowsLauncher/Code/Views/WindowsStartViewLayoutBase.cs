@@ -587,7 +587,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                             break;
 
                         case Resource.Id.menu_changeLauncher:
-                            mainActivity.TryStartActivityForResult(mainActivity.PermissionsManager.ChangeLauncherIntent, requestCode: 0, toastResource: Resource.String.settings_not_found, "OnPowerButtonClick.menu_changeLauncher", true);
+                            mainActivity.TryStartActivityForResult(mainActivity.PermissionsManager.ChangeLauncherIntent, requestCode: 0, errorMessageResource: Resource.String.settings_not_found, "OnPowerButtonClick.menu_changeLauncher", true);
                             break;  
                     }
                 });
@@ -707,7 +707,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             var mainActivity = MainActivityBase.MainActivityInstance;
             BaseUtilities.UpdateDynamicViewsVisibility(mainActivity, null, out _, false);
             var settingsIntent = new Intent("android.settings.SETTINGS");
-            mainActivity.TryStartActivityForResult(settingsIntent, requestCode: 0, toastResource: Resource.String.settings_not_found, "OnSettingsButtonClick", true);
+            mainActivity.TryStartActivityForResult(settingsIntent, requestCode: 0, errorMessageResource: Resource.String.settings_not_found, "OnSettingsButtonClick", true);
         }
 
         protected virtual async Task NotificationDataList_NotificationDataChangedAsync(object sender, AppPackageListEventArgs e)

@@ -26,6 +26,7 @@ using System.Security;
 using System.Threading.Tasks;
 using static AndroidX.ViewPager.Widget.ViewPager;
 using static Com.TalmeRex.Launcher.WinX.Services.AppServiceBase;
+using Orientation = Android.Widget.Orientation;
 
 namespace Com.TalmeRex.Launcher.WinX.Views
 {

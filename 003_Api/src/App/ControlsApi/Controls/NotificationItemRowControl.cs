@@ -88,14 +88,14 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             }
 
             closeButton = FindViewById<CustomFontTextView>(Resource.Id.closeButton2);
-            ConfigureAsyncButtonHandlers(closeButton, OnCloseButtonClickedAsync);
+            BaseUtilities.ConfigureAsyncButtonHandlers(closeButton, OnCloseButtonClickedAsync);
         }
 
         private async void OnCloseButtonClickedAsync(object sender, EventArgs e)
         {
             if (isDisposed) return;
 
-            await ShowPressEffectAsync(sender as View);
+            await BaseUtilities.ShowPressEffectAsync(sender as View);
 
             var notificationSerializableData = MainActivity.NotificationDataList;
 
@@ -121,7 +121,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
             if (disposing)
             {
-                RemoveButtonHandlers(closeButton, OnCloseButtonClickedAsync);
+                BaseUtilities.RemoveButtonHandlers(closeButton, OnCloseButtonClickedAsync);
                 Click -= NotificationRowItemControl_Click;
 
                 closeButton?.Dispose();

@@ -83,7 +83,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             menuIcon = FindViewById<CustomFontTextView>(Resource.Id.menuIcon);
             menuLabel = FindViewById<TextView>(Resource.Id.menuLabel);
 
-            ConfigureAsyncButtonHandlers(this, OnPopupMenuItemControlClickAsync);
+            BaseUtilities.ConfigureAsyncButtonHandlers(this, OnPopupMenuItemControlClickAsync);
         }
 
         private string GetLabelText()
@@ -102,7 +102,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
         private async void OnPopupMenuItemControlClickAsync(object sender, EventArgs e)
         {
-            await ShowPressEffectAsync(sender as View);
+            await BaseUtilities.ShowPressEffectAsync(sender as View);
             MenuItemClicked?.Invoke(this, new System.EventArgs());
         }
 
@@ -118,7 +118,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
             if (disposing)
             {
-                RemoveButtonHandlers(this, OnPopupMenuItemControlClickAsync);
+                BaseUtilities.RemoveButtonHandlers(this, OnPopupMenuItemControlClickAsync);
 
                 MenuItemClicked = null;
 

@@ -74,7 +74,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             menuIcon = FindViewById<ImageView>(Resource.Id.menuIconDrawable);
             menuLabel = FindViewById<TextView>(Resource.Id.menuLabel);
 
-            ConfigureAsyncButtonHandlers(this, OnPopupMenuItemControlClickAsync);
+            BaseUtilities.ConfigureAsyncButtonHandlers(this, OnPopupMenuItemControlClickAsync);
         }
 
         private string GetLabelText()
@@ -96,7 +96,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
         private async void OnPopupMenuItemControlClickAsync(object sender, EventArgs e)
         {
-            await ShowPressEffectAsync(sender as View);
+            await BaseUtilities.ShowPressEffectAsync(sender as View);
             MenuItemClicked?.Invoke(this, new System.EventArgs());
         }
 
@@ -111,7 +111,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
             if (disposing)
             {
-                RemoveButtonHandlers(this, OnPopupMenuItemControlClickAsync);
+                BaseUtilities.RemoveButtonHandlers(this, OnPopupMenuItemControlClickAsync);
 
                 MenuItemClicked = null;
 

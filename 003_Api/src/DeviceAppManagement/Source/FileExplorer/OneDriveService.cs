@@ -562,7 +562,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 string newFolderPath = targetFolderPath + "/" + newFolderName;
                 var result = await CreateFileOrFolderAsync(ct, targetFolderPath, newFolderName, folder: true);
 
-                List<DesktopApp> driveFolderContents = await mainActivity.FileExplorerService.GetListOfFoldersOrFilesAsync(StorageMediaType.Files, sourceFolderPath);
+                List<DesktopApp> driveFolderContents = await mainActivity.FileExplorerService.GetListOfFoldersOrFilesAsync(StorageMediaType.Files, sourceFolderPath, null, FilesSortOption.NameAscending, ct);
                 foreach (DesktopApp driveItem in driveFolderContents)
                 {
                     if (driveItem.AppType == AppType.SystemFolder)

@@ -21,6 +21,7 @@ using Java.Lang;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
+using File = Java.IO.File;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {
@@ -488,7 +489,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             {
                 if (MainActivity.LauncherSettings.CloseStartPanelOnAppOpen)
                 {
-                    Com.TalmeRex.Launcher.WinX.Utility.BaseUtilities.UpdateDynamicViewsVisibility((MainActivityBase)this.Context, null, out _, showStartPanel: false);
+                    Com.TalmeRex.Launcher.WinX.Utility.BaseUtilities.UpdateDynamicViewsVisibility((MainActivityBase)this.Context, null, out _, false);
                 }
 
                 if (this.AppType != AppType.Widget)

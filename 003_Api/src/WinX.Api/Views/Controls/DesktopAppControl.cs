@@ -16,7 +16,7 @@ using Resource = Com.TalmeRex.Launcher.WinX.Resource;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {
-	public class DesktopAppControl : DesktopAppControlBase, IDesktopAppControl, IResizableControl
+	public class DesktopAppControl : DesktopAppControlBase, IDesktopAppControl, IResizableControl, View.IOnTouchListener
 	{
 		private static readonly string TAG = "TalmeRexWinX_" + nameof(DesktopAppControl);
 

@@ -1360,12 +1360,12 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 			var pickShortcutIntent = new Intent(Intent.ActionPickActivity);
 			var createShortcutIntent = new Intent(Intent.ActionCreateShortcut);
 			pickShortcutIntent.PutExtra(Intent.ExtraIntent, createShortcutIntent);
-			mainActivity.TryStartActivityForResult(pickShortcutIntent, 700, Resource.String.shortcutCreationErrorMessage, sourceMethod: "Method:AppService.AddShortcut");
+			mainActivity.TryStartActivityForResult(pickShortcutIntent, 700, Resource.String.shortcutCreationErrorMessage, additionalMessageToLog: "Method:AppService.AddShortcut");
 		}
 
 		private void ConfigureShortcut(Intent data)
 		{
-			mainActivity.TryStartActivityForResult(data, 800, Resource.String.shortcutCreationErrorMessage, sourceMethod: "Method:AppService.ConfigureShortcut");
+			mainActivity.TryStartActivityForResult(data, 800, Resource.String.shortcutCreationErrorMessage, additionalMessageToLog: "Method:AppService.ConfigureShortcut");
 		}
 
 		private async Task CreateShortcut(Intent intent)

@@ -465,7 +465,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             if (app == null)
                 return;
 
-            var matching = recentAppControlList.FindUniqueItem(app);
+            var matching = AppServiceBase.FindUniqueItem(recentAppControlList, app);
 
             // Make sure it hasn't been initialized already
             if (matching != null)

@@ -404,7 +404,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             try
             {
-                defaultEventColor = BaseUtilities.ChangeColorWeight(ThemeUtilities.ThemeColorWithNoTransparency, 80f, invertLighterAndDarkerOperation: false);
+                defaultEventColor = BaseUtilities.ChangeColorWeight(ThemeUtilities.ThemeColorWithNoTransparency, 80);
 
                 if (sfCalendar == null)
                 {
@@ -414,10 +414,10 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 Color todaySelectionColor = BaseUtilities.ConvertColorResourceToColor(MainActivityBase, Resource.Color.accent);
 
                 Color baseColor = ThemeUtilities.ThemeColorWithNoTransparency;
-                Color DateSelectionColor = BaseUtilities.ChangeColorWeight(baseColor, 60f, invertLighterAndDarkerOperation: false);
-                Color WeekEndBackground = BaseUtilities.ChangeColorWeight(baseColor, 10f, invertLighterAndDarkerOperation: false);
-                Color AdditionalBackgroundColor = BaseUtilities.ChangeColorWeight(baseColor, 20f, invertLighterAndDarkerOperation: false);
-                Color MonthHeaderBackgroundColor = BaseUtilities.ChangeColorWeight(baseColor, 40f, invertLighterAndDarkerOperation: false);
+                Color DateSelectionColor = BaseUtilities.ChangeColorWeight(baseColor, 60);
+                Color WeekEndBackground = BaseUtilities.ChangeColorWeight(baseColor, 10);
+                Color AdditionalBackgroundColor = BaseUtilities.ChangeColorWeight(baseColor, 20);
+                Color MonthHeaderBackgroundColor = BaseUtilities.ChangeColorWeight(baseColor, 40);
 
                 YearViewSettings yearViewSettings = new YearViewSettings
                 {

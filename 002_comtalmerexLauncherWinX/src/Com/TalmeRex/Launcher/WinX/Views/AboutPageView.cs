@@ -105,7 +105,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 MainActivityBase mainActivityBase = MainActivityBase.MainActivityInstance;
                 mainActivityBase.UpdateDynamicViewsVisibility(null, out bool _, false);
 
-                await mainActivityBase.WindowsManagerBase.CreateNewWindowAsync("HelpPage", "HelpPage", DesktopAffiliation.Alone);
+                await mainActivityBase.WindowsManagerBase.CreateNewWindowAsync("HelpPage", "HelpPage", DesktopAffiliation.Alone, null);
             }
             catch
             {

@@ -1,0 +1,594 @@
+// The stand-in device's host program: boots the device from its configuration, installs the
+// launcher assembly, runs the UI thread, starts the MainLauncher activity and answers the device's
+// input (dump, tap, longtap, type, key, quit) as text, for the console and for the tests alike.
+using StackFrame = System.Diagnostics.StackFrame;
+using StackTrace = System.Diagnostics.StackTrace;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
+
+namespace StandIn
+{
+    public sealed class DeviceHost
+    {
+        private static int booted;
+        private readonly List<string> events = new();
+        private Handler ui;
+        private int toastsSeen;
+
+        /// <summary>How long a command waits for the UI thread to become idle.</summary>
+        public int IdleTimeoutMillis { get; set; } = 10000;
+
+        /// <summary>The launcher's assembly, installed on the device.</summary>
+        public Assembly App { get; private set; }
+
+        /// <summary>The app's activity marked [Activity(MainLauncher = true)]; null if it has none.</summary>
+        public System.Type MainActivity { get; private set; }
+
+        public bool Stopped { get; private set; }
+
+        /// <summary>The app's activity in front, if any.</summary>
+        public Activity Front => OnUi(() => Device.Activities.LastOrDefault());
+
+        public string Boot(string configPath, string dataDir) =>
+            Boot(DeviceConfig.Load(configPath ?? Path.Combine(AppContext.BaseDirectory, "device.json")), dataDir);
+
+        /// <summary>Boots the device (once per process: there is one UI thread), installs the launcher and starts its main activity.</summary>
+        public string Boot(DeviceConfig config, string dataDir)
+        {
+            if (Interlocked.Exchange(ref booted, 1) == 1)
+            {
+                throw new InvalidOperationException("The stand-in device is already booted in this process.");
+            }
+            Device.Boot(config, dataDir);
+            Looper.MainLooper.UnhandledException += (_, e) => Note("exception: " + Describe(e));
+            TaskScheduler.UnobservedTaskException += (_, e) => Note("exception in a task nobody awaits: " + Describe(e.Exception.InnerExceptions.Count == 1 ? e.Exception.InnerException : e.Exception));
+            ui = new Handler(Looper.MainLooper);
+            new Thread(() =>
+            {
+                Looper.PrepareMainLooper();
+                Looper.Loop();
+            }) { IsBackground = true, Name = "main" }.Start();
+            App = Assembly.Load("WinX");
+            MainActivity = TypesOf(App).FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract
+                && t.GetCustomAttributes(typeof(ActivityAttribute), false).OfType<ActivityAttribute>().Any(a => a.MainLauncher));
+            var lines = new List<string>
+            {
+                $"device: {Device.Config.ScreenWidth}x{Device.Config.ScreenHeight} density {Device.Config.Density}, {Device.Config.Apps.Count} apps, data {Device.DataDir}",
+            };
+            Run(() =>
+            {
+                Device.Install(App);
+                Device.BindNotificationListeners();
+                if (MainActivity != null)
+                {
+                    Device.StartMainActivity();
+                }
+            });
+            lines.Add($"installed {App.GetName().Name} as {Device.Config.PackageName}");
+            string idle = WaitIdle(IdleTimeoutMillis * 3);
+            if (MainActivity == null)
+            {
+                lines.Add("no activity: the WinX assembly has no [Activity(MainLauncher = true)] class, nothing started");
+            }
+            else
+            {
+                lines.Add(OnUi(() => Device.Activities.Any(a => a.GetType() == MainActivity))
+                    ? "started " + MainActivity.FullName
+                    : "error: " + MainActivity.FullName + " did not start");
+            }
+            return Answer(string.Join(System.Environment.NewLine, lines), idle);
+        }
+
+        /// <summary>Runs one command line and returns its answer (null for an empty line).</summary>
+        public string Execute(string line)
+        {
+            line = line?.Trim() ?? "quit";
+            if (line.Length == 0)
+            {
+                return null;
+            }
+            if (Stopped)
+            {
+                return "error: the device is off";
+            }
+            int space = line.IndexOf(' ');
+            string command = (space < 0 ? line : line[..space]).ToLowerInvariant();
+            string arg = space < 0 ? "" : line[(space + 1)..].Trim();
+            try
+            {
+                switch (command)
+                {
+                    case "dump":
+                        return Dump();
+                    case "tap":
+                    case "longtap":
+                        return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT" : Tap(arg, command == "longtap");
+                    case "type":
+                        int gap = arg.IndexOf(' ');
+                        return arg.Length == 0 ? "error: type needs an ID and a TEXT" : Type(gap < 0 ? arg : arg[..gap], gap < 0 ? "" : arg[(gap + 1)..]);
+                    case "key":
+                        return arg.Length == 0 ? "error: key needs a key name (back, home, menu...)" : Key(arg);
+                    case "quit":
+                        return Quit();
+                    default:
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, type ID TEXT, key NAME, quit)";
+                }
+            }
+            catch (Exception e)
+            {
+                return "error: " + Describe(e);
+            }
+        }
+
+        /// <summary>The visible view tree of the activity in front and of the open dialogs and popups, one line a view.</summary>
+        public string Dump()
+        {
+            string idle = WaitIdle(IdleTimeoutMillis);
+            string text = OnUi(() =>
+            {
+                var sb = new StringBuilder();
+                foreach (var window in Windows().Reverse())
+                {
+                    sb.AppendLine(window.Header);
+                    if (window.Owner is AlertDialog alert)
+                    {
+                        if (!string.IsNullOrEmpty(alert.Message))
+                        {
+                            sb.AppendLine("  message " + Quote(alert.Message));
+                        }
+                        foreach (string button in alert.ButtonTexts)
+                        {
+                            sb.AppendLine("  button " + Quote(button));
+                        }
+                    }
+                    foreach (var (view, depth) in Visible(window.Root))
+                    {
+                        sb.Append(' ', 2 * depth).AppendLine(Line(view));
+                    }
+                }
+                return sb.Length == 0 ? "(nothing on the screen)" : sb.ToString().TrimEnd();
+            });
+            return Answer(text, idle);
+        }
+
+        /// <summary>A tap (or long tap) on the view whose id name or text is <paramref name="key"/>.</summary>
+        public string Tap(string key, bool longTap = false)
+        {
+            WaitIdle(IdleTimeoutMillis);
+            object target = OnUi(() => Find(key));
+            if (target is string error)
+            {
+                return Answer(error, null);
+            }
+            if (target is (AlertDialog alert, string button))
+            {
+                Run(() => alert.PressButton(button));
+                return Answer("ok", WaitIdle(IdleTimeoutMillis));
+            }
+            var view = (View)target;
+            if (!OnUi(() => view.Enabled))
+            {
+                return Answer($"error: '{key}' is disabled", null);
+            }
+            bool handled = false;
+            if (!Run(() => handled = longTap ? view.PerformLongClick() : (view.HasOnClickListeners || view is CompoundButton) && view.PerformClick()))
+            {
+                return Answer("ok", WaitIdle(IdleTimeoutMillis));
+            }
+            if (!handled)
+            {
+                handled = Touch(view, longTap);
+            }
+            if (!handled)
+            {
+                Run(() => handled = ClickAncestors(view, longTap));
+            }
+            return Answer(handled ? "ok" : "ok (nothing handled it)", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>Sets the text of the text field whose id name (or text, or hint) is <paramref name="key"/>.</summary>
+        public string Type(string key, string text)
+        {
+            WaitIdle(IdleTimeoutMillis);
+            object target = OnUi(() => Find(key));
+            if (target is string error)
+            {
+                return Answer(error, null);
+            }
+            EditText field = OnUi(() => target as EditText ?? (target is ViewGroup group ? Visible(group).Select(v => v.View).OfType<EditText>().FirstOrDefault() : null));
+            if (field == null)
+            {
+                return Answer($"error: '{key}' is not a text field", null);
+            }
+            Run(() =>
+            {
+                field.RequestFocus();
+                field.Text = text;
+            });
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>A key press: back, home (the launcher gets ACTION_MAIN + CATEGORY_HOME, as Android delivers it), or any Keycode name.</summary>
+        public string Key(string name)
+        {
+            WaitIdle(IdleTimeoutMillis);
+            switch (name.ToLowerInvariant())
+            {
+                case "home":
+                    if (MainActivity == null)
+                    {
+                        return Answer("error: no home activity is installed", null);
+                    }
+                    Run(() =>
+                    {
+                        Activity home = Device.Activities.LastOrDefault(a => a.GetType() == MainActivity);
+                        foreach (Activity above in Device.Activities.SkipWhile(a => home != null && a != home).Skip(home != null ? 1 : 0).ToList())
+                        {
+                            above.Finish();
+                        }
+                        Device.Application.StartActivity(new Intent(Device.Application, MainActivity).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryHome).AddFlags(ActivityFlags.NewTask));
+                    });
+                    break;
+                case "back":
+                    Run(() =>
+                    {
+                        if (PopupWindow.Showing.LastOrDefault(p => p.Focusable) is PopupWindow popup)
+                        {
+                            popup.Dismiss();
+                        }
+                        else if (TopDialog() is Dialog dialog)
+                        {
+                            dialog.OnBackPressed();
+                        }
+                        else
+                        {
+                            Press(Keycode.Back);
+                        }
+                    });
+                    break;
+                default:
+                    if (!Enum.TryParse(name.Replace("_", ""), true, out Keycode code) || code == Keycode.Unknown || int.TryParse(name, out _))
+                    {
+                        return Answer($"error: unknown key '{name}'", null);
+                    }
+                    Run(() => Press(code));
+                    break;
+            }
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        public string Quit()
+        {
+            Stopped = true;
+            Looper.MainLooper.Quit();
+            return "bye";
+        }
+
+        /// <summary>Waits until the UI thread is idle; an error line if it is not within the time.</summary>
+        public string WaitIdle(int timeoutMillis) =>
+            Looper.MainLooper.WaitUntilIdle(timeoutMillis) ? null : $"error: the UI thread is still busy after {timeoutMillis / 1000.0:0.#} s";
+
+        /// <summary>Runs a function on the UI thread and returns its result; its exception is thrown here.</summary>
+        public T OnUi<T>(Func<T> function)
+        {
+            T result = default;
+            Exception error = null;
+            Post(() =>
+            {
+                try
+                {
+                    result = function();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Throw(error);
+            }
+            return result;
+        }
+
+        /// <summary>Runs the app's code on the UI thread; what it throws goes to the looper's UnhandledException, as on the device.
+        /// False if it threw.</summary>
+        private bool Run(Action action)
+        {
+            bool completed = false;
+            Post(() =>
+            {
+                action();
+                completed = true;
+            });
+            return completed;
+        }
+
+        private void Post(Action action)
+        {
+            using var done = new ManualResetEventSlim();
+            ui.Post(() =>
+            {
+                try
+                {
+                    action();
+                }
+                finally
+                {
+                    done.Set();
+                }
+            });
+            if (!done.Wait(IdleTimeoutMillis * 3))
+            {
+                throw new TimeoutException("the UI thread is busy");
+            }
+        }
+
+        private void Note(string line)
+        {
+            lock (events)
+            {
+                events.Add(line);
+            }
+        }
+
+        /// <summary>The answer, then what happened meanwhile: the app's exceptions, its toasts, a UI thread that stays busy.</summary>
+        private string Answer(string text, string idle)
+        {
+            var lines = new List<string> { text };
+            GC.Collect(); // the tasks that failed unobserved are finalized and reported
+            GC.WaitForPendingFinalizers();
+            lock (events)
+            {
+                lines.AddRange(events);
+                events.Clear();
+            }
+            lock (Toast.Shown)
+            {
+                lines.AddRange(Toast.Shown.Skip(toastsSeen).Select(t => "toast: " + Quote(t)));
+                toastsSeen = Toast.Shown.Count;
+            }
+            if (idle != null)
+            {
+                lines.Add(idle);
+            }
+            return string.Join(System.Environment.NewLine, lines);
+        }
+
+        private static Dialog TopDialog()
+        {
+            lock (Device.OpenDialogs)
+            {
+                return Device.OpenDialogs.LastOrDefault();
+            }
+        }
+
+        /// <summary>The windows on the screen, the topmost first: popups, dialogs, the activity in front.</summary>
+        private static IEnumerable<(string Header, View Root, object Owner)> Windows()
+        {
+            foreach (PopupWindow popup in PopupWindow.Showing.Reverse().Where(p => p.ContentView != null))
+            {
+                yield return ("popup " + popup.GetType().Name, popup.ContentView, popup);
+            }
+            List<Dialog> dialogs;
+            lock (Device.OpenDialogs)
+            {
+                dialogs = Device.OpenDialogs.AsEnumerable().Reverse().ToList();
+            }
+            foreach (Dialog dialog in dialogs)
+            {
+                yield return ("dialog " + dialog.GetType().Name + (string.IsNullOrEmpty(dialog.Title) ? "" : " " + Quote(dialog.Title)), dialog.Window.DecorView, dialog);
+            }
+            if (Device.Activities.LastOrDefault() is Activity activity)
+            {
+                yield return ("activity " + activity.GetType().FullName, activity.Window.DecorView, activity);
+            }
+        }
+
+        /// <summary>The visible views below a window's root (the root itself only if it is a popup's content), parents first.</summary>
+        private static IEnumerable<(View View, int Depth)> Visible(View root)
+        {
+            var stack = new Stack<(View, int)>();
+            if (root.Parent == null && root is ViewGroup decor && root.GetType().DeclaringType == typeof(Window))
+            {
+                for (int i = decor.ChildCount - 1; i >= 0; i--)
+                {
+                    stack.Push((decor.GetChildAt(i), 1));
+                }
+            }
+            else
+            {
+                stack.Push((root, 1));
+            }
+            while (stack.Count > 0)
+            {
+                var (view, depth) = stack.Pop();
+                if (view == null || view.Visibility != ViewStates.Visible)
+                {
+                    continue;
+                }
+                yield return (view, depth);
+                if (view is ViewGroup group)
+                {
+                    for (int i = group.ChildCount - 1; i >= 0; i--)
+                    {
+                        stack.Push((group.GetChildAt(i), depth + 1));
+                    }
+                }
+            }
+        }
+
+        private static string IdName(View view) => view.Id > 0 ? ResourceTable.NameOf(view.Id) : null;
+
+        private static string Line(View view)
+        {
+            var sb = new StringBuilder(view.GetType().Name);
+            if (IdName(view) is string id)
+            {
+                sb.Append(" #").Append(id);
+            }
+            if (view is TextView text)
+            {
+                if (text.Text.Length > 0)
+                {
+                    sb.Append(' ').Append(Quote(text.Text));
+                }
+                if (text is EditText && !string.IsNullOrEmpty(text.Hint))
+                {
+                    sb.Append(" hint=").Append(Quote(text.Hint));
+                }
+            }
+            if (!string.IsNullOrEmpty(view.ContentDescription))
+            {
+                sb.Append(" desc=").Append(Quote(view.ContentDescription));
+            }
+            if (view is ProgressBar progress)
+            {
+                sb.Append($" progress={progress.Progress}/{progress.Max}");
+            }
+            if (view is CompoundButton compound)
+            {
+                sb.Append(compound.Checked ? " checked" : " unchecked");
+            }
+            if (!view.Enabled)
+            {
+                sb.Append(" disabled");
+            }
+            if (view.Selected)
+            {
+                sb.Append(" selected");
+            }
+            if (view.IsFocused)
+            {
+                sb.Append(" focused");
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>The view (or alert dialog button) that a key names, in the topmost window that has one; an error line if none.</summary>
+        private static object Find(string key)
+        {
+            var windows = Windows().ToList();
+            foreach (var comparison in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
+            {
+                bool behindDialog = false;
+                foreach (var window in windows)
+                {
+                    var views = Visible(window.Root).Select(v => v.View).ToList();
+                    object found = views.FirstOrDefault(v => string.Equals(IdName(v), key, comparison))
+                        ?? views.FirstOrDefault(v => string.Equals((v as TextView)?.Text.Trim(), key, comparison)
+                            || string.Equals(v.ContentDescription, key, comparison) || (v is EditText e && string.Equals(e.Hint, key, comparison)));
+                    if (found == null && window.Owner is AlertDialog alert && alert.ButtonTexts.FirstOrDefault(b => string.Equals(b, key, comparison)) is string button)
+                    {
+                        found = (alert, button);
+                    }
+                    if (found != null)
+                    {
+                        return behindDialog ? $"error: '{key}' is behind an open dialog" : found;
+                    }
+                    behindDialog |= window.Owner is Dialog;
+                }
+            }
+            return $"error: no view '{key}' on the screen";
+        }
+
+        /// <summary>A touch on the view itself, at its centre: down, then up (after the long-press time for a long tap).</summary>
+        private bool Touch(View view, bool longTap)
+        {
+            long downTime = System.Environment.TickCount64;
+            float x = 0, y = 0;
+            bool handled = false;
+            Run(() =>
+            {
+                (x, y) = (view.Width / 2f, view.Height / 2f);
+                handled = view.DispatchTouchEvent(MotionEvent.Obtain(downTime, downTime, MotionEventActions.Down, x, y, MetaKeyStates.None));
+            });
+            if (!handled)
+            {
+                return false;
+            }
+            Thread.Sleep(longTap ? ViewConfiguration.LongPressTimeout + 100 : ViewConfiguration.TapTimeout);
+            Run(() => view.DispatchTouchEvent(MotionEvent.Obtain(downTime, System.Environment.TickCount64, MotionEventActions.Up, x, y, MetaKeyStates.None)));
+            return true;
+        }
+
+        /// <summary>Where the view itself takes no tap: the nearest list item or ancestor that does.</summary>
+        private static bool ClickAncestors(View view, bool longTap)
+        {
+            for (View v = view; v != null; v = v.Parent as View)
+            {
+                if (v.Parent is AdapterView list && !longTap)
+                {
+                    int position = list.IndexOfChild(v);
+                    IAdapter adapter = list switch { AdapterView<IListAdapter> l => l.Adapter, AdapterView<ISpinnerAdapter> s => s.Adapter, _ => null };
+                    if (list.PerformItemClick(v, position, adapter?.GetItemId(position) ?? position))
+                    {
+                        return true;
+                    }
+                }
+                if (v != view && (longTap ? v.PerformLongClick() : v.HasOnClickListeners && v.PerformClick()))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>A key pressed and released: the dialog in front gets it, else the activity in front.</summary>
+        private static void Press(Keycode code)
+        {
+            foreach (KeyEventActions action in new[] { KeyEventActions.Down, KeyEventActions.Up })
+            {
+                var e = new KeyEvent(action, code);
+                if (TopDialog() is Dialog dialog)
+                {
+                    dialog.Window.DecorView.DispatchKeyEvent(e);
+                }
+                else
+                {
+                    Device.Activities.LastOrDefault()?.DispatchKeyEvent(e);
+                }
+            }
+        }
+
+        private static IEnumerable<System.Type> TypesOf(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
+
+        private static string Quote(string text) => "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "").Replace("\n", "\\n") + "\"";
+
+        /// <summary>An exception in one line: type, message, where it was thrown and the app's frame nearest to it.</summary>
+        private static string Describe(Exception e)
+        {
+            while (e is TargetInvocationException { InnerException: { } inner })
+            {
+                e = inner;
+            }
+            var methods = (new StackTrace(e).GetFrames() ?? Array.Empty<StackFrame>()).Select(f => f.GetMethod()).Where(m => m != null).ToList();
+            string where = methods.Count == 0 ? "" : " at " + Name(methods[0]);
+            MethodBase app = methods.FirstOrDefault(m => m.DeclaringType?.Assembly.GetName().Name == "WinX");
+            if (app != null && app != methods[0])
+            {
+                where += ", in the app at " + Name(app);
+            }
+            return $"{e.GetType().FullName}: {e.Message.ReplaceLineEndings(" ")}{where}";
+        }
+
+        private static string Name(MethodBase method) => method.DeclaringType?.FullName + "." + method.Name;
+    }
+}
