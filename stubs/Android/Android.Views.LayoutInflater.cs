@@ -125,6 +125,7 @@ namespace Android.Views
             View view = CreateView(element, attrs);
             bool sized = includeAttrs.GetAttributeValue(XmlAttributeSet.AndroidNs, "layout_width") != null && includeAttrs.GetAttributeValue(XmlAttributeSet.AndroidNs, "layout_height") != null;
             ViewGroup.LayoutParams lp = parent.GenerateLayoutParams(sized ? includeAttrs : attrs);
+            view.SetLayoutParamsQuietly(lp); // as Android: the included view has its params before it finishes inflating
             InflateChildren(element, view, true);
             int includeId = LayoutAttrs.Id(includeAttrs, "id");
             if (includeId != 0)
@@ -246,7 +247,7 @@ namespace Android.Views
             {
                 view.Visibility = LayoutAttrs.Visibility(visibility);
             }
-            view.Enabled = LayoutAttrs.Bool(c, attrs, "enabled", view.Enabled);
+            view.enabled = LayoutAttrs.Bool(c, attrs, "enabled", true); // as Android: the flag, not the overridable setter
             view.Clickable = LayoutAttrs.Bool(c, attrs, "clickable", view.Clickable);
             view.LongClickable = LayoutAttrs.Bool(c, attrs, "longClickable", view.LongClickable);
             view.Focusable = LayoutAttrs.Bool(c, attrs, "focusable", view.Focusable);

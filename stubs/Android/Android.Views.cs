@@ -69,7 +69,7 @@ namespace Android.Views
         private ViewStates visibility;
         private ViewGroup.LayoutParams layoutParams;
         private int left, top, right, bottom;
-        private bool enabled = true;
+        internal bool enabled = true;
         private bool selected, activated, pressed, longPressed;
         private Java.Lang.Object tag;
         private Dictionary<int, Java.Lang.Object> keyedTags;

@@ -20,7 +20,7 @@ namespace StandIn
         private static int booted;
         private readonly List<string> events = new();
         private Handler ui;
-        private int toastsSeen;
+        private int toastsSeen, launchesSeen;
 
         /// <summary>How long a command waits for the UI thread to become idle.</summary>
         public int IdleTimeoutMillis { get; set; } = 10000;
@@ -32,9 +32,6 @@ namespace StandIn
         public System.Type MainActivity { get; private set; }
 
         public bool Stopped { get; private set; }
-
-        /// <summary>The app's activity in front, if any.</summary>
-        public Activity Front => OnUi(() => Device.Activities.LastOrDefault());
 
         public string Boot(string configPath, string dataDir) =>
             Boot(DeviceConfig.Load(configPath ?? Path.Combine(AppContext.BaseDirectory, "device.json")), dataDir);
@@ -271,9 +268,33 @@ namespace StandIn
             return "bye";
         }
 
-        /// <summary>Waits until the UI thread is idle; an error line if it is not within the time.</summary>
-        public string WaitIdle(int timeoutMillis) =>
-            Looper.MainLooper.WaitUntilIdle(timeoutMillis) ? null : $"error: the UI thread is still busy after {timeoutMillis / 1000.0:0.#} s";
+        /// <summary>Waits until the UI thread is idle and the app's background work (thread pool) is done, as the
+        /// app posts its results back to the UI thread; an error line if the UI thread is not idle within the time.</summary>
+        public string WaitIdle(int timeoutMillis)
+        {
+            long deadline = System.Environment.TickCount64 + timeoutMillis;
+            while (true)
+            {
+                int left = (int)Math.Max(0, deadline - System.Environment.TickCount64);
+                if (!Looper.MainLooper.WaitUntilIdle(Math.Max(left, 100)))
+                {
+                    return $"error: the UI thread is still busy after {timeoutMillis / 1000.0:0.#} s";
+                }
+                if (BackgroundWork() == 0 || left == 0)
+                {
+                    return null;
+                }
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>The thread pool's work items that run or wait, but for the caller's own (a test runs on the pool).</summary>
+        private static long BackgroundWork()
+        {
+            ThreadPool.GetMaxThreads(out int max, out _);
+            ThreadPool.GetAvailableThreads(out int available, out _);
+            return max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0) + ThreadPool.PendingWorkItemCount;
+        }
 
         /// <summary>Runs a function on the UI thread and returns its result; its exception is thrown here.</summary>
         public T OnUi<T>(Func<T> function)
@@ -313,7 +334,12 @@ namespace StandIn
 
         private void Post(Action action)
         {
-            using var done = new ManualResetEventSlim();
+            if (Looper.MainLooper.IsCurrentThread)
+            {
+                action();
+                return;
+            }
+            var done = new ManualResetEventSlim();
             ui.Post(() =>
             {
                 try
@@ -339,12 +365,15 @@ namespace StandIn
             }
         }
 
-        /// <summary>The answer, then what happened meanwhile: the app's exceptions, its toasts, a UI thread that stays busy.</summary>
+        /// <summary>The answer, then what happened meanwhile: the app's exceptions, its toasts, the other apps it launched, a UI thread that stays busy.</summary>
         private string Answer(string text, string idle)
         {
             var lines = new List<string> { text };
-            GC.Collect(); // the tasks that failed unobserved are finalized and reported
-            GC.WaitForPendingFinalizers();
+            for (int i = 0; i < 2; i++)
+            {
+                GC.Collect(); // the tasks that failed unobserved are finalized and reported
+                GC.WaitForPendingFinalizers();
+            }
             lock (events)
             {
                 lines.AddRange(events);
@@ -354,6 +383,11 @@ namespace StandIn
             {
                 lines.AddRange(Toast.Shown.Skip(toastsSeen).Select(t => "toast: " + Quote(t)));
                 toastsSeen = Toast.Shown.Count;
+            }
+            lock (Device.Launches)
+            {
+                lines.AddRange(Device.Launches.Skip(launchesSeen).Select(i => "launched: " + i));
+                launchesSeen = Device.Launches.Count;
             }
             if (idle != null)
             {
@@ -570,7 +604,22 @@ namespace StandIn
             }
         }
 
-        private static string Quote(string text) => "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "").Replace("\n", "\\n") + "\"";
+        /// <summary>A text in quotes, on one line; icon-font glyphs (private use area) and control characters as \uXXXX.</summary>
+        private static string Quote(string text)
+        {
+            var sb = new StringBuilder("\"");
+            foreach (char c in text)
+            {
+                sb.Append(c switch
+                {
+                    '\n' => "\\n",
+                    '"' or '\\' => "\\" + c,
+                    < ' ' or (>= '\uE000' and <= '\uF8FF') => $"\\u{(int)c:x4}",
+                    _ => c.ToString(),
+                });
+            }
+            return sb.Append('"').ToString();
+        }
 
         /// <summary>An exception in one line: type, message, where it was thrown and the app's frame nearest to it.</summary>
         private static string Describe(Exception e)
@@ -586,7 +635,12 @@ namespace StandIn
             {
                 where += ", in the app at " + Name(app);
             }
-            return $"{e.GetType().FullName}: {e.Message.ReplaceLineEndings(" ")}{where}";
+            Exception cause = e.InnerException;
+            while (cause?.InnerException != null)
+            {
+                cause = cause.InnerException;
+            }
+            return $"{e.GetType().FullName}: {e.Message.ReplaceLineEndings(" ")}{where}" + (cause == null ? "" : "; caused by " + Describe(cause));
         }
 
         private static string Name(MethodBase method) => method.DeclaringType?.FullName + "." + method.Name;

@@ -39,7 +39,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         private readonly List<string> InAppList = new List<string> { PREMIUM_MEMBERSHIP_SKU, DONATION_SKU };
 
         public delegate void BillingDataEventHandler(object sender, BillingDataEventArgs e);
-        public event EventHandler<BillingDataEventArgs>? BillingDataFetched;
+        public event BillingDataEventHandler? BillingDataFetched;
         #endregion
 
         #region PROPERTIES

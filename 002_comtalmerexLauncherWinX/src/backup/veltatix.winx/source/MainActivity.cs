@@ -175,7 +175,7 @@ namespace Com.TalmeRex.Launcher.WinX
 		{
 			mainLayout = FindViewById<MainLayout>(Resource.Id.layoutMain);
 
-			desktopView = FindViewById<DesktopView>(Resource.Id.desktop);
+			desktopView = FindViewById<DesktopView>(Resource.Id.desktopView);
 			desktopView.Initialize();
 
 			#region WindowsManager

@@ -19,6 +19,6 @@ namespace Com.TalmeRex.Launcher.WinX.Data.App
 
         List<string> InAppListOtherThanDonation { get; }
 
-        event System.EventHandler<BillingDataEventArgs> BillingDataFetched;
+        event Services.BillingService.BillingDataEventHandler BillingDataFetched;
     }
 }
