@@ -25,6 +25,9 @@ namespace StandIn
         /// <summary>How long a command waits for the UI thread to become idle.</summary>
         public int IdleTimeoutMillis { get; set; } = 10000;
 
+        /// <summary>The pool threads already busy before the app started (a test runner's), not waited for.</summary>
+        private long poolBaseline;
+
         /// <summary>The launcher's assembly, installed on the device.</summary>
         public Assembly App { get; private set; }
 
@@ -43,6 +46,7 @@ namespace StandIn
             {
                 throw new InvalidOperationException("The stand-in device is already booted in this process.");
             }
+            poolBaseline = Math.Max(0, BackgroundWork());
             Device.Boot(config, dataDir);
             Looper.MainLooper.UnhandledException += (_, e) => Note("exception: " + Describe(e));
             TaskScheduler.UnobservedTaskException += (_, e) => Note("exception in a task nobody awaits: " + Describe(e.Exception.InnerExceptions.Count == 1 ? e.Exception.InnerException : e.Exception));
@@ -273,6 +277,7 @@ namespace StandIn
         public string WaitIdle(int timeoutMillis)
         {
             long deadline = System.Environment.TickCount64 + timeoutMillis;
+            int stillPool = 0;
             while (true)
             {
                 int left = (int)Math.Max(0, deadline - System.Environment.TickCount64);
@@ -280,11 +285,17 @@ namespace StandIn
                 {
                     return $"error: the UI thread is still busy after {timeoutMillis / 1000.0:0.#} s";
                 }
-                if (BackgroundWork() == 0 || left == 0)
+                if (BackgroundWork() <= poolBaseline || left == 0)
                 {
                     return null;
                 }
+                long completed = ThreadPool.CompletedWorkItemCount;
                 Thread.Sleep(20);
+                stillPool = ThreadPool.PendingWorkItemCount == 0 && ThreadPool.CompletedWorkItemCount == completed ? stillPool + 1 : 0;
+                if (stillPool >= 25)
+                {
+                    return null; // the pool's busy threads are not the app's (a test runner's): nothing has moved for half a second
+                }
             }
         }
 

@@ -1,0 +1,39 @@
+using Com.TalmeRex.Launcher.WinX;
+using StandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WinX.Tests
+{
+    /// <summary>One stand-in device per test run (it has one UI thread), booted with device.json and running MainActivity.</summary>
+    public sealed class DeviceFixture
+    {
+        public DeviceFixture()
+        {
+            Host = new DeviceHost();
+            BootAnswer = Host.Boot(Path.Combine(AppContext.BaseDirectory, "device.json"), Directory.CreateTempSubdirectory("winx-test-device").FullName);
+        }
+
+        public DeviceHost Host { get; }
+
+        public string BootAnswer { get; }
+
+        public MainActivity Main => Host.OnUi(() => (MainActivity)MainActivityBase.MainActivityInstance);
+
+        /// <summary>Back to the desktop with no panel, window or dialog open.</summary>
+        public void Home()
+        {
+            Host.Execute("key home");
+            while (Host.OnUi(() => Device.OpenDialogs.Count) > 0)
+            {
+                Host.Execute("key back");
+            }
+        }
+    }
+
+    [CollectionDefinition("device")]
+    public sealed class DeviceCollection : ICollectionFixture<DeviceFixture>
+    {
+    }
+}
