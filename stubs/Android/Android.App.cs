@@ -87,12 +87,16 @@ namespace Android.App
 
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
 
-        public virtual bool OnKeyDown([GeneratedEnum] Android.Views.Keycode keyCode, Android.Views.KeyEvent e) => false;
+        private bool backTracking;
+
+        /// <summary>Back is tracked on its down (Android's startTracking), so that its up goes back only when this method saw the down.</summary>
+        public virtual bool OnKeyDown([GeneratedEnum] Android.Views.Keycode keyCode, Android.Views.KeyEvent e) => backTracking = keyCode == Android.Views.Keycode.Back;
 
         public virtual bool OnKeyUp([GeneratedEnum] Android.Views.Keycode keyCode, Android.Views.KeyEvent e)
         {
-            if (keyCode == Android.Views.Keycode.Back)
+            if (keyCode == Android.Views.Keycode.Back && backTracking)
             {
+                backTracking = false;
                 OnBackPressed();
                 return true;
             }
@@ -106,6 +110,7 @@ namespace Android.App
             {
                 return true;
             }
+            backTracking &= e.Action != Android.Views.KeyEventActions.Down;
             return e.Action == Android.Views.KeyEventActions.Down ? OnKeyDown(e.KeyCode, e) : OnKeyUp(e.KeyCode, e);
         }
 
@@ -240,7 +245,8 @@ namespace Android.App
             if (type == null)
             {
                 string package = intent.Component?.PackageName ?? intent.Package;
-                if (package != null && (package == Device.Config.PackageName || Device.FindApp(package) == null))
+                if (package != null && (package == Device.Config.PackageName || Device.FindApp(package) == null)
+                    || package == null && from.PackageManager.QueryIntentActivities(intent, 0).Count == 0)
                 {
                     throw new ActivityNotFoundException("No Activity found to handle " + intent);
                 }
@@ -261,7 +267,9 @@ namespace Android.App
                 if (top != null && top.GetType() == type && type.GetCustomAttributes(typeof(ActivityAttribute), true).OfType<ActivityAttribute>().Any(a => a.LaunchMode != LaunchMode.Multiple))
                 {
                     top.Intent = intent;
+                    top.PerformPause(); // Android pauses an activity before it gets a new intent, and resumes it after
                     top.PerformNewIntent(intent);
+                    top.PerformResume();
                     return;
                 }
                 var activity = (Activity)Activator.CreateInstance(type);
@@ -368,7 +376,7 @@ namespace Android.App
         {
             System.Type type = Device.ResolveOwn(intent, typeof(Service));
             Service service = Device.RunningServices.FirstOrDefault(s => s.GetType() == type);
-            if (service != null)
+            if (service != null && !Device.IsBoundBySystem(service)) // a service the system holds bound outlives stopService
             {
                 Stop(service);
             }
@@ -683,6 +691,12 @@ namespace StandIn
                 {
                     return false;
                 }
+            }
+            if (result == Result.Ok && launch.Action == Android.Appwidget.AppWidgetManager.ActionAppwidgetBind)
+            {
+                // the system's bind screen binds the widget the user allowed
+                WidgetIds.Bind(launch.GetIntExtra(Android.Appwidget.AppWidgetManager.ExtraAppwidgetId, -1),
+                    ((ComponentName)launch.GetParcelableExtra(Android.Appwidget.AppWidgetManager.ExtraAppwidgetProvider)).FlattenToString());
             }
             Looper.MainLooper.Enqueue(null, () => target.caller.DeliverResult(target.requestCode, result, data), 0);
             return true;

@@ -146,7 +146,10 @@ namespace Android.Content.PM
         public virtual IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags)
         {
             string package = intent.Component?.PackageName ?? intent.Package;
-            return Device.InstalledApps.Where(a => a.Activity != null && (package == null || a.Package == package)).Select(a => new ResolveInfo(a)).ToList();
+            bool main = intent.Action == null || intent.Action == Intent.ActionMain && intent.Categories?.Contains(Intent.CategoryHome) != true;
+            return Device.InstalledApps.Where(a => (package == null || a.Package == package)
+                && (main && a.Activity != null || intent.Action != null && a.Actions.Contains(intent.Action) || package != null && intent.Component != null))
+                .Select(a => new ResolveInfo(a)).ToList();
         }
 
         public virtual ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags) => QueryIntentActivities(intent, flags).FirstOrDefault();

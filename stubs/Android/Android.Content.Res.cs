@@ -131,8 +131,18 @@ namespace Android.Content.Res
 
         public Typeface GetFont(int id) => Typeface.FromFile(FilePath(id, "font"));
 
-        /// <summary>The resource's XML file (xml, layout, menu...), read as Xamarin hands it: an XmlReader.</summary>
-        public XmlReader GetXml(int id) => XmlReader.Create(FilePath(id, StandIn.ResourceTable.KindOf(id)));
+        /// <summary>The resource's XML file (xml, layout, menu...), read as Xamarin hands it: an XmlReader over the file
+        /// compiled as aapt does: attributes by their bare names ("title"), a reference ("@+id/name") as "@" and its id.</summary>
+        public XmlReader GetXml(int id)
+        {
+            XDocument doc = XDocument.Load(FilePath(id, StandIn.ResourceTable.KindOf(id)));
+            foreach (XElement e in doc.Descendants())
+            {
+                e.ReplaceAttributes(e.Attributes().Where(a => !a.IsNamespaceDeclaration).Select(a => new XAttribute(a.Name.LocalName,
+                    Values.Reference(a.Value) is var (kind, name) && StandIn.ResourceTable.IdOf(kind, name) is int value and not 0 ? "@" + value : a.Value)).ToList());
+            }
+            return doc.CreateReader();
+        }
 
         /// <summary>The id of a resource by name ("name", "type/name" or "package:type/name"); 0 if there is none.</summary>
         public int GetIdentifier(string name, string defType, string defPackage)

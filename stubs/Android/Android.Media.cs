@@ -61,7 +61,9 @@ namespace Android.Media
 
         public int GetStreamMaxVolume(Stream streamType) => Audio.MaxVolumes.TryGetValue(streamType.ToString(), out int max) ? max : 7;
 
-        public int GetStreamVolume(Stream streamType) => Audio.Volumes.TryGetValue(streamType.ToString(), out int volume) ? volume : 0;
+        /// <summary>The streams a silent or vibrate ringer mode mutes (ring, notification, system) read 0, as on Android.</summary>
+        public int GetStreamVolume(Stream streamType) => RingerMode != RingerMode.Normal && streamType is Stream.Ring or Stream.Notification or Stream.System ? 0
+            : Audio.Volumes.TryGetValue(streamType.ToString(), out int volume) ? volume : 0;
 
         public void SetStreamVolume(Stream streamType, int index, VolumeNotificationFlags flags) => Audio.Volumes[streamType.ToString()] = Math.Clamp(index, 0, GetStreamMaxVolume(streamType));
     }

@@ -35,13 +35,15 @@ namespace Android.OS
 
         private Looper() => SynchronizationContext = new LooperSynchronizationContext(this);
 
-        private static long Now => System.Environment.TickCount64;
+        // Read to the millisecond from the fine clock (TickCount64 may lag by several ms); a delayed message's due
+        // time rounds up, so that it never runs before its delay has passed.
+        private static long Now => (long)System.Diagnostics.Stopwatch.GetElapsedTime(0).TotalMilliseconds;
 
         internal void Enqueue(Handler handler, Action action, long delayMillis)
         {
             lock (gate)
             {
-                queue.Add((Now + System.Math.Max(0, delayMillis), sequence++, handler, action));
+                queue.Add((delayMillis > 0 ? Now + delayMillis + 1 : Now, sequence++, handler, action));
                 Monitor.PulseAll(gate);
             }
         }

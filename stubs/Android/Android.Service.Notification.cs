@@ -60,6 +60,8 @@ namespace StandIn
     {
         private static readonly List<Android.Service.Notification.NotificationListenerService> notificationListeners = new();
 
+        internal static bool IsBoundBySystem(Service service) => notificationListeners.Contains(service);
+
         /// <summary>Binds the app's notification listeners, if Settings.Secure "enabled_notification_listeners" names the app; on the UI thread.</summary>
         public static void BindNotificationListeners()
         {

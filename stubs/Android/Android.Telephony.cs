@@ -30,8 +30,18 @@ namespace Android.Telephony
 
         public string NetworkOperatorName => Device.Config.Phone.Operator;
 
+        internal static readonly List<(PhoneStateListener listener, PhoneStateListenerFlags events)> Listeners = new();
+
         public void Listen(PhoneStateListener listener, PhoneStateListenerFlags events)
         {
+            lock (Listeners)
+            {
+                Listeners.RemoveAll(l => l.listener == listener);
+                if (events != PhoneStateListenerFlags.None)
+                {
+                    Listeners.Add((listener, events));
+                }
+            }
             PhoneConfig phone = Device.Config.Phone;
             Looper.MainLooper.Enqueue(null, () =>
             {
@@ -76,5 +86,21 @@ namespace Android.Telephony
         internal ServiceState(bool roaming) => Roaming = roaming;
 
         public bool Roaming { get; }
+    }
+}
+
+namespace StandIn
+{
+    public static partial class Device
+    {
+        /// <summary>The phone's call state changes (0 idle, 1 ringing, 2 off-hook): the listeners of CallState hear of it on the UI thread.</summary>
+        public static void SetCallState(int state) => Looper.MainLooper.Enqueue(null, () =>
+        {
+            Config.Phone.CallState = state;
+            lock (Android.Telephony.TelephonyManager.Listeners)
+            {
+                Android.Telephony.TelephonyManager.Listeners.Where(l => l.events.HasFlag(Android.Telephony.PhoneStateListenerFlags.CallState)).ToList().ForEach(l => l.listener.OnCallStateChanged((Android.Telephony.CallState)state, ""));
+            }
+        }, 0);
     }
 }

@@ -272,7 +272,7 @@ namespace Android.Widget
         public override void SetText(Java.Lang.ICharSequence value, BufferType type)
         {
             base.SetText(value, type);
-            SelectionStart = SelectionEnd = Text.Length;
+            SelectionStart = SelectionEnd = 0; // the movement method puts the cursor at the start, as Android's setText does
         }
     }
 

@@ -83,7 +83,7 @@ namespace AndroidX.Fragment.App
         {
             OnAttach(Context);
             OnCreate(null);
-            View = OnCreateView(LayoutInflater.From(Context), container, null);
+            View = OnCreateView(PerformGetLayoutInflater(), container, null);
             if (View != null)
             {
                 OnViewCreated(View, null);
@@ -91,6 +91,9 @@ namespace AndroidX.Fragment.App
             }
             OnStart();
         }
+
+        /// <summary>Android's onGetLayoutInflater, called between OnCreate and OnCreateView.</summary>
+        internal virtual LayoutInflater PerformGetLayoutInflater() => LayoutInflater.From(Context);
 
         internal void PerformResume()
         {
@@ -270,10 +273,15 @@ namespace AndroidX.Fragment.App
 
         public virtual void OnCancel(IDialogInterface dialog) { }
 
+        internal override LayoutInflater PerformGetLayoutInflater()
+        {
+            Dialog = OnCreateDialog(null); // the dialog exists before OnCreateView, as on Android
+            return base.PerformGetLayoutInflater();
+        }
+
         internal override void PerformCreate(ViewGroup container)
         {
             base.PerformCreate(container);
-            Dialog = OnCreateDialog(null);
             if (View != null)
             {
                 Dialog.SetContentView(View);

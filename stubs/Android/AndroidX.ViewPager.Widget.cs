@@ -22,7 +22,28 @@ namespace AndroidX.ViewPager.Widget
 
         protected ViewPager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        protected override void OnLayout(bool changed, int l, int t, int r, int b) { }
+        // Each page as wide as the pager times its page width, side by side; the scroll to the current page is
+        // folded into the pages' positions.
+        private IEnumerable<(int Position, View Page)> Pages() =>
+            items.SelectMany(i => Enumerable.Range(0, ChildCount).Select(GetChildAt).Where(v => adapter.IsViewFromObject(v, i.Value)).Select(v => (i.Key, v)));
+
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
+            foreach (var (position, page) in Pages())
+            {
+                page.Measure(MeasureSpec.MakeMeasureSpec((int)(MeasuredWidth * adapter.GetPageWidth(position)), MeasureSpecMode.Exactly), MeasureSpec.MakeMeasureSpec(MeasuredHeight, MeasureSpecMode.Exactly));
+            }
+        }
+
+        protected override void OnLayout(bool changed, int l, int t, int r, int b)
+        {
+            foreach (var (position, page) in Pages())
+            {
+                int left = (int)((position - CurrentItem) * (r - l) * adapter.GetPageWidth(position));
+                page.Layout(left, 0, left + page.MeasuredWidth, b - t);
+            }
+        }
 
         public int CurrentItem { get; private set; }
 
@@ -51,6 +72,58 @@ namespace AndroidX.ViewPager.Widget
         }
 
         public void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
+
+        // A horizontal drag past the paging slop (16 dp) takes the touch from the pages; on release a fling
+        // (25 dp at 400 dp/s) or a drag past half the width settles on the neighbouring page.
+        private float downX, downY;
+        private bool dragging;
+
+        private bool StartsDrag(MotionEvent e)
+        {
+            float dx = Math.Abs(e.RawX - downX), slop = 16 * Resources.DisplayMetrics.Density;
+            if (!dragging && dx > slop && dx * 0.5f > Math.Abs(e.RawY - downY))
+            {
+                dragging = true;
+                (Parent as ViewGroup)?.RequestDisallowInterceptTouchEvent(true);
+                listeners.ToList().ForEach(l => l.OnPageScrollStateChanged(1));
+            }
+            return dragging;
+        }
+
+        public override bool OnInterceptTouchEvent(MotionEvent ev)
+        {
+            if (ev.ActionMasked == MotionEventActions.Down)
+            {
+                (downX, downY, dragging) = (ev.RawX, ev.RawY, false);
+            }
+            return ev.ActionMasked == MotionEventActions.Move ? StartsDrag(ev) : dragging;
+        }
+
+        public override bool OnTouchEvent(MotionEvent e)
+        {
+            if (adapter == null || adapter.Count == 0)
+            {
+                return false;
+            }
+            switch (e.ActionMasked)
+            {
+                case MotionEventActions.Down:
+                    (downX, downY, dragging) = (e.RawX, e.RawY, false);
+                    break;
+                case MotionEventActions.Move:
+                    StartsDrag(e);
+                    break;
+                case MotionEventActions.Up or MotionEventActions.Cancel when dragging:
+                    float dx = e.RawX - downX, density = Resources.DisplayMetrics.Density;
+                    float velocity = dx * 1000f / Math.Max(1, e.EventTime - e.DownTime);
+                    bool turn = e.ActionMasked == MotionEventActions.Up && (Math.Abs(dx) > 25 * density && Math.Abs(velocity) > 400 * density || Math.Abs(dx) > Width / 2f);
+                    dragging = false;
+                    SetCurrentItem(turn ? CurrentItem - Math.Sign(dx) : CurrentItem, true);
+                    listeners.ToList().ForEach(l => l.OnPageScrollStateChanged(0));
+                    break;
+            }
+            return true;
+        }
 
         public void SetCurrentItem(int item, bool smoothScroll)
         {
@@ -102,6 +175,7 @@ namespace AndroidX.ViewPager.Widget
                     items[position] = adapter.InstantiateItem(this, position);
                 }
             }
+            RequestLayout();
             if (before != CurrentItem)
             {
                 listeners.ToList().ForEach(l => l.OnPageSelected(CurrentItem));

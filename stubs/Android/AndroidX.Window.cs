@@ -94,10 +94,10 @@ namespace AndroidX.Window.Layout
 
 namespace AndroidX.Window.Java.Layout
 {
-    /// <summary>Delivers the window layout to each listener, through its executor, when it registers.</summary>
+    /// <summary>Delivers the window layout to each listener, through its executor, when it registers and when the device folds (Device.SetFoldState).</summary>
     public partial class WindowInfoTrackerCallbackAdapter : global::Java.Lang.Object
     {
-        private readonly List<IConsumer> listeners = new();
+        internal static readonly Dictionary<IConsumer, IExecutor> listeners = new();
 
         public WindowInfoTrackerCallbackAdapter(IWindowInfoTracker tracker) { }
 
@@ -105,14 +105,14 @@ namespace AndroidX.Window.Java.Layout
         {
             lock (listeners)
             {
-                listeners.Add(consumer);
+                listeners[consumer] = executor;
             }
             Looper.MainLooper.Enqueue(null, () =>
             {
                 bool registered;
                 lock (listeners)
                 {
-                    registered = listeners.Contains(consumer);
+                    registered = listeners.ContainsKey(consumer);
                 }
                 if (registered)
                 {
@@ -145,5 +145,21 @@ namespace StandIn
     {
         /// <summary>Width of the hinge of a foldable (0: a fold with no occlusion).</summary>
         public int HingeWidth { get; set; }
+    }
+
+    public static partial class Device
+    {
+        /// <summary>The foldable is folded or unfolded ("flat", "half_opened"): the window layout listeners hear of it.</summary>
+        public static void SetFoldState(string state) => Looper.MainLooper.Enqueue(null, () =>
+        {
+            Config.FoldState = state;
+            lock (AndroidX.Window.Java.Layout.WindowInfoTrackerCallbackAdapter.listeners)
+            {
+                foreach (var (consumer, executor) in AndroidX.Window.Java.Layout.WindowInfoTrackerCallbackAdapter.listeners.ToList())
+                {
+                    executor.Execute(new global::Java.Lang.Runnable(() => consumer.Accept(WindowLayoutInfo.OfDevice())));
+                }
+            }
+        }, 0);
     }
 }

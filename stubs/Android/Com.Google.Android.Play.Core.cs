@@ -60,6 +60,7 @@ namespace Com.Google.Android.Play.Core.Review
 
             public Task LaunchReviewFlow(Activity activity, ReviewInfo reviewInfo)
             {
+                _ = reviewInfo ?? throw new Java.Lang.NullPointerException("reviewInfo"); // as Play's manager fails on a null ReviewInfo
                 LaunchedReviews.Add(activity);
                 return new Task(null);
             }

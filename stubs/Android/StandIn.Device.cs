@@ -61,6 +61,8 @@ namespace StandIn
         public DateTime InstallTime { get; set; } = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         public string Version { get; set; } = "1.0";
         public int VersionCode { get; set; } = 1;
+        /// <summary>The implicit intent actions its activities answer, besides MAIN (an app with no main activity may still answer some).</summary>
+        public List<string> Actions { get; set; } = new();
     }
 
     public static partial class Device
@@ -107,5 +109,16 @@ namespace StandIn
         public static bool IsGranted(string permission) => Config.GrantedPermissions.Contains(permission);
 
         public static AppConfig FindApp(string package) => Config.Apps.FirstOrDefault(a => a.Package == package);
+
+        /// <summary>Another app is installed (null: removed) at run time, on the UI thread, and Android's PACKAGE_ADDED (PACKAGE_REMOVED) broadcast goes out.</summary>
+        public static void InstallApp(string package, AppConfig app) => Android.OS.Looper.MainLooper.Enqueue(null, () =>
+        {
+            Config.Apps.RemoveAll(a => a.Package == package);
+            if (app != null)
+            {
+                Config.Apps.Add(app);
+            }
+            SystemBroadcast(null, new Intent(app == null ? Intent.ActionPackageRemoved : Intent.ActionPackageAdded, Android.Net.Uri.Parse("package:" + package)));
+        }, 0);
     }
 }

@@ -569,6 +569,10 @@ namespace StandIn
         {
             for (View v = view; v != null; v = v.Parent as View)
             {
+                if (v != view && (longTap ? v.PerformLongClick() : v.HasOnClickListeners && v.PerformClick()))
+                {
+                    return true; // a clickable list item takes the tap itself, as on Android
+                }
                 if (v.Parent is AdapterView list && !longTap)
                 {
                     int position = list.IndexOfChild(v);
@@ -577,10 +581,6 @@ namespace StandIn
                     {
                         return true;
                     }
-                }
-                if (v != view && (longTap ? v.PerformLongClick() : v.HasOnClickListeners && v.PerformClick()))
-                {
-                    return true;
                 }
             }
             return false;

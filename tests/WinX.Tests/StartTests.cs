@@ -23,7 +23,7 @@ namespace WinX.Tests
             Assert.Contains("#windowsFontIconButton", dump);
             Assert.Contains("#DateTimeArea", dump);
             var installed = device.Host.OnUi(() => device.Main.AppService.GetAllInstalledApps().Select(a => a.PackageName).ToList());
-            foreach (var app in Device.Config.Apps.Where(a => a.Package != Device.Config.PackageName))
+            foreach (var app in Device.Config.Apps.Where(a => a.Activity != null))
             {
                 Assert.Contains(app.Package, installed);
             }

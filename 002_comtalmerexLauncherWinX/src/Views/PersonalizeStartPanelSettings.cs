@@ -399,7 +399,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private void ResizeStartPannelButton_Click(object sender, EventArgs e)
         {
-            var layoutToOpenId = MainActivity.LauncherSettings.IsWindows11Mode ? Resource.Id.windows11LayoutStub : Resource.Id.windows10LayoutStub;
+            var layoutToOpenId = MainActivity.LauncherSettings.IsWindows11Mode ? Resource.Id.authenticationButton : Resource.Id.windowsStartMenuViewLayout;
 
             var startPanelLayout = (WindowsStartViewLayoutBase)BaseUtilities.UpdateDynamicViewsVisibility(MainActivity, layoutToOpenId, out _, true);
 

@@ -88,7 +88,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 var button = (View)sender;
                 await button.ShowPressEffectAsync();
 
-                ((QuickActionViewLayout)MainActivity.UpdateDynamicViewsVisibility(Resource.Id.systemNotificationLayout, out _, true)).OnResizeButtonClicked(button, EventArgs.Empty);
+                ((QuickActionViewLayout)MainActivity.UpdateDynamicViewsVisibility(Resource.Id.quickActionViewLayout, out _, true)).OnResizeButtonClicked(button, EventArgs.Empty);
             }
             catch { }
         }

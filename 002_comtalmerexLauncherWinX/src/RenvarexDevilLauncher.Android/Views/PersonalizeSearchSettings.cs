@@ -78,7 +78,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private void ResizeSearchButton_Click(object? sender, EventArgs e)
         {
-            var searchViewLayout = (SearchViewLayout?)BaseUtilities.UpdateDynamicViewsVisibility(MainActivity!, Resource.Id.parallaxSearchView, out _, true);
+            var searchViewLayout = (SearchViewLayout?)BaseUtilities.UpdateDynamicViewsVisibility(MainActivity!, Resource.Id.searchViewLayout, out _, true);
             searchViewLayout?.OnResizeButtonClicked(sender, e);
         }
 

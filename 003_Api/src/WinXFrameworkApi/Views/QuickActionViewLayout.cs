@@ -1,19 +1,23 @@
 namespace Com.TalmeRex.Launcher.WinX.Views
 {
 	using System;
+	using System.Linq;
 	using System.Threading.Tasks;
 	using Android.Content;
 	using Android.Provider;
 	using Android.Runtime;
 	using Android.Util;
 	using Android.Views;
+	using Android.Widget;
+	using Com.TalmeRex.Launcher.WinX.Data.App;
 	using Com.TalmeRex.Launcher.WinX.Utility;
+	using Com.TalmeRex.Launcher.WinX.Views.Adapters;
 	using Com.TalmeRex.Launcher.WinX.Views.Controls;
 
 	/// <summary>
 	/// The action centre: the notifications over the quick actions. Its notification area can be resized
-	/// (the height is kept in LauncherSettings.NotificationHeight); it also opens Android's own status bar
-	/// and Bluetooth settings for the taskbar.
+	/// (the height is kept in LauncherSettings.NotificationHeight); opening it marks them read. It also opens
+	/// Android's own status bar and Bluetooth settings for the taskbar.
 	/// </summary>
 	public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
 	{
@@ -33,6 +37,27 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 		{
 			Log.Info(TAG, "Inside OneTimePopulationWorkAsync");
 			SetNotificationHeight(MainActivityBase.LauncherSettings.NotificationHeight);
+			MainActivityBase.NotificationDataList.NotificationDataChangedAsync -= NotificationDataList_NotificationDataChangedAsync;
+			MainActivityBase.NotificationDataList.NotificationDataChangedAsync += NotificationDataList_NotificationDataChangedAsync;
+			ShowNotifications();
+			MainActivityBase.NotificationDataList.MarkNotificationsRead();
+			return Task.CompletedTask;
+		}
+
+		private void ShowNotifications()
+		{
+			FindViewById<ListView>(Resource.Id.notificationsList).Adapter = new NotificationListAdapter(MainActivityBase.NotificationDataList.NotificationDictionary.Values.ToList());
+		}
+
+		private Task NotificationDataList_NotificationDataChangedAsync(object sender, AppPackageListEventArgs e)
+		{
+			MainActivityBase.RunOnUiThread(() =>
+			{
+				if (!IsDisposed && Visibility == ViewStates.Visible)
+				{
+					ShowNotifications();
+				}
+			});
 			return Task.CompletedTask;
 		}
 
@@ -133,6 +158,10 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 			if (disposing)
 			{
 				Log.Debug(TAG, "Disposing");
+				if (MainActivityBase?.NotificationDataList != null)
+				{
+					MainActivityBase.NotificationDataList.NotificationDataChangedAsync -= NotificationDataList_NotificationDataChangedAsync;
+				}
 				resizeControl?.Dispose();
 				resizeControl = null;
 				Log.Debug(TAG, "Disposed");

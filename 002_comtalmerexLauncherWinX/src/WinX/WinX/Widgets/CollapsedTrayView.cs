@@ -36,21 +36,21 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             MainActivityBase.LauncherSettings.TaskbarTransparencyChanged += WinXSettingsChanged;
 
             batteryButton = FindViewById<LinearLayout>(Resource.Id.btnBattery);
-            batteryButton.Tag = Resource.Id.textBatteryCustomTextView;
+            batteryButton.Tag = Resource.Id.batteryViewLayout;
             BaseUtilities.ConfigureAsyncButtonHandlers(batteryButton, WindowsTaskBarLayoutBase.OnButtonClickAsync);
             bluetoothButton = FindViewById<CustomFontTextView>(Resource.Id.btnBT);
             BaseUtilities.ConfigureAsyncButtonHandlers(bluetoothButton, WindowsTaskBarLayoutBase.OnBluetoothButtonClick);
             contactsButton = FindViewById<CustomFontTextView>(Resource.Id.btnContacts);
-            contactsButton.Tag = Resource.Id.textContactsCustomTextView;
+            contactsButton.Tag = Resource.Id.contactsViewLayout;
             BaseUtilities.ConfigureAsyncButtonHandlers(contactsButton, WindowsTaskBarLayoutBase.OnButtonClickAsync);
             cellSignalButton = FindViewById<CustomFontTextView>(Resource.Id.btnDataUsage);
-            cellSignalButton.Tag = Resource.Id.textDataUsageCustomTextVIew;
+            cellSignalButton.Tag = Resource.Id.cellSignalViewLayout;
             BaseUtilities.ConfigureAsyncButtonHandlers(cellSignalButton, WindowsTaskBarLayoutBase.OnButtonClickAsync);
             volumeButton = FindViewById<CustomFontTextView>(Resource.Id.btnSpeakers); 
-            volumeButton.Tag = Resource.Id.textSpeakersCustomTextView;
+            volumeButton.Tag = Resource.Id.volumeViewLayout;
             BaseUtilities.ConfigureAsyncButtonHandlers(volumeButton, WindowsTaskBarLayoutBase.OnButtonClickAsync);
             wifiButton = FindViewById<CustomFontTextView>(Resource.Id.btnWifi);
-            wifiButton.Tag = Resource.Id.textWifiCustomTextView;
+            wifiButton.Tag = Resource.Id.wifiViewLayout;
             BaseUtilities.ConfigureAsyncButtonHandlers(wifiButton, WindowsTaskBarLayoutBase.OnButtonClickAsync);
 
             bluetoothButton.Visibility = MainActivityBase.PermissionsManager.IsBluetoothFeatureAvailable() ? ViewStates.Visible : ViewStates.Gone;

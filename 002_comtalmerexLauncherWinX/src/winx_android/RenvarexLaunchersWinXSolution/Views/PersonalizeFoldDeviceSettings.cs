@@ -186,10 +186,10 @@ public class PersonalizeFoldDeviceSettings : PersonalizeSettingsBase
                 resId = Resource.String.personalize_foldDevice_foldClosed;
                 break;
             case DeviceFoldStatus.FoldFullyOpen:
-                resId = Resource.String.personalize_foldDevice_foldHalfOpen;
+                resId = Resource.String.personalize_foldDevice_foldFullyOpen;
                 break;
             case DeviceFoldStatus.FoldHalfOpen:
-                resId = Resource.String.personalize_foldDevice_foldFullyOpen;
+                resId = Resource.String.personalize_foldDevice_foldHalfOpen;
                 break;
         }
 

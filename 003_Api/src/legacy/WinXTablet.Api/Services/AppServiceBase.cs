@@ -381,7 +381,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 			var securedUniqueAppInfoList = GetSecuredAppPackages();
 
 			return mainActivity.AppService.GetAllInstalledApps().FindAll(t =>
-				!securedUniqueAppInfoList.Any(s => s.PackageName == t.PackageName && (string.IsNullOrEmpty(t.Name) || t.Name == s.Name)));
+				!securedUniqueAppInfoList.Any(s => s.PackageName == t.PackageName && (string.IsNullOrEmpty(s.Name) || s.Name == t.Name)));
 		}
 
 		public List<App> GetUnsecuredFreshApps()

@@ -1,0 +1,280 @@
+using Com.TalmeRex.Launcher.WinX;
+using Com.TalmeRex.Launcher.WinX.Data.Settings;
+using Com.TalmeRex.Launcher.WinX.Utility;
+using StandIn;
+using Xunit;
+
+namespace WinX.Tests
+{
+    /// <summary>Jobs 47-55: the Personalize window's settings pages and the other panels.</summary>
+    [Collection("device")]
+    public class JobsSettingsTests
+    {
+        private readonly DeviceFixture device;
+
+        public JobsSettingsTests(DeviceFixture device) => this.device = device;
+
+        private string Tap(string key)
+        {
+            string answer = device.Host.Execute("tap " + key);
+            Assert.DoesNotContain("exception", answer);
+            return answer;
+        }
+
+        /// <summary>Start, Personalize, then the page's ribbon button.</summary>
+        private void Open(string page)
+        {
+            device.Home();
+            Assert.StartsWith("ok", Tap("windowsFontIconButton"));
+            Assert.StartsWith("ok", Tap("personalize_start_panel_button"));
+            Assert.StartsWith("ok", Tap(page));
+        }
+
+        private void Close() => Tap("WindowTitleClose");
+
+        /// <summary>Back to the desktop with no panel left open for the tests that follow.</summary>
+        private void Done()
+        {
+            device.Home();
+            device.Host.Key("back");
+        }
+
+        private T Now<T>(Func<LauncherSettings, T> value) => device.Host.OnUi(() => value(device.Main.LauncherSettings));
+
+        /// <summary>The settings as kept on the device (what the launcher reads after a restart).</summary>
+        private T Saved<T>(Func<LauncherSettings, T> value) => device.Host.OnUi(() => value(device.Main.LocalStorageService.LoadLauncherSettings()));
+
+        [Fact]
+        public void SearchSettingsKeepTheQueryHideSuggestionsAndClearTheHistory()
+        {
+            Open("Search");
+            bool keep = Now(s => s.KeepQueryText), hide = Now(s => s.HideSuggestions);
+            Tap("Keep search text");
+            Tap("Show suggestions");
+            Assert.Equal(!keep, Saved(s => s.KeepQueryText));
+            Assert.Equal(!hide, Saved(s => s.HideSuggestions));
+            Tap("cortanaButton");
+            device.Host.Type("seachViewTextView", "hello");
+            Tap("cortanaButton");
+            Tap("cortanaButton");
+            Assert.Equal(!keep, device.Host.Dump().Contains("EditText \"hello\"")); // the search opens again with the text kept
+            Open("Search");
+            device.Host.OnUi(() => { device.Main.LauncherAgnosticSettings.AddToSearchHistory("weather"); return 0; });
+            Assert.Contains("search history cleared", Tap("Clear search history"));
+            Assert.Empty(device.Host.OnUi(() => device.Main.LauncherAgnosticSettings.SearchHistory));
+            Assert.Contains("already cleared", Tap("Clear search history"));
+            Tap("Keep search text");
+            Tap("Show suggestions");
+            Assert.Equal(keep, Saved(s => s.KeepQueryText));
+            Assert.StartsWith("ok", Tap("Resize search"));
+            Assert.Contains("#searchViewLayout", device.Host.Dump());
+            Done();
+        }
+
+        [Fact]
+        public void WindowsAndGesturesSettingsChangeWhatHomeAndASwipeDo()
+        {
+            Open("Windows");
+            Tap("Close windows on Home");
+            Assert.True(Saved(s => s.CloseWindowsOnHomeButtonPress));
+            device.Host.Key("home");
+            device.Host.Key("home"); // a double press shows the desktop
+            Assert.DoesNotContain("WindowPegControl", device.Host.Dump());
+            Open("Windows");
+            Tap("Close windows on Home");
+            Assert.False(Saved(s => s.CloseWindowsOnHomeButtonPress));
+
+            Assert.StartsWith("ok", Tap("Gestures"));
+            Tap("Enable gestures");
+            Tap("leftSwipeUpGestureSpinner");
+            Assert.StartsWith("ok", Tap("Search"));
+            Assert.Equal(GestureAction.ShowCortanaSearch, Saved(s => s.SelectedGestures[(int)GestureMotion.LeftSwipeUp]));
+            device.Home();
+            SwipeUpOnTheDesktop();
+            Assert.Contains("#searchViewLayout", device.Host.Dump());
+            Open("Gestures");
+            Tap("leftSwipeUpGestureSpinner");
+            Tap("Open Start");
+            Tap("Enable gestures");
+            Assert.False(Saved(s => s.EnableGestures));
+
+            Tap("Keyboard");
+            Tap("Context menu from the keyboard");
+            Assert.True(Saved(s => s.MakeContextMenuAccessible));
+            Tap("windowsFontIconButton");
+            Tap("power_start_panel_button");
+            Assert.True(device.Host.OnUi(() => Android.Widget.PopupWindow.Showing.Last().Focusable)); // keys reach the menu
+            device.Home();
+            Open("Keyboard");
+            Tap("Context menu from the keyboard");
+            Assert.False(Saved(s => s.MakeContextMenuAccessible));
+            Close();
+        }
+
+        [Fact]
+        public void FileExplorerSettingsChangeTheGridTheRibbonAndTheShortcuts()
+        {
+            Open("File Explorer");
+            int columns = Now(s => s.FileExplorerGridViewColumnCount);
+            Tap("increaseGridViewColumnCount");
+            Assert.Equal(columns + 1, Saved(s => s.FileExplorerGridViewColumnCount));
+            Assert.Contains($"Grid columns: {columns + 1}", device.Host.Dump());
+            Tap("decreaseGridViewColumnCount");
+            bool ribbon = Now(s => s.HideFileExplorerRibbon), music = Now(s => s.HideAudioShortcut);
+            Tap("Show ribbon");
+            Tap("Music");
+            Assert.Equal((!ribbon, !music), Saved(s => (s.HideFileExplorerRibbon, s.HideAudioShortcut)));
+            Tap("Show ribbon");
+            Tap("Music");
+            Assert.Equal((columns, ribbon, music), Saved(s => (s.FileExplorerGridViewColumnCount, s.HideFileExplorerRibbon, s.HideAudioShortcut)));
+            Close();
+        }
+
+        [Fact]
+        public void TimeSettingsSetTheWeekOpenDateSettingsAndResizeTheCalendarButEventsNeedPremium()
+        {
+            Open("Time");
+            Assert.Contains("WinX Premium", device.Host.Execute("tap Show events in calendar") + device.Host.Dump());
+            Assert.False(Saved(s => s.ShowEventsInCalendar));
+            device.Host.Key("back");
+            Assert.Contains("unchecked", device.Host.Dump().Split('\n').Single(l => l.Contains("Show events in calendar")));
+            bool monday = Now(s => s.MondayAsFirstCalendarDay);
+            Tap("Week starts on Monday");
+            Assert.Equal(!monday, Saved(s => s.MondayAsFirstCalendarDay));
+            Tap("Week starts on Monday");
+            Assert.Contains("act=android.settings.DATE_SETTINGS", Tap("Date and time settings"));
+            Assert.StartsWith("ok", Tap("Resize calendar"));
+            Assert.Contains("#timeViewLayout", device.Host.Dump());
+            Done();
+        }
+
+        [Fact]
+        public void NotificationSettingsHideTheEmptyCentreAndOpenAndroidsSettings()
+        {
+            Open("Notifications");
+            bool hide = Now(s => s.HideNotificationCenterWhenEmpty);
+            Tap("Hide when there are no notifications");
+            Assert.Equal(!hide, Saved(s => s.HideNotificationCenterWhenEmpty));
+            Tap("Hide when there are no notifications");
+            Assert.Contains("act=android.settings.APPLICATION_SETTINGS", Tap("App notification settings"));
+            Assert.Contains("act=android.settings.ACTION_NOTIFICATION_LISTENER_SETTINGS", Tap("Show notifications"));
+            Assert.StartsWith("ok", Tap("Resize notification centre"));
+            Assert.Contains("#quickActionViewLayout", device.Host.Dump());
+            Done();
+        }
+
+        [Fact]
+        public void MaintenanceBacksUpRestoresAndResetsTheSettings()
+        {
+            Open("Launcher");
+            Assert.Contains("Settings backed up to", Tap("Back up settings"));
+            string backup = Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDocuments).AbsolutePath, "WinXSettingsBackup");
+            Assert.NotEmpty(Directory.GetFiles(backup, "*.bk"));
+            bool frozen = Now(s => s.FreezeAppLayout), still = Now(s => s.DisableAnimations);
+            Tap("Freeze layout");
+            Tap("Disable animations");
+            Assert.Equal((!frozen, !still), Saved(s => (s.FreezeAppLayout, s.DisableAnimations)));
+            Assert.Equal(still, device.Host.OnUi(() => device.Main.SlideUpBottomAnimation != null));
+            Assert.Contains("WinX Premium", Tap("Use OneDrive for backup") + device.Host.Dump());
+            device.Host.Key("back");
+            Assert.Contains("act=android.app.action.ADD_DEVICE_ADMIN", Tap("Device administrator"));
+            Tap("Device administrator");
+
+            var before = device.Main;
+            Tap("Restore settings");
+            Tap("OK");
+            Assert.NotSame(before, device.Main);
+            Assert.Equal((frozen, still), Now(s => (s.FreezeAppLayout, s.DisableAnimations)));
+
+            Open("Launcher");
+            if (!frozen)
+            {
+                Tap("Freeze layout");
+            }
+            Tap("Reset settings");
+            Tap("OK");
+            Assert.False(Now(s => s.FreezeAppLayout));
+            Directory.Delete(backup, true);
+            Done();
+        }
+
+        [Fact]
+        public void AppsSettingsUnhideAnAppAndResetARenamedLabel()
+        {
+            device.Home();
+            device.Host.OnUi(() =>
+            {
+                var apps = device.Main.AppService;
+                apps.HideApp("com.whatsapp");
+                apps.UpdateLabelOfCustomMetadata(apps.GetAllInstalledApps().Single(a => a.PackageName == "com.microsoft.office.outlook"), "Mail");
+                return 0;
+            });
+            Open("Apps");
+            Assert.Contains("HiddenAppControl desc=\"WhatsApp\"", device.Host.Dump());
+            Assert.StartsWith("ok", device.Host.Execute("longtap WhatsApp"));
+            Tap("Unhide");
+            Assert.False(device.Host.OnUi(() => device.Main.AppService.IsCurrentAppHidden("com.whatsapp")));
+            Assert.Contains("There are no hidden apps", device.Host.Dump());
+
+            Tap("Renamed apps");
+            Tap("checkBox1");
+            Tap("Reset all");
+            Tap("OK");
+            Assert.Equal("Outlook", device.Host.OnUi(() => device.Main.AppService.GetAllInstalledApps().Single(a => a.PackageName == "com.microsoft.office.outlook").Label));
+            Assert.DoesNotContain("\"Mail\"", device.Host.Dump());
+            Close();
+        }
+
+        [Fact]
+        public void IconPacksListTheInstalledOnesAndApplyTheDefaultWithoutARestart()
+        {
+            Open("Icons");
+            Assert.Empty(device.Host.OnUi(() => device.Main.IconPackService.LoadInstalledIconPacks()));
+            string page = device.Host.Dump();
+            Assert.Single(page.Split('\n'), l => l.Contains("RadioButton"));
+            Assert.Contains("checked", page.Split('\n').Single(l => l.Contains("RadioButton")));
+            Tap("Share");
+            Assert.Equal("", Saved(s => s.IconAppPackage));
+            Assert.Empty(device.Host.OnUi(() => Device.OpenDialogs.ToList()));
+            Close();
+        }
+
+        [Fact]
+        public void DrivesLocationLanguagesAboutAndHelpPanelsShowTheDevice()
+        {
+            device.Home();
+            Assert.Contains("2.50 GB free of 6.00 GB", Show(Resource.Id.memoryView));
+            Tap("Internal memory (C:)");
+            Assert.Contains("FolderView", device.Host.Dump());
+            Close();
+            string location = Show(Resource.Id.locationView);
+            Assert.Contains("Latitude: 52.52", location);
+            Assert.Contains("Longitude: 13.405", location);
+            Assert.Contains("\"English\"", Show(Resource.Id.languagesView));
+            Assert.Contains("act=android.settings.LOCALE_SETTINGS", Tap("Language settings"));
+            Assert.Contains("Device id:", Show(Resource.Id.aboutPageView));
+            Tap("aboutPageView_help");
+            Assert.Contains("How do I open the Start menu?", device.Host.Dump());
+            Close();
+            Done();
+        }
+
+        /// <summary>Nothing in the launcher opens these panels (see the report): the taskbar's own opener shows one.</summary>
+        private string Show(int panel)
+        {
+            device.Host.OnUi(() => Com.TalmeRex.Launcher.WinX.Views.WindowsTaskBarLayoutBase.OnButtonClickAsync(panel));
+            return device.Host.Dump();
+        }
+
+        private void SwipeUpOnTheDesktop() => device.Host.OnUi(() =>
+        {
+            var pager = device.Main.FindViewById(Resource.Id.desktopViewPager);
+            long t = Android.OS.SystemClock.UptimeMillis();
+            foreach (var (action, y) in new[] { (Android.Views.MotionEventActions.Down, 1500f), (Android.Views.MotionEventActions.Move, 800f), (Android.Views.MotionEventActions.Up, 800f) })
+            {
+                pager.DispatchTouchEvent(Android.Views.MotionEvent.Obtain(t, t, action, 100, y, Android.Views.MetaKeyStates.None));
+            }
+            return 0;
+        });
+    }
+}
