@@ -26,7 +26,23 @@ namespace AndroidX.ViewPager2.Widget
 
         public ViewPager2(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
 
-        protected override void OnLayout(bool changed, int l, int t, int r, int b) { }
+        /// <summary>The page fills the pager, as a ViewPager2 page (match_parent) does.</summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
+            for (int i = 0; i < ChildCount; i++)
+            {
+                GetChildAt(i).Measure(MeasureSpec.MakeMeasureSpec(MeasuredWidth, MeasureSpecMode.Exactly), MeasureSpec.MakeMeasureSpec(MeasuredHeight, MeasureSpecMode.Exactly));
+            }
+        }
+
+        protected override void OnLayout(bool changed, int l, int t, int r, int b)
+        {
+            for (int i = 0; i < ChildCount; i++)
+            {
+                GetChildAt(i).Layout(0, 0, r - l, b - t);
+            }
+        }
 
         public int CurrentItem { get; private set; }
 

@@ -182,10 +182,10 @@ namespace WinX.Tests
         }
 
         [Fact]
-        public void FileExplorerCreatesANewFolderFileAndTextDocument()
+        public void FileExplorerCreatesANewFolderFileTextDocumentSpreadsheetAndPresentation()
         {
             string folder = OpenTestFolder("Create");
-            foreach (string kind in new[] { "Folder", "File", "Text document" })
+            foreach (string kind in new[] { "Folder", "File", "Text document", "Excel spreadsheet", "PowerPoint presentation" })
             {
                 Press(3);
                 Tap(kind);
@@ -193,7 +193,9 @@ namespace WinX.Tests
             Assert.True(Directory.Exists(Path.Combine(folder, "Folder")));
             Assert.True(File.Exists(Path.Combine(folder, "File")));
             Assert.Equal("New Text File", File.ReadAllText(Path.Combine(folder, "File.txt")));
-            Assert.Equal(new[] { "Folder", "File.txt", "File" }, Items());
+            Assert.Equal("[Content_Types].xml", new System.IO.Compression.ZipArchive(File.OpenRead(Path.Combine(folder, "File.xlsx"))).Entries[0].FullName);
+            Assert.Contains("ppt/presentation.xml", new System.IO.Compression.ZipArchive(File.OpenRead(Path.Combine(folder, "File.pptx"))).Entries.Select(e => e.FullName));
+            Assert.Equal(new[] { "Folder", "File.xlsx", "File.txt", "File.pptx", "File" }, Items());
             Press(3);
             Tap("Folder");
             Assert.Contains("Folder", Items().Skip(1)); // a second one gets a name of its own

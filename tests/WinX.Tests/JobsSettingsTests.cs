@@ -202,6 +202,8 @@ namespace WinX.Tests
         public void AppsSettingsUnhideAnAppAndResetARenamedLabel()
         {
             device.Home();
+            // an install or removal by another test reloads the app list in the background first
+            Assert.True(SpinWait.SpinUntil(() => device.Host.OnUi(() => device.Main.AppService.GetAllInstalledApps().Any(a => a.PackageName == "com.microsoft.office.outlook")), 10000));
             device.Host.OnUi(() =>
             {
                 var apps = device.Main.AppService;

@@ -1087,7 +1087,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 return null;
             }
 
-            using (Stream resourceStream = Assembly.Load("Com.TalmeRex.Launcher.WinX.Api").GetManifestResourceStream(resourceName))
+            using (Stream resourceStream = typeof(FileExplorerService).Assembly.GetManifestResourceStream(resourceName))
             {
                 return MethodExtensions.GetMemoryStream(resourceStream);
             }

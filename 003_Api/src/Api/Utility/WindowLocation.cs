@@ -4,7 +4,6 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
     {
         Default,
         Unknown,
-        Center,
         FullScreen,
         MaximizeToDesktop,
         MaximizeToActiveDesktop,
@@ -15,6 +14,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         AlignedCenterLeft,
         AlignedCenterRight,
         AlignedLeftFull,
-        AlignedRightFull
+        AlignedRightFull,
+        Center = MaximizeToDesktop // a new window opens centred, as the AlignCenter marker puts it
     }
 }
