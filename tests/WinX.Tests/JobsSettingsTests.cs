@@ -207,8 +207,8 @@ namespace WinX.Tests
             device.Host.OnUi(() =>
             {
                 var apps = device.Main.AppService;
-                apps.HideApp("com.whatsapp");
                 apps.UpdateLabelOfCustomMetadata(apps.GetAllInstalledApps().Single(a => a.PackageName == "com.microsoft.office.outlook"), "Mail");
+                apps.HideApp("com.whatsapp"); // reloads the app list in the background
                 return 0;
             });
             Open("Apps");
