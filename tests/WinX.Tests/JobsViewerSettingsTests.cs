@@ -281,6 +281,11 @@ namespace WinX.Tests
             device.Host.Tap("Show recent apps");
             Assert.Equal((hide, recent), Saved(s => (s.HideTaskBar, s.ShowRecentAppsOnTaskbar)));
             Assert.DoesNotContain("#alignapptraytocenterswitch", device.Host.Dump()); // centring is for the Windows 11 style only
+
+            device.Host.Tap("resizetaskbarbuttonswitch"); // opens the Start panel with its resize dialog
+            Assert.Single(device.Host.OnUi(() => Device.OpenDialogs.ToList()));
+            device.Host.Tap("closeDialog1");
+            device.Host.Tap("windowsFontIconButton");
         }
 
         [Fact]

@@ -144,7 +144,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         
         private void ResizeTaskBarButton_Click(object? sender, EventArgs e)
         {
-            var viewId = MainActivity.LauncherSettings.IsWindows11Mode ? Resource.Layout.taskbarbase_win11 : Resource.Layout.taskbarbase_win10;
+            var viewId = MainActivity.LauncherSettings.IsWindows11Mode ? Resource.Id.authenticationButton : Resource.Id.windowsStartMenuViewLayout;
             ViewPagerBase viewPager = MainActivity.UpdateDynamicViewsVisibility(viewId, out bool _, true)!;
             (viewPager as WindowsStartViewLayoutBase)!.OnResizeButtonClickAsync(resizeTaskBarButton!, null);
         }
