@@ -1,5 +1,6 @@
-// Stand-in for Android.Runtime of Mono.Android: the bridge to the Java VM. There is no Java VM on
-// the stand-in device, so JNI calls run and return the default of their type.
+// Stand-in for Android.Runtime of Mono.Android: the bridge to the Java VM. The stand-in device's VM
+// (StandIn.JavaVM) holds only the Java libraries that the app's bindings call; the classes, objects and
+// calls it has are reached through it, and every other JNI call returns the default of its type.
 namespace Android.Runtime
 {
     public enum JniHandleOwnership
@@ -53,25 +54,26 @@ namespace Android.Runtime
         public static void UpdateIdValues() { }
     }
 
-    /// <summary>The JNI bridge: no Java VM runs here, so every call returns the default of its type.</summary>
+    /// <summary>The JNI bridge to the stand-in's Java VM; a call it does not have returns the default of its type.</summary>
     public static partial class JNIEnv
     {
-        public static IntPtr FindClass(string classname, ref IntPtr cachedJniClassHandle) => cachedJniClassHandle;
-        public static IntPtr FindClass(string classname) => IntPtr.Zero;
-        public static IntPtr GetMethodID(IntPtr kls, string name, string signature) => IntPtr.Zero;
+        public static IntPtr FindClass(string classname, ref IntPtr cachedJniClassHandle) =>
+            cachedJniClassHandle == IntPtr.Zero ? cachedJniClassHandle = FindClass(classname) : cachedJniClassHandle;
+        public static IntPtr FindClass(string classname) => StandIn.JavaVM.FindClass(classname);
+        public static IntPtr GetMethodID(IntPtr kls, string name, string signature) => StandIn.JavaVM.GetMethodID(kls, name, signature);
         public static IntPtr GetStaticMethodID(IntPtr kls, string name, string signature) => IntPtr.Zero;
         public static IntPtr StartCreateInstance(System.Type type, string jniCtorSignature, params JValue[] constructorParameters) => IntPtr.Zero;
         public static IntPtr StartCreateInstance(string jniClassName, string jniCtorSignature, params JValue[] constructorParameters) => IntPtr.Zero;
-        public static IntPtr StartCreateInstance(IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters) => IntPtr.Zero;
+        public static IntPtr StartCreateInstance(IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters) => StandIn.JavaVM.NewObject(constructorId, constructorParameters);
         public static unsafe IntPtr StartCreateInstance(IntPtr jclass, IntPtr constructorId, JValue* constructorParameters) => IntPtr.Zero;
         public static unsafe IntPtr StartCreateInstance(System.Type type, string jniCtorSignature, JValue* constructorParameters) => IntPtr.Zero;
         public static void FinishCreateInstance(IntPtr instance, string jniCtorSignature, params JValue[] constructorParameters) { }
         public static void FinishCreateInstance(IntPtr instance, IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters) { }
         public static unsafe void FinishCreateInstance(IntPtr instance, IntPtr jclass, IntPtr constructorId, JValue* constructorParameters) { }
         public static unsafe void FinishCreateInstance(IntPtr instance, string jniCtorSignature, JValue* constructorParameters) { }
-        public static void DeleteLocalRef(IntPtr jobject) { }
-        public static IntPtr NewString(string text) => IntPtr.Zero;
-        public static string GetString(IntPtr value, JniHandleOwnership transfer) => null;
+        public static void DeleteLocalRef(IntPtr jobject) => StandIn.JavaVM.DeleteLocalRef(jobject);
+        public static IntPtr NewString(string text) => text == null ? IntPtr.Zero : StandIn.JavaVM.NewLocalRef(text);
+        public static string GetString(IntPtr value, JniHandleOwnership transfer) => StandIn.JavaVM.Get<string>(value);
         public static IntPtr ToLocalJniHandle(IJavaObject value) => value?.Handle ?? IntPtr.Zero;
         public static IntPtr NewArray<T>(T[] array) => IntPtr.Zero;
         public static IntPtr NewArray(IJavaObject[] array) => IntPtr.Zero;
@@ -93,7 +95,7 @@ namespace Android.Runtime
         public static unsafe IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => IntPtr.Zero;
         public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => IntPtr.Zero;
         public static unsafe bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => false;
-        public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => false;
+        public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => StandIn.JavaVM.Call(jobject, jmethod, parms) is true;
         public static unsafe bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => false;
         public static bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => false;
         public static unsafe bool CallStaticBooleanMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => false;
@@ -127,7 +129,13 @@ namespace Android.Runtime
         public JValue(float value) => bits = BitConverter.SingleToInt32Bits(value);
         public JValue(double value) => bits = BitConverter.DoubleToInt64Bits(value);
         public JValue(IntPtr value) => bits = value;
-        public JValue(IJavaObject value) => bits = value?.Handle ?? IntPtr.Zero;
+        public JValue(IJavaObject value) => bits = value == null ? 0 : value.Handle != IntPtr.Zero ? value.Handle : StandIn.JavaVM.HandleOf(value);
+
+        internal int Int => (int)bits;
+
+        internal bool Bool => bits != 0;
+
+        internal IntPtr Ref => (IntPtr)bits;
     }
 
     public static partial class JNINativeWrapper

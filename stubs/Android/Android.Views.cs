@@ -1028,12 +1028,12 @@ namespace Android.Views
             return base.DispatchTouchEvent(e);
         }
 
-        private static bool IsUnder(View child, float x, float y) =>
-            x >= child.GetX() && x < child.GetX() + child.Width && y >= child.GetY() && y < child.GetY() + child.Height;
+        private bool IsUnder(View child, float x, float y) =>
+            x + ScrollX >= child.GetX() && x + ScrollX < child.GetX() + child.Width && y + ScrollY >= child.GetY() && y + ScrollY < child.GetY() + child.Height;
 
-        private static bool DispatchToChild(View child, MotionEvent e)
+        private bool DispatchToChild(View child, MotionEvent e)
         {
-            float dx = child.GetX(), dy = child.GetY();
+            float dx = child.GetX() - ScrollX, dy = child.GetY() - ScrollY;
             e.OffsetLocation(-dx, -dy);
             try
             {

@@ -2,7 +2,8 @@
 // ExpandableListView and Spinner ask their adapter for their item views when it is set and whenever it
 // notifies a change (on the UI thread, as Android's next layout does), reuse the old ones as convert
 // views, and hold them as children; item clicks, group clicks and selections are raised. Filter runs
-// PerformFiltering and PublishResults on the UI thread.
+// PerformFiltering and PublishResults on the UI thread. A list scrolls under a vertical drag and is
+// flung when released fast; each row that scrolls into sight is bound again.
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -406,7 +407,131 @@ namespace Android.Widget
         public virtual T Adapter { get => adapter as T; set => AttachAdapter(value); }
     }
 
-    public partial class ListView : AdapterView<IListAdapter>
+    public enum ScrollState
+    {
+        Idle = 0,
+        TouchScroll = 1,
+        Fling = 2,
+    }
+
+    public abstract partial class AbsListView : AdapterView<IListAdapter>
+    {
+        private IOnScrollListener scrollListener;
+        private float downY, lastY, velocity;
+        private bool scrolling;
+        private ScrollState scrollState;
+
+        public AbsListView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
+
+        protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public void SetOnScrollListener(IOnScrollListener l) => scrollListener = l;
+
+        /// <summary>Every row is bound again.</summary>
+        public void InvalidateViews() => OnDataSetChanged();
+
+        /// <summary>Each row takes its own height, however tall the list is; the rows past its end are scrolled to.</summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            MeasureLinear(widthMeasureSpec, MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified), true);
+            SetMeasuredDimension(MeasuredWidth, ResolveSize(MeasuredHeight, heightMeasureSpec));
+        }
+
+        /// <summary>The row view for a position, made from a convert view.</summary>
+        private protected abstract View Bind(int position, View convertView);
+
+        // A vertical drag past the touch slop (8 dp) scrolls the rows, taking the touch from them; released faster than
+        // 50 dp/s the list is flung: it scrolls on, a frame each 16 ms, slowing by a twentieth a frame, until it is that
+        // slow or at an end. The scroll listener hears each change of state.
+        private protected bool TouchScrolls(MotionEvent e)
+        {
+            float density = Resources.DisplayMetrics.Density;
+            switch (e.ActionMasked)
+            {
+                case MotionEventActions.Down:
+                    (downY, lastY, scrolling) = (e.RawY, e.RawY, false);
+                    ChangeScrollState(ScrollState.Idle);
+                    break;
+                case MotionEventActions.Move:
+                    if (!scrolling && Math.Abs(e.RawY - downY) > 8 * density)
+                    {
+                        scrolling = true;
+                        ChangeScrollState(ScrollState.TouchScroll);
+                    }
+                    if (scrolling)
+                    {
+                        ScrollRows((int)(lastY - e.RawY));
+                        lastY = e.RawY;
+                    }
+                    break;
+                case MotionEventActions.Up or MotionEventActions.Cancel when scrolling:
+                    scrolling = false;
+                    velocity = (downY - e.RawY) * 1000f / Math.Max(1, e.EventTime - e.DownTime);
+                    bool fling = e.ActionMasked == MotionEventActions.Up && Math.Abs(velocity) > 50 * density;
+                    ChangeScrollState(fling ? ScrollState.Fling : ScrollState.Idle);
+                    if (fling)
+                    {
+                        PostDelayed(FlingFrame, 16);
+                    }
+                    return true;
+            }
+            return scrolling;
+        }
+
+        public override bool OnInterceptTouchEvent(MotionEvent ev) => TouchScrolls(ev);
+
+        private void FlingFrame()
+        {
+            if (scrollState != ScrollState.Fling)
+            {
+                return;
+            }
+            int before = ScrollY;
+            ScrollRows((int)(velocity * 16 / 1000));
+            velocity *= 0.95f;
+            if (ScrollY == before || Math.Abs(velocity) < 50 * Resources.DisplayMetrics.Density)
+            {
+                ChangeScrollState(ScrollState.Idle);
+            }
+            else
+            {
+                PostDelayed(FlingFrame, 16);
+            }
+        }
+
+        private void ChangeScrollState(ScrollState state)
+        {
+            if (state != scrollState)
+            {
+                scrollState = state;
+                scrollListener?.OnScrollStateChanged(this, state);
+            }
+        }
+
+        private void ScrollRows(int dy)
+        {
+            int before = ScrollY, range = Math.Max(0, (children.LastOrDefault()?.Bottom ?? 0) + PaddingBottom - Height);
+            ScrollTo(0, Math.Clamp(before + dy, 0, range));
+            for (int i = 0; i < children.Count; i++)
+            {
+                View row = children[i];
+                if ((row.Bottom <= before || row.Top >= before + Height) && row.Bottom > ScrollY && row.Top < ScrollY + Height && Bind(i, row) is View view && view != row)
+                {
+                    RemoveViewAt(i);
+                    AddView(view, i);
+                }
+            }
+        }
+
+        public interface IOnScrollListener : IJavaObject
+        {
+            void OnScroll(AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount);
+
+            void OnScrollStateChanged(AbsListView view, ScrollState scrollState);
+        }
+    }
+
+    public partial class ListView : AbsListView
     {
         private View touched;
 
@@ -420,16 +545,19 @@ namespace Android.Widget
 
         protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        private protected override void Populate()
-        {
-            var list = Adapter;
-            Refill(list?.Count ?? 0, (i, old) => list.GetView(i, old, this));
-        }
+        private protected override void Populate() => Refill(Adapter?.Count ?? 0, Bind);
+
+        private protected override View Bind(int position, View convertView) => Adapter.GetView(position, convertView, this);
 
         /// <summary>A row tapped that does not take the touch itself is an item click of the list.</summary>
         public override bool OnTouchEvent(MotionEvent e)
         {
-            View under = children.LastOrDefault(c => c.Visibility == ViewStates.Visible && e.GetX() >= c.Left && e.GetX() < c.Right && e.GetY() >= c.Top && e.GetY() < c.Bottom);
+            if (TouchScrolls(e))
+            {
+                touched = null;
+                return true;
+            }
+            View under = children.LastOrDefault(c => c.Visibility == ViewStates.Visible && e.GetX() >= c.Left && e.GetX() < c.Right && e.GetY() + ScrollY >= c.Top && e.GetY() + ScrollY < c.Bottom);
             switch (e.ActionMasked)
             {
                 case MotionEventActions.Down:
@@ -541,16 +669,19 @@ namespace Android.Widget
                     rows.Add((g, c));
                 }
             }
-            Refill(rows.Count, (i, old) =>
+            Refill(rows.Count, Bind, (i, v) => wereGroups.Contains(v) == rows[i].Child < 0);
+        }
+
+        private protected override View Bind(int position, View convertView)
+        {
+            var list = ExpandableListAdapter;
+            var (g, c) = rows[position];
+            View view = c < 0 ? list.GetGroupView(g, expanded.Contains(g), convertView, this) : list.GetChildView(g, c, c == list.GetChildrenCount(g) - 1, convertView, this);
+            if (c < 0 && view != null)
             {
-                var (g, c) = rows[i];
-                View view = c < 0 ? list.GetGroupView(g, expanded.Contains(g), old, this) : list.GetChildView(g, c, c == list.GetChildrenCount(g) - 1, old, this);
-                if (c < 0 && view != null)
-                {
-                    groupViews.Add(view);
-                }
-                return view;
-            }, (i, v) => wereGroups.Contains(v) == rows[i].Child < 0);
+                groupViews.Add(view);
+            }
+            return view;
         }
 
         private protected override void ItemTapped(View view, int position)

@@ -20,7 +20,7 @@ namespace Java.Lang
 
         public Class Class => new Class(GetType());
 
-        protected void SetHandle(IntPtr value, JniHandleOwnership transfer) => Handle = value;
+        protected void SetHandle(IntPtr value, JniHandleOwnership transfer) => StandIn.JavaVM.Attach(this, Handle = value);
 
         public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
 
