@@ -171,6 +171,8 @@ namespace WinX.Tests
                 device.Host.OnUi(() => { device.Main.LauncherSettings.UpdateFreezeLayoutSetting(false); return 0; });
             }
 
+            device.Host.Execute("longtap Chrome"); // a Cut replaces the one before it
+            device.Host.Execute("tap Cut");
             device.Host.Execute("longtap Install Word"); // in the Work window: to the desktop, then back to its own folder
             device.Host.Execute("tap Cut");
             device.Host.Execute("longtap desktopViewPager");
@@ -186,6 +188,7 @@ namespace WinX.Tests
             Assert.DoesNotContain(device.Host.OnUi(() => apps.ToList()), a => a.PackageName == folder.PackageName);
             Assert.Contains(device.Host.OnUi(() => device.Main.AppService.GetAppsInsideFolder(Icon("Microsoft Office").PackageName)), a => a.Label == "Install Word");
             Assert.DoesNotContain("desc=\"Work\"", device.Host.Dump());
+            Assert.DoesNotContain("#WindowLogo \"\\uf42f Work\"", device.Host.Dump()); // its open window closes
             CloseWindows();
         }
 

@@ -712,7 +712,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private void AppService_DesktopFoldersDeleted(object sender, DesktopAppListEventArgs e)
         {
-            if (e.Apps.Any(t => t.PackageName == this.WindowViewId))
+            if (e.Apps.Any(t => t.PackageName == FileExplorerService.GetPackageNameFromWindowIdForDesktopFolder(this.NavigationStep.MediaType, this.WindowViewId)))
             {
                 this.Shell.CloseView();
             }

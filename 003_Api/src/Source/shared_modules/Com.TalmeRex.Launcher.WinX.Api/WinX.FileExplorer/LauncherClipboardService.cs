@@ -35,7 +35,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         public void SaveToClipboard(DesktopApp app,
             ClipboardExpectedAction expectedAction, StorageMediaType storageMediaType)
         {
-            apps.Add(app);
+            apps = new List<DesktopApp> { app };
             ExpectedAction = expectedAction;
             StorageMediaType = storageMediaType;
 
