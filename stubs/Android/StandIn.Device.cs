@@ -1,6 +1,7 @@
 // The stand-in device's state, shared by every part of the Android stand-in: its configuration
 // (screen, installed apps, contacts, networks, battery, volumes...) and its data folder. Each part
 // of the stand-in adds the sections it answers from, in a partial of DeviceConfig in its own file.
+using System.Globalization;
 using System.Text.Json;
 using Android.App;
 using Android.Content;
@@ -94,6 +95,13 @@ namespace StandIn
         public static void Boot(DeviceConfig config, string dataDir)
         {
             Config = config ?? new DeviceConfig();
+            // The process runs as the device: DateTime.Now in its time zone (.NET reads TZ), its locale the current culture.
+            if (Config.TimeZone != null)
+            {
+                System.Environment.SetEnvironmentVariable("TZ", Config.TimeZone);
+                TimeZoneInfo.ClearCachedData();
+            }
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo(Config.Locale);
             DataDir = dataDir ?? Directory.CreateTempSubdirectory("winx-device").FullName;
             Directory.CreateDirectory(DataDir);
         }

@@ -77,7 +77,8 @@ namespace WinX.Tests
             var horizontal = device.Host.OnUi(() => device.Main.FindViewById(Resource.Id.windows_taskbar_horizontal));
             var vertical = device.Host.OnUi(() => device.Main.FindViewById(Resource.Id.windows_taskbar_vertical));
             string clock = device.Host.OnUi(() => device.Main.FindViewById<TextView>(Resource.Id.DateTimeArea).Text);
-            Assert.Contains(clock, new[] { DateTime.Now.AddMinutes(-1), DateTime.Now }.Select(t => t.ToString("HH:mm\r\nMM/dd/yyyy")));
+            var now = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, Device.Config.TimeZone); // the device's zone's time
+            Assert.Contains(clock, new[] { now.AddMinutes(-1), now }.Select(t => t.ToString("HH:mm\r\nMM/dd/yyyy")));
             Assert.True(Until(() => device.Main.FindViewById<TextView>(Resource.Id.wifiButton).Text.Length > 0));
             var gestures = settings.SelectedGestures.ToList();
             try
@@ -187,6 +188,10 @@ namespace WinX.Tests
             }
             Assert.Contains("#wifiConnectionSubText \"Connected, Secured\"", dump);
             Assert.Contains("#wifiConnectionSubText \"Open\"", dump);
+            device.Host.Tap("Neighbour-5G");
+            Assert.Contains("act=android.settings.WIFI_SETTINGS", device.Host.Tap("Connect"));
+            Assert.DoesNotContain("#wifiViewLayout", device.Host.Dump());
+            Open("wifiButton");
             Assert.Contains("act=android.settings.panel.action.WIFI", device.Host.Tap("wirelessButton"));
             Open("wifiButton");
             Assert.Contains("act=android.settings.AIRPLANE_MODE_SETTINGS", device.Host.Tap("AirplaneModeButton"));
@@ -196,12 +201,14 @@ namespace WinX.Tests
         public void BatteryPanelShowsLevelStateAndBrightnessAndOpensTheirSettings()
         {
             device.Home();
+            int level = Device.Config.BatteryLevel;
             device.Host.OnUi(() => Device.Config.Charging = true);
+            device.Host.OnUi(() => Device.Config.BatteryLevel = 57); // 0.57 * 100 is 56.99...
             try
             {
                 Open("batteryButton");
                 string dump = device.Host.Dump();
-                Assert.Contains($"#batteryPercentView \"{Device.Config.BatteryLevel}%\"", dump);
+                Assert.Contains("#batteryPercentView \"57%\"", dump);
                 Assert.Contains("#chargingView \"Charging\"", dump);
                 int brightness = int.Parse(Device.Config.SystemSettings["screen_brightness"]) * 100 / 255;
                 Assert.Contains($"#textViewId1 \"{brightness}%\"", dump);
@@ -210,6 +217,7 @@ namespace WinX.Tests
             finally
             {
                 device.Host.OnUi(() => Device.Config.Charging = false);
+                device.Host.OnUi(() => Device.Config.BatteryLevel = level);
             }
         }
 

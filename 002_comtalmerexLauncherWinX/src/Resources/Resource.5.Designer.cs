@@ -345,7 +345,6 @@ namespace Com.TalmeRex.Launcher.WinX {
 			public const int select_wallpaper_button = 2131363309; // 0x7f0a05ed
 			public const int separatorPanel1 = 2131363310; // 0x7f0a05ee
 			public const int settings_start_panel_button = 2131363311; // 0x7f0a05ef
-			public const int settingsWifiViewLayout = 2131363312; // 0x7f0a05f0
 			public const int shareButtonControl = 2131363313; // 0x7f0a05f1
 			public const int show_agenda_view_switch = 2131363314; // 0x7f0a05f2
 			public const int show_event_original_color_switch = 2131363315; // 0x7f0a05f3

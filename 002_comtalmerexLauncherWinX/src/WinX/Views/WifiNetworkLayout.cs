@@ -47,7 +47,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         public void ConnectButton_Click(object sender, EventArgs e)
         {
-            var layout = ((MainActivity)Context).FindViewById<WifiViewLayout>(Resource.Id.settingsWifiViewLayout);
+            var layout = ((MainActivity)Context).FindViewById<WifiViewLayout>(Resource.Id.wifiViewLayout);
             layout.Visibility = ViewStates.Gone;
             ((MainActivity)Context).TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionWifiSettings), 0, Resource.String.errorSettingsFailedLaunch, "ConnectButton_Click", true);
         }

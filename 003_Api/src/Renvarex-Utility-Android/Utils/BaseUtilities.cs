@@ -159,7 +159,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 
                 try
                 {
-                    retValue = (int)(Battery.ChargeLevel * 100d);
+                    retValue = (int)Math.Round(Battery.ChargeLevel * 100d);
                 }
                 catch { }
 
