@@ -183,6 +183,10 @@ namespace WinX.Tests
             var other = device.Host.OnUi(() => All(device.Main.FindViewById(Resource.Id.wallpaperThumbnailsWrapper)).OfType<ThumbnailImageControl>().First(t => !t.Selected));
             device.Host.OnUi(() => other.PerformClick());
             Assert.Equal((DesktopBackgroundType.WinXWallpaper, other.WallpaperThumbnail.Id), Saved(s => (s.DesktopBackgroundType, s.WinXWallpaperIndex)));
+            Func<Android.Graphics.Drawables.Drawable, int> corner = d => ((Android.Graphics.Drawables.BitmapDrawable)d).Bitmap.GetPixel(0, 0);
+            int picked = device.Host.OnUi(() => corner(device.Main.Resources.GetDrawable(other.WallpaperThumbnail.WallpaperResource)));
+            WaitFor(() => corner(Android.App.WallpaperManager.GetInstance(device.Main).Drawable) == picked);
+            Assert.Equal(picked, device.Host.OnUi(() => corner(Android.App.WallpaperManager.GetInstance(device.Main).Drawable))); // the picked one is the wallpaper
             device.Host.OnUi(() => { device.Main.LauncherSettings.SetDefaultWallpaperIndex(index, false); device.Main.LauncherSettings.SetBackgroundWallpaper(type, false); return 0; });
         }
 
