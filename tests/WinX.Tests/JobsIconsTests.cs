@@ -227,7 +227,8 @@ namespace WinX.Tests
                 });
                 device.Host.Key("home"); // back on the launcher, it refreshes what is due
                 Until(() => OnUi(() => settings.BingWallpaperTitle) == "Tiny");
-                Assert.Equal("Tiny", OnUi(() => settings.BingWallpaperTitle));
+                Assert.Equal(("Tiny", BingStart.AddDays(1)), OnUi(() => (settings.BingWallpaperTitle, settings.BingWallpaperToChangeAtDateTimeUtc)));
+                Assert.Equal(Device.Config.Locale, bingMarket);
                 Assert.Equal("#3366CC", OnUi(() => settings.ThemeColor));
 
                 bing.Stop();
@@ -270,6 +271,10 @@ namespace WinX.Tests
             return port;
         }
 
+        /// <summary>The start of the served image's day, and the market the archive was last asked for.</summary>
+        private static readonly DateTime BingStart = DateTime.UtcNow.Date.AddHours(8);
+        private static string bingMarket;
+
         /// <summary>Answers as Bing's image archive does, with a picture of one colour.</summary>
         private static void Serve(System.Net.HttpListener bing)
         {
@@ -287,7 +292,9 @@ namespace WinX.Tests
                 byte[] body;
                 if (context.Request.Url.AbsolutePath.Contains("HPImageArchive"))
                 {
-                    body = System.Text.Encoding.UTF8.GetBytes("{\"images\":[{\"url\":\"/th?id=tiny.png\",\"urlbase\":\"/th?id=tiny\",\"enddate\":\"20261211\",\"title\":\"Tiny\",\"copyright\":\"(c) test\"}]}");
+                    bingMarket = context.Request.QueryString["mkt"];
+                    body = System.Text.Encoding.UTF8.GetBytes("{\"images\":[{\"startdate\":\"" + BingStart.ToString("yyyyMMdd") + "\",\"fullstartdate\":\"" + BingStart.ToString("yyyyMMddHHmm")
+                        + "\",\"url\":\"/th?id=tiny_1920x1080.jpg&pid=hp\",\"urlbase\":\"/th?id=tiny\",\"copyright\":\"(c) test\",\"title\":\"Tiny\"}]}");
                 }
                 else
                 {

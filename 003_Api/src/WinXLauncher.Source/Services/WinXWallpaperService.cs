@@ -8,9 +8,10 @@ using Android.Content;
 using Android.Graphics;
 using Android.Util;
 using Android.Views;
+using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Data.App;
 using Com.TalmeRex.Launcher.WinX.Data.Settings;
-using Newtonsoft.Json.Linq;
+using Newtonsoft.Json;
 
 namespace Com.TalmeRex.Launcher.WinX.Utility
 {
@@ -68,13 +69,13 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             {
                 string market = CultureInfo.CurrentCulture.Name;
                 string json = await httpClient.GetStringAsync($"{BingHost}/HPImageArchive.aspx?format=js&idx=0&n=1&mkt={market}");
-                var image = JObject.Parse(json)["images"]?[0];
+                BingArchiveUrlData image = JsonConvert.DeserializeObject<BingArchiveUrlDataList>(json)?.Images?.FirstOrDefault();
                 if (image == null)
                 {
                     return false;
                 }
 
-                string imagePath = LauncherSettings.UseHighResolutoinBingImage ? (string)image["urlbase"] + "_UHD.jpg" : (string)image["url"];
+                string imagePath = image.UrlBase + (LauncherSettings.UseHighResolutoinBingImage ? "_UHD.jpg" : "_1920x1080.jpg");
                 Bitmap bitmap = await GetBitmapFromExternalUrlAsync(BingHost + imagePath);
                 if (bitmap == null)
                 {
@@ -82,11 +83,12 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
                 }
 
                 await Task.Run(() => WallpaperManager.SetBitmap(bitmap));
-                if (!DateTime.TryParseExact((string)image["enddate"], "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out DateTime nextChange))
+                // Each image stands for a day from its start.
+                if (!DateTime.TryParseExact(image.FullstartDateUtc, "yyyyMMddHHmm", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out DateTime started))
                 {
-                    nextChange = DateTime.UtcNow.AddDays(1);
+                    started = DateTime.UtcNow;
                 }
-                LauncherSettings.UpdateBingWallpaperSettings(nextChange, (string)image["title"], (string)image["copyright"]);
+                LauncherSettings.UpdateBingWallpaperSettings(started.AddDays(1), image.Title, image.Copyright);
                 await SetThemeColorAsPrimaryColorOfWallpaperAsync();
                 return true;
             }
