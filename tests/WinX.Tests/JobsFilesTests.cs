@@ -106,7 +106,8 @@ namespace WinX.Tests
         {
             device.Home();
             // the suggestion fetch must fail here without reaching the outside host: its proxy is a closed local port
-            System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:9");
+            var proxy = new ClosedProxy();
+            System.Net.Http.HttpClient.DefaultProxy = proxy;
             var settings = device.Host.OnUi(() => Main.LauncherAgnosticSettings);
             var search = device.Host.OnUi(() => Main.FindViewById<SearchViewLayout>(Resource.Id.searchViewLayout));
             void Open()
@@ -124,6 +125,9 @@ namespace WinX.Tests
             Assert.DoesNotContain("desc=\"Gmail\"", dump);
             Thread.Sleep(700);
             Assert.DoesNotContain("exception", device.Host.Dump());
+            device.Host.Execute("type seachViewTextView new york");
+            Assert.True(SpinWait.SpinUntil(() => proxy.Asked.Contains("?output=toolbar&q=new%20york"), 5000)); // escaped once
+            device.Host.Execute("type seachViewTextView chr");
 
             string answer = device.Host.Execute("tap \uf189");
             Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=https://www.bing.com/search?q=chr", answer);
@@ -148,6 +152,22 @@ namespace WinX.Tests
             Assert.Equal(width, device.Host.OnUi(() => Main.LauncherSettings.SearchViewWidth));
             device.Home();
             device.Host.Execute("tap closeButton");
+        }
+
+        /// <summary>A proxy that keeps the queries of the addresses asked for and points at a closed local port.</summary>
+        private sealed class ClosedProxy : System.Net.IWebProxy
+        {
+            public System.Collections.Concurrent.ConcurrentBag<string> Asked { get; } = new();
+
+            public System.Net.ICredentials Credentials { get; set; }
+
+            public Uri GetProxy(Uri destination)
+            {
+                Asked.Add(destination.Query);
+                return new Uri("http://127.0.0.1:9");
+            }
+
+            public bool IsBypassed(Uri host) => false;
         }
 
         [Fact]

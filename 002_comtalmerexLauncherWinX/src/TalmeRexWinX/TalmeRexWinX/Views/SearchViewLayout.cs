@@ -225,7 +225,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 				if(!string.IsNullOrEmpty(query) && !MainActivityBase.LauncherSettings.HideSuggestions)
 				{
 					using var client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
-					suggestions = client.GetStringAsync("https://suggestqueries.google.com/complete/search?output=toolbar&q=" + Uri.EscapeDataString(query)).GetAwaiter().GetResult();
+					suggestions = client.GetStringAsync("https://suggestqueries.google.com/complete/search?output=toolbar&q=" + query).GetAwaiter().GetResult();
 				}
 			}
 			catch(Exception ex)
