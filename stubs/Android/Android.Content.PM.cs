@@ -1,5 +1,6 @@
 // Stand-in for Android.Content.PM of Mono.Android: the package manager and launcher apps of the
-// stand-in device, answering from its configuration's installed apps.
+// stand-in device, answering from its configuration's installed apps and the launcher's manifest.
+using System.Xml.Linq;
 using Android.Graphics.Drawables;
 using Android.OS;
 using StandIn;
@@ -311,12 +312,16 @@ namespace StandIn
 
     public static partial class Device
     {
-        /// <summary>The apps the package manager knows: the configured ones and the launcher itself.</summary>
+        /// <summary>The launcher's manifest, installed beside its resources.</summary>
+        private static readonly Lazy<XElement> LauncherManifest = new(() => XDocument.Load(Path.Combine(Path.GetDirectoryName(ResourceTable.Root), "AndroidManifest.xml")).Root);
+
+        /// <summary>The apps the package manager knows: the configured ones and the launcher itself, versioned as its manifest says.</summary>
         internal static IEnumerable<AppConfig> InstalledApps => Config.Apps.Append(new AppConfig
         {
             Package = Config.PackageName,
             Label = "WinX Launcher",
-            Version = AppAssemblies.FirstOrDefault()?.GetName().Version?.ToString(3) ?? "1.0",
+            Version = (string)LauncherManifest.Value.Attribute(XName.Get("versionName", XmlAttributeSet.AndroidNs)),
+            VersionCode = (int)LauncherManifest.Value.Attribute(XName.Get("versionCode", XmlAttributeSet.AndroidNs)),
         });
 
         /// <summary>An app's icon: a plain drawable (nothing is drawn on the stand-in device).</summary>

@@ -191,6 +191,7 @@ namespace WinX.Tests
             var play = device.Host.OnUi(() => Main.GooglePlayCoreService);
             play.CheckIfLauncherRequiresUpdateAsync().Wait();
             Assert.False(play.IsLauncherVersionOld);
+            Assert.Equal(1.0m, device.Host.OnUi(() => Main.GetLauncherCodeVersion())); // the manifest's versionName, compared with the vendor's version
             Assert.Equal(0, device.Host.OnUi(() => Device.OpenDialogs.Count));
 
             var reviews = Com.Google.Android.Play.Core.Review.ReviewManagerFactory.LaunchedReviews;
