@@ -2,7 +2,9 @@
 // the folder GraphServiceClient.DriveRoot (unset: the service is unreachable), its items are the
 // files and folders there (Id = path relative to the drive root). Every request is first passed to
 // the authentication provider as a real HttpRequestMessage aimed at the base URL, as v4 does, and
-// is then answered from the folder; nothing is sent over the network.
+// is then answered from the folder; nothing is sent over the network. A request without a token
+// of the Microsoft.Identity.Client stand-in (a JWT for Graph, not expired, granting a Files scope)
+// is refused with 401, as Graph refuses it.
 using System.Net;
 
 namespace Microsoft.Graph
@@ -45,12 +47,14 @@ namespace Microsoft.Graph
         // One request: authenticated, then answered from the drive folder (its full path is passed on).
         internal async Task<T> SendAsync<T>(HttpMethod method, string url, CancellationToken ct, Func<string, T> answer)
         {
+            string token;
             using (var request = new HttpRequestMessage(method, url))
             {
                 if (AuthenticationProvider != null)
                 {
                     await AuthenticationProvider.AuthenticateRequestAsync(request);
                 }
+                token = string.Equals(request.Headers.Authorization?.Scheme, "bearer", StringComparison.OrdinalIgnoreCase) ? request.Headers.Authorization.Parameter : null;
             }
             ct.ThrowIfCancellationRequested();
             string root = DriveRoot;
@@ -59,7 +63,36 @@ namespace Microsoft.Graph
                 throw new ServiceException(new Error { Code = "generalException", Message = "An error occurred sending the request." },
                     new HttpRequestException("The OneDrive service cannot be reached."));
             }
+            if (string.IsNullOrEmpty(token))
+            {
+                throw OneDriveFolder.Fail(HttpStatusCode.Unauthorized, "InvalidAuthenticationToken", "Access token is empty.");
+            }
+            if (!Accepts(token))
+            {
+                throw OneDriveFolder.Fail(HttpStatusCode.Unauthorized, "InvalidAuthenticationToken", "Access token validation failure.");
+            }
             return answer(Directory.CreateDirectory(root).FullName);
+        }
+
+        // A token of the Microsoft.Identity.Client stand-in: a JWT for Microsoft Graph, not expired, granting the drive's scope.
+        private static bool Accepts(string token)
+        {
+            string[] parts = token.Split('.');
+            if (parts.Length != 3)
+            {
+                return false;
+            }
+            try
+            {
+                string payload = parts[1].Replace('-', '+').Replace('_', '/');
+                var claims = System.Text.Json.Nodes.JsonNode.Parse(Convert.FromBase64String(payload.PadRight(payload.Length + (4 - payload.Length % 4) % 4, '=')));
+                return (string)claims["aud"] == "https://graph.microsoft.com" && (long)claims["exp"] > DateTimeOffset.UtcNow.ToUnixTimeSeconds()
+                    && ((string)claims["scp"]).Split(' ').Any(s => s.StartsWith("Files.", StringComparison.Ordinal));
+            }
+            catch (Exception e) when (e is FormatException or System.Text.Json.JsonException or InvalidOperationException or NullReferenceException)
+            {
+                return false;
+            }
         }
     }
 

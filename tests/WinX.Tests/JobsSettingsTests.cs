@@ -115,6 +115,18 @@ namespace WinX.Tests
         public void FileExplorerSettingsChangeTheGridTheRibbonAndTheShortcuts()
         {
             Open("File Explorer");
+            Tap("Add OneDrive account"); // the sign-in dialog refuses an empty name, takes a typed one
+            Tap("Next");
+            Assert.Contains("Enter a valid email address", device.Host.Dump());
+            device.Host.Type("Username", "ada@example.com");
+            Tap("Next");
+            string signedIn = device.Host.Dump();
+            Assert.Contains("#shortcutDescription \"ada@example.com\"", signedIn);
+            Assert.DoesNotContain("Add OneDrive account", signedIn);
+            Tap("Sign out");
+            string signedOut = device.Host.Dump();
+            Assert.DoesNotContain("ada@example.com", signedOut);
+            Assert.Contains("Add OneDrive account", signedOut);
             int columns = Now(s => s.FileExplorerGridViewColumnCount);
             Tap("increaseGridViewColumnCount");
             Assert.Equal(columns + 1, Saved(s => s.FileExplorerGridViewColumnCount));

@@ -242,6 +242,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             }
             else
             {
+                FindViewById<LinearLayout>(Resource.Id.oneDriveAccount_container).RemoveAllViews();
                 this.registerNewOneDriveAccount.Visibility = ViewStates.Visible;
                 this.signOutOneDriveAccount.Visibility = ViewStates.Gone;
             }
