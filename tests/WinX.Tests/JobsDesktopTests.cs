@@ -90,7 +90,7 @@ namespace WinX.Tests
             Assert.DoesNotContain("\"Show taskbar\"", menu);
             Assert.Equal(device.Host.OnUi(() => device.Main.LauncherClipboardService.IsDataWorthyOfPastingInsideDesktopFolder()), menu.Contains("\"Paste\""));
 
-            Assert.Contains("toast: \"Ctrl+T\"", device.Host.Execute("tap Hide taskbar"));
+            Assert.Contains("toast: \"Esc\"", device.Host.Execute("tap Hide taskbar"));
             Assert.DoesNotContain("#windows_taskbar_horizontal", device.Host.Dump());
             device.Host.Execute("longtap desktopViewPager");
             device.Host.Execute("tap Show taskbar");

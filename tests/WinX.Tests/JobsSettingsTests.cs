@@ -247,7 +247,7 @@ namespace WinX.Tests
             string page = device.Host.Dump();
             Assert.Single(page.Split('\n'), l => l.Contains("RadioButton"));
             Assert.Contains("checked", page.Split('\n').Single(l => l.Contains("RadioButton")));
-            Tap("Share");
+            Tap("Default");
             Assert.Equal("", Saved(s => s.IconAppPackage));
             Assert.Empty(device.Host.OnUi(() => Device.OpenDialogs.ToList()));
             Close();
