@@ -32,6 +32,7 @@ namespace Android.Content
     {
         public const string ActivityService = "activity";
         public const string AudioService = "audio";
+        public const string CameraService = "camera";
         public const string ConnectivityService = "connectivity";
         public const string DevicePolicyService = "device_policy";
         public const string InputMethodService = "input_method";

@@ -37,6 +37,8 @@ namespace Android.Provider
         public const string ActionDateSettings = "android.settings.DATE_SETTINGS";
         public const string ActionBatterySaverSettings = "android.settings.BATTERY_SAVER_SETTINGS";
         public const string ActionNotificationListenerSettings = "android.settings.ACTION_NOTIFICATION_LISTENER_SETTINGS";
+        public const string ActionNfcSettings = "android.settings.NFC_SETTINGS";
+        public const string ActionDataRoamingSettings = "android.settings.DATA_ROAMING_SETTINGS";
 
         private Settings() { }
 
@@ -49,6 +51,10 @@ namespace Android.Provider
         public sealed partial class System
         {
             public const string ScreenBrightness = "screen_brightness";
+            public const string ScreenBrightnessMode = "screen_brightness_mode";
+            public const int ScreenBrightnessModeManual = 0;
+            public const int ScreenBrightnessModeAutomatic = 1;
+            public const string AccelerometerRotation = "accelerometer_rotation";
 
             private System() { }
 
@@ -57,6 +63,17 @@ namespace Android.Provider
             public static int GetInt(ContentResolver cr, string name, int def) => Settings.GetInt(Device.Config.SystemSettings, name, def);
 
             public static bool CanWrite(Context context) => Device.IsGranted("android.permission.WRITE_SETTINGS");
+
+            /// <summary>Changes a system setting, as only an app allowed to write settings may.</summary>
+            public static bool PutInt(ContentResolver cr, string name, int value)
+            {
+                if (!Device.IsGranted("android.permission.WRITE_SETTINGS"))
+                {
+                    throw new Java.Lang.SecurityException("android.permission.WRITE_SETTINGS is not granted to write " + name);
+                }
+                Device.Config.SystemSettings[name] = value.ToString();
+                return true;
+            }
         }
 
         public sealed partial class Secure

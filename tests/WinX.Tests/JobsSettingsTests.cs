@@ -242,29 +242,29 @@ namespace WinX.Tests
         }
 
         [Fact]
-        public void DrivesLocationLanguagesAboutAndHelpPanelsShowTheDevice()
+        public void DrivesLanguagesAboutAndHelpPanelsShowTheDevice()
         {
-            device.Home();
-            Assert.Contains("2.50 GB free of 6.00 GB", Show(Resource.Id.memoryView));
+            Assert.Contains("2.50 GB free of 6.00 GB", QuickAction("Memory"));
             Tap("Internal memory (C:)");
             Assert.Contains("FolderView", device.Host.Dump());
             Close();
-            string location = Show(Resource.Id.locationView);
-            Assert.Contains("Latitude: 52.52", location);
-            Assert.Contains("Longitude: 13.405", location);
-            Assert.Contains("\"English\"", Show(Resource.Id.languagesView));
+            Assert.Contains("\"English\"", QuickAction("Languages"));
             Assert.Contains("act=android.settings.LOCALE_SETTINGS", Tap("Language settings"));
-            Assert.Contains("Device id:", Show(Resource.Id.aboutPageView));
+            QuickAction("quickActionOptions");
+            Tap("About");
+            Assert.Contains("Device id:", device.Host.Dump());
             Tap("aboutPageView_help");
             Assert.Contains("How do I open the Start menu?", device.Host.Dump());
             Close();
             Done();
         }
 
-        /// <summary>Nothing in the launcher opens these panels (see the report): the taskbar's own opener shows one.</summary>
-        private string Show(int panel)
+        /// <summary>A tile (or button) of the notification centre, opened from its taskbar button; nothing in the launcher opens the Location panel.</summary>
+        private string QuickAction(string key)
         {
-            device.Host.OnUi(() => Com.TalmeRex.Launcher.WinX.Views.WindowsTaskBarLayoutBase.OnButtonClickAsync(panel));
+            Done();
+            Tap("quickActionOptionsButton");
+            Tap(key);
             return device.Host.Dump();
         }
 

@@ -298,6 +298,83 @@ namespace WinX.Tests
         }
 
         [Fact]
+        public void QuickActionsRunAreEditedAndKeptAndTheEmptyCentreStaysClosedWhenSet()
+        {
+            device.Home();
+            var selected = device.Host.OnUi(() => device.Main.LauncherSettings.SelectedQuickActions.ToList());
+            var posted = Device.Config.Notifications.ToList();
+            try
+            {
+                Open("quickActionOptionsButton");
+                string dump = device.Host.Dump();
+                foreach (string tile in new[] { "Auto brightness", "Bluetooth", "Brightness", "Cellular", "Contacts", "Do not disturb", "Flashlight", "Languages", "Memory", "Mobile data", "Switch launcher" })
+                {
+                    Assert.Contains($"#textViewId1 \"{tile}\"", dump);
+                }
+                Assert.DoesNotContain("\"NFC\"", dump);
+                device.Host.Tap("Memory");
+                Assert.Contains("MemoryViewLayout #memoryView", device.Host.Dump());
+                Assert.Contains("#memoryUsageInfo \"2.50 GB free of 6.00 GB\"", device.Host.Dump());
+
+                WithGrant(PolicyAccess, () =>
+                {
+                    Open("quickActionOptionsButton");
+                    device.Host.Tap("Do not disturb");
+                    Assert.Equal(2, Device.Config.InterruptionFilter);
+                    device.Host.Tap("Do not disturb");
+                    Assert.Equal(1, Device.Config.InterruptionFilter);
+                });
+
+                Open("quickActionOptionsButton");
+                device.Host.Tap("editQuickActionsButton");
+                Assert.Contains("#editQuickActionsButton \"Done\"", device.Host.Dump());
+                device.Host.Tap("Flashlight");
+                device.Host.Tap("editQuickActionsButton");
+                device.Host.Tap("addQuickActionsButton");
+                device.Host.Tap("NFC");
+                var expected = selected.Where(a => a != 7).Append(12).ToList();
+                Assert.Equal(expected, device.Host.OnUi(() => device.Main.LocalStorageService.LoadLauncherSettings().SelectedQuickActions));
+                Assert.Contains("toast: \"The action could not be completed\"", device.Host.Tap("NFC")); // the device's settings have no NFC page
+
+                var before = device.Main;
+                device.Home();
+                device.Host.Tap("windowsFontIconButton");
+                device.Host.Tap("power_start_panel_button");
+                device.Host.Tap("Restart launcher");
+                device.Host.WaitIdle(30000);
+                Assert.NotSame(before, device.Main);
+                dump = Open("quickActionOptionsButton") + device.Host.Dump();
+                Assert.Contains("#textViewId1 \"NFC\"", dump);
+                Assert.DoesNotContain("\"Flashlight\"", dump);
+
+                device.Host.Tap("quickActionOptions");
+                device.Host.Tap("About");
+                Assert.Contains("AboutPageView #aboutPageView", device.Host.Dump());
+
+                device.Host.OnUi(() => { device.Main.LauncherSettings.UpdateHideNotificationCenterWhenEmptySetting(true); return 0; });
+                Assert.True(Until(() => !device.Main.NotificationDataList.IsNotificationListEmpty));
+                Open("quickActionOptionsButton");
+                device.Host.Tap("Clear all");
+                Assert.True(device.Host.OnUi(() => device.Main.NotificationDataList.IsNotificationListEmpty));
+                Assert.Empty(Device.Config.Notifications);
+                Open("quickActionOptionsButton");
+                Assert.DoesNotContain("#quickActionViewLayout", device.Host.Dump());
+            }
+            finally
+            {
+                device.Host.OnUi(() =>
+                {
+                    device.Main.LauncherSettings.UpdateHideNotificationCenterWhenEmptySetting(false);
+                    device.Main.LauncherSettings.SetSelectedQuickActions(selected);
+                    posted.Where(n => !Device.Config.Notifications.Contains(n)).ToList().ForEach(Device.PostNotification);
+                    return 0;
+                });
+                Assert.True(Until(() => posted.All(n => device.Main.NotificationDataList.NotificationDictionary.ContainsKey(n.Package))));
+                device.Home();
+            }
+        }
+
+        [Fact]
         public void CollapsedTrayOpensTheTrayPanels()
         {
             device.Home();

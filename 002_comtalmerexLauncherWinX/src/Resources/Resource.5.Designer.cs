@@ -520,6 +520,7 @@ namespace Com.TalmeRex.Launcher.WinX {
 			public const int menu_window = 2131689491; // 0x7f0f0013
 			public const int participant_iconpack_longclick_xid = 2131689492; // 0x7f0f0014
 			public const int power_menu = 2131689493; // 0x7f0f0015
+			public const int quickAction_menu = 2131689507; // 0x7f0f0023
 		}
 		public partial class Mipmap {
 			public const int app_calendar = 2131755011; // 0x7f100003
