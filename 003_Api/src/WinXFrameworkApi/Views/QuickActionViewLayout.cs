@@ -3,7 +3,6 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 	using System;
 	using System.Linq;
 	using System.Threading.Tasks;
-	using Android.App;
 	using Android.Content;
 	using Android.Hardware.Camera2;
 	using Android.Provider;
