@@ -172,6 +172,8 @@ namespace WinX.Tests
             Assert.Contains("Browse", Items());
             Tap("Internal memory (C:)");
             Assert.Contains("Documents", Items());
+            Press(navigation: 2); // up from the drive's root: This PC
+            Assert.Contains("Documents folder", Items());
 
             var style = device.Host.OnUi(() => Main.LauncherSettings.SelectedFolderAppsViewStyle);
             Press(12);

@@ -8,7 +8,6 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         RootDirectory,
         Directory,
         Internal,
-        QuickAccess,
         Files,
         FolderAppControl,
         Apps,
@@ -25,6 +24,8 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         Desktop = FolderAppControl,
         Image = Images,
         Photos = Images,
-        Onedrive = OneDrive
+        Onedrive = OneDrive,
+        // FolderView's Up and breadcrumb go to This PC under it: the file explorer services list This PC under None.
+        QuickAccess = None
     }
 }
