@@ -56,7 +56,11 @@ namespace Android.Content
         /// <summary>The app's resources (one table for the whole app, as its contexts share one package).</summary>
         public virtual Android.Content.Res.Resources Resources => resources ??= new Android.Content.Res.Resources();
 
-        public virtual Java.IO.File[] GetExternalFilesDirs(string type) => new[] { GetExternalFilesDir(type) };
+        /// <summary>The app's files folder on each volume: the primary one named through the process's own root ("/proc/self/root/...", as
+        /// Android names it "/storage/self/primary/..."), then one on each removable volume that the configuration names (DeviceConfig.ExternalVolumes).</summary>
+        public virtual Java.IO.File[] GetExternalFilesDirs(string type) => Device.Config.ExternalVolumes
+            .Select(volume => Directory.CreateDirectory(Path.Combine(volume, "Android", "data", PackageName, "files", type ?? "")).FullName)
+            .Prepend("/proc/self/root" + GetExternalFilesDir(type).AbsolutePath).Select(path => new Java.IO.File(path)).ToArray();
 
         /// <summary>A context of another installed package (its package name; the stand-in device holds no resources of other apps).</summary>
         public virtual Context CreatePackageContext(string packageName, PackageContextFlags flags)

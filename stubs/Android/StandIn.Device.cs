@@ -48,6 +48,10 @@ namespace StandIn
         /// <summary>A foldable device's hinge ("flat" or "half_opened"); null for a plain phone.</summary>
         public string FoldState { get; set; }
 
+        /// <summary>Removable volumes (SD card, USB): folders of the host, each mounted where it is, two levels from the root
+        /// (e.g. "/mnt/sdcard1"), as Android mounts them at /storage/VOLUME. None by default.</summary>
+        public List<string> ExternalVolumes { get; set; } = new();
+
         public static DeviceConfig Load(string path) => JsonSerializer.Deserialize<DeviceConfig>(File.ReadAllText(path), new JsonSerializerOptions { PropertyNameCaseInsensitive = true, ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
     }
 
