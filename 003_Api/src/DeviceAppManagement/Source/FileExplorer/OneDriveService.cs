@@ -215,7 +215,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                         Label = driveItem.Name,
                         SizeInBytes = sizeInBytes,
                         ModifiedDate = modifiedDateLong,
-                        AppType = isFolder ? AppType.SystemFolder : AppType.File,
+                        AppType = isFolder ? AppType.SystemFolder : AppType.SystemFile,
                         Name = StorageMediaType.OneDrive.ToString(),
                     };
 

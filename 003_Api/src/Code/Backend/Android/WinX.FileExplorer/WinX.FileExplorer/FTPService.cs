@@ -213,7 +213,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                         Label = item.Name,
                         SizeInBytes = size,
                         ModifiedDate = modified,
-                        AppType = isDir ? AppType.SystemFolder : AppType.File,
+                        AppType = isDir ? AppType.SystemFolder : AppType.SystemFile,
                         Name = StorageMediaType.Ftp.ToString(),
                     };
 
@@ -366,7 +366,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             {
                 await semaphore.WaitAsync();
 
-                await client.UploadDirectory(Path.Combine(targetFolderPath, newFolderName), sourceFolderPath, FtpFolderSyncMode.Mirror, FtpRemoteExists.Skip, FtpVerify.None, null, null, ct);
+                await client.UploadDirectory(sourceFolderPath, Path.Combine(targetFolderPath, newFolderName), FtpFolderSyncMode.Mirror, FtpRemoteExists.Skip, FtpVerify.None, null, null, ct);
             }
             finally
             {
@@ -389,7 +389,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             {
                 await semaphore.WaitAsync();
 
-                var s = await client.UploadFile(Path.Combine(targetFolderPath, newFileName), sourceFilePath, FtpRemoteExists.Overwrite, false, FtpVerify.None, null, ct);
+                var s = await client.UploadFile(sourceFilePath, Path.Combine(targetFolderPath, newFileName), FtpRemoteExists.Overwrite, false, FtpVerify.None, null, ct);
 
                 return s == FtpStatus.Success ? FileActionState.Succeeded : FileActionState.Failed;
             }
