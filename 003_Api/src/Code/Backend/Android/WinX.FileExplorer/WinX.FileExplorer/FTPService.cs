@@ -366,7 +366,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             {
                 await semaphore.WaitAsync();
 
-                await client.UploadDirectory(sourceFolderPath, Path.Combine(targetFolderPath, newFolderName), FtpFolderSyncMode.Mirror, FtpRemoteExists.Skip, FtpVerify.None, null, null, ct);
+                await client.UploadDirectory(sourceFolderPath, Path.Combine(ProcessAndCleanPath(targetFolderPath), newFolderName), FtpFolderSyncMode.Mirror, FtpRemoteExists.Skip, FtpVerify.None, null, null, ct);
             }
             finally
             {
@@ -389,7 +389,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             {
                 await semaphore.WaitAsync();
 
-                var s = await client.UploadFile(sourceFilePath, Path.Combine(targetFolderPath, newFileName), FtpRemoteExists.Overwrite, false, FtpVerify.None, null, ct);
+                var s = await client.UploadFile(sourceFilePath, Path.Combine(ProcessAndCleanPath(targetFolderPath), newFileName), FtpRemoteExists.Overwrite, false, FtpVerify.None, null, ct);
 
                 return s == FtpStatus.Success ? FileActionState.Succeeded : FileActionState.Failed;
             }
