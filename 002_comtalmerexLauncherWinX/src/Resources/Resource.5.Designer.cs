@@ -183,6 +183,11 @@ namespace Com.TalmeRex.Launcher.WinX {
 			public const int expandableControlContainer = 2131363147; // 0x7f0a054b
 			public const int extra_searchOptions = 2131363148; // 0x7f0a054c
 			public const int fingerprint_switch = 2131363149; // 0x7f0a054d
+			public const int ftpHostName = 2131363440; // 0x7f0a0670
+			public const int ftpPassword = 2131363442; // 0x7f0a0672
+			public const int ftpSignIn = 2131363443; // 0x7f0a0673
+			public const int ftpSignOut = 2131363444; // 0x7f0a0674
+			public const int ftpUserName = 2131363441; // 0x7f0a0671
 			public const int gridViewLargeIconsCommon = 2131363150; // 0x7f0a054e
 			public const int gridViewMediumIcons = 2131363151; // 0x7f0a054f
 			public const int gridViewMediumIconsCommon = 2131363152; // 0x7f0a0550
@@ -361,6 +366,7 @@ namespace Com.TalmeRex.Launcher.WinX {
 			public const int showDesktopAppsLabelSwitch = 2131363325; // 0x7f0a05fd
 			public const int showDesktopFoldersLabelSwitch = 2131363326; // 0x7f0a05fe
 			public const int showFooterSwitch = 2131363327; // 0x7f0a05ff
+			public const int showFtpShortcut = 2131363445; // 0x7f0a0675
 			public const int showHeaderSwitch = 2131363328; // 0x7f0a0600
 			public const int showOneDriveShortcut = 2131363329; // 0x7f0a0601
 			public const int showrecentappsswitch = 2131363330; // 0x7f0a0602

@@ -37,6 +37,9 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private TextView gridViewColumnCountTextView;
         private IconizedButton increaseGridViewColumnCount;
         private IconizedButton decreaseGridViewColumnCount;
+        private EditText ftpHostName, ftpUserName, ftpPassword;
+        private IconizedButton ftpSignIn, ftpSignOut;
+        private IconizedSwitch showFtpShortcutSwitch;
 
         public PersonalizeFileExplorerSettings(Context context) : base(context)
         {
@@ -116,6 +119,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             BaseUtilities.ConfigureAsyncButtonHandlers(this.signOutOneDriveAccount, OnSignoutOneDriveAccountClickAsync);
 
             this.InitializeGridViewColumnCountSettings();
+            this.InitializeFtpAccountSettings();
             this.InitializeOneDriveAccountsListAsync();
         }
 
@@ -128,6 +132,53 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             BaseUtilities.ConfigureAsyncButtonHandlers(this.increaseGridViewColumnCount, IncreaseGridViewColumnCountButton_Click);
             BaseUtilities.ConfigureAsyncButtonHandlers(this.decreaseGridViewColumnCount, DecreaseGridViewColumnCountButton_Click);
+        }
+
+        private void InitializeFtpAccountSettings()
+        {
+            var s = MainActivity.LauncherAgnosticSettings;
+            this.ftpHostName = FindViewById<EditText>(Resource.Id.ftpHostName);
+            this.ftpHostName.Text = s.FtpHostName;
+            this.ftpUserName = FindViewById<EditText>(Resource.Id.ftpUserName);
+            this.ftpUserName.Text = s.FtpUsername;
+            this.ftpPassword = FindViewById<EditText>(Resource.Id.ftpPassword);
+            this.ftpPassword.Text = s.FtpPassword;
+            this.ftpSignIn = FindViewById<IconizedButton>(Resource.Id.ftpSignIn);
+            BaseUtilities.ConfigureAsyncButtonHandlers(this.ftpSignIn, OnFtpSignInClickAsync);
+            this.ftpSignOut = FindViewById<IconizedButton>(Resource.Id.ftpSignOut);
+            BaseUtilities.ConfigureAsyncButtonHandlers(this.ftpSignOut, OnFtpSignOutClickAsync);
+            this.showFtpShortcutSwitch = FindViewById<IconizedSwitch>(Resource.Id.showFtpShortcut);
+            this.showFtpShortcutSwitch.Checked = !LauncherSettings.HideFtpShortcut;
+            this.showFtpShortcutSwitch.CheckedChange += ShowFtpShortcutSwitch_CheckedChange;
+        }
+
+        private async void OnFtpSignInClickAsync(object sender, EventArgs e)
+        {
+            await BaseUtilities.ShowPressEffectAsync((View)sender);
+            var s = MainActivity.LauncherAgnosticSettings;
+            s.UpdateFtpHostNameSetting(this.ftpHostName.Text);
+            s.UpdateFtpUserNameSetting(this.ftpUserName.Text);
+            s.UpdateFtpPasswordSetting(this.ftpPassword.Text);
+            try
+            {
+                await MainActivity.FTPService.ValidateFtpConnectionAsync(System.Threading.CancellationToken.None, false);
+            }
+            catch (Xamarin.Essentials.PermissionException ex)
+            {
+                BaseUtilities.ShowToast(MainActivity, ex.Message);
+            }
+        }
+
+        private async void OnFtpSignOutClickAsync(object sender, EventArgs e)
+        {
+            await BaseUtilities.ShowPressEffectAsync((View)sender);
+            MainActivity.FTPService.SignOutUser();
+            this.ftpHostName.Text = this.ftpUserName.Text = this.ftpPassword.Text = string.Empty;
+        }
+
+        private void ShowFtpShortcutSwitch_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
+        {
+            LauncherSettings.UpdateHideFtpShortcutSetting(!this.showFtpShortcutSwitch.Checked);
         }
 
         private void UpdateGridViewColumnCountSettingsButtonsVisibility()
@@ -267,6 +318,9 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 BaseUtilities.RemoveButtonHandlers(this.signOutOneDriveAccount, OnSignoutOneDriveAccountClickAsync);
                 BaseUtilities.RemoveButtonHandlers(this.increaseGridViewColumnCount, IncreaseGridViewColumnCountButton_Click);
                 BaseUtilities.RemoveButtonHandlers(this.decreaseGridViewColumnCount, DecreaseGridViewColumnCountButton_Click);
+                BaseUtilities.RemoveButtonHandlers(this.ftpSignIn, OnFtpSignInClickAsync);
+                BaseUtilities.RemoveButtonHandlers(this.ftpSignOut, OnFtpSignOutClickAsync);
+                this.showFtpShortcutSwitch.CheckedChange -= ShowFtpShortcutSwitch_CheckedChange;
                 this.useSystemViewerForMediaFiles.CheckedChange -= UseSystemViewerForMediaFiles_CheckedChange;
                 this.showRibbonControlSwitch.CheckedChange -= ShowRibbonControlSwitch_CheckedChange;
                 this.showFilesHeaderSwitch.CheckedChange -= ShowFilesHeaderSwitch_CheckedChange;
