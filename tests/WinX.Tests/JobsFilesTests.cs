@@ -337,6 +337,98 @@ namespace WinX.Tests
             CloseWindows();
         }
 
+        /// <summary>A long tap on an item of <paramref name="from"/>, the finger lifted over the window <paramref name="to"/>; then
+        /// the wait for the window's progress bar to go (the transfer to or from the FTP server ends).</summary>
+        private void Drag(FolderView from, string label, FolderView to)
+        {
+            device.Host.OnUi(() => Views<FileExplorerAppControl>(from).Single(c => c.Label == label).PerformLongClick());
+            Assert.True(device.Host.OnUi(() => StandIn.Drag.Drop(to, 0, 0)));
+            for (int i = 0; i < 100 && device.Host.OnUi(() => to.FindViewById(Resource.Id.progressBar).Visibility) == Android.Views.ViewStates.Visible; i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>Start, Personalize, then the File Explorer page.</summary>
+        private void OpenFileExplorerSettings()
+        {
+            device.Home();
+            CloseWindows();
+            Tap("windowsFontIconButton");
+            Tap("personalize_start_panel_button");
+            Tap("File Explorer");
+        }
+
+        [Fact]
+        public void FtpDriveSignsInListsAndCopiesBothWaysWithARealServer()
+        {
+            string served = Directory.CreateTempSubdirectory("winx-ftp").FullName;
+            Directory.CreateDirectory(Path.Combine(served, "Shared", "Inner"));
+            File.WriteAllText(Path.Combine(served, "Shared", "a.txt"), "alpha");
+            File.WriteAllBytes(Path.Combine(served, "Shared", "b.bin"), new byte[] { 0, 1, 2, 255 });
+            // Debian's python3-pyftpdlib (.ci/run installs it) on the port FTPService connects to, with a user and a password
+            var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p 21 -u winx -P ftp-secret -w -d {served}") { RedirectStandardError = true, RedirectStandardOutput = true });
+            server.BeginErrorReadLine();
+            server.BeginOutputReadLine();
+            try
+            {
+                for (int i = 0; !server.HasExited && !CanConnect() && i < 100; i++)
+                {
+                    Thread.Sleep(100);
+                }
+                Assert.False(server.HasExited, "the FTP server did not start");
+
+                OpenFileExplorerSettings();
+                Assert.Contains("toast: \"Ftp host name empty error\"", Tap("ftpSignIn"));
+                device.Host.Type("ftpHostName", "127.0.0.1");
+                device.Host.Type("ftpUserName", "winx");
+                device.Host.Type("ftpPassword", "ftp-secret");
+                Assert.DoesNotContain("toast", Tap("ftpSignIn"));
+                Assert.Equal("127.0.0.1", device.Host.OnUi(() => Main.LauncherAgnosticSettings.FtpHostName));
+
+                string folder = OpenTestFolder("Ftp");
+                File.WriteAllBytes(Path.Combine(folder, "up.bin"), new byte[] { 9, 8, 7 });
+                Press(2);
+                FolderView local = Front();
+                Tap("This PC");
+                Tap("Devices and drives");
+                Tap("FTP drive");
+                Tap("Shared");
+                Assert.Equal(new[] { "Inner", "b.bin", "a.txt" }, Items());
+                Assert.Contains("toast: \"Ftp file cant open\"", Tap("a.txt"));
+                FolderView ftp = Front();
+
+                Drag(ftp, "b.bin", local);
+                Assert.Equal(new byte[] { 0, 1, 2, 255 }, File.ReadAllBytes(Path.Combine(folder, "b.bin")));
+                Press(navigation: 2); // up to the drive's root
+                Drag(local, "up.bin", ftp);
+                Assert.Equal(new byte[] { 9, 8, 7 }, File.ReadAllBytes(Path.Combine(served, "up.bin")));
+
+                OpenFileExplorerSettings();
+                Tap("ftpSignOut");
+                Assert.Equal("", device.Host.OnUi(() => Main.LauncherAgnosticSettings.FtpHostName + Main.LauncherAgnosticSettings.FtpUsername + Main.LauncherAgnosticSettings.FtpPassword));
+            }
+            finally
+            {
+                server.Kill();
+                server.WaitForExit();
+                CloseWindows();
+            }
+
+            static bool CanConnect()
+            {
+                try
+                {
+                    using var probe = new System.Net.Sockets.TcpClient("127.0.0.1", 21);
+                    return true;
+                }
+                catch (System.Net.Sockets.SocketException)
+                {
+                    return false;
+                }
+            }
+        }
+
         [Fact]
         public void OneDriveEndsAtThePurchaseCheck()
         {

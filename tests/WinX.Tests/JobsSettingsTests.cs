@@ -127,6 +127,10 @@ namespace WinX.Tests
             Tap("Show ribbon");
             Tap("Music");
             Assert.Equal((columns, ribbon, music), Saved(s => (s.FileExplorerGridViewColumnCount, s.HideFileExplorerRibbon, s.HideAudioShortcut)));
+            Tap("FTP drive");
+            Assert.True(Saved(s => s.HideFtpShortcut));
+            Tap("FTP drive");
+            Assert.False(Saved(s => s.HideFtpShortcut));
             Close();
         }
 
