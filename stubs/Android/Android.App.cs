@@ -242,6 +242,11 @@ namespace Android.App
         public static void Start(Context from, Intent intent, int requestCode, Activity caller)
         {
             System.Type type = Device.ResolveOwn(intent, typeof(Activity));
+            if (type == null && intent.Action == WallpaperManager.ActionLiveWallpaperChooser)
+            {
+                Device.ShowLiveWallpaperChooser(intent);
+                return;
+            }
             if (type == null)
             {
                 string package = intent.Component?.PackageName ?? intent.Package;
@@ -605,6 +610,7 @@ namespace Android.App
                 using var file = File.Create(FilePath);
                 bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, file);
             }
+            Looper.MainLooper.Enqueue(null, Device.UnbindLiveWallpaper, 0); // a still wallpaper replaces the live one
             context.SendBroadcast(new Intent("android.intent.action.WALLPAPER_CHANGED"));
         }
 

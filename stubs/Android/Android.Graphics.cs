@@ -1,6 +1,6 @@
 // Stand-in for Android.Graphics of Mono.Android: colours with real ARGB arithmetic, points, rects,
 // matrices and bitmaps with a real pixel array. Canvas and Paint keep their settings; a canvas over
-// a bitmap fills it (DrawColor), nothing else is drawn.
+// a bitmap fills it (DrawColor) and draws a Movie's frame (Android.Graphics.Movie.cs), nothing else.
 namespace Android.Graphics
 {
     public struct Color : IEquatable<Color>
@@ -740,98 +740,6 @@ namespace Android.Graphics
         internal static Typeface FromFile(string file) => new Typeface(System.IO.Path.GetFileNameWithoutExtension(file), file, TypefaceStyle.Normal);
 
         public override string ToString() => File ?? FamilyName;
-    }
-
-    /// <summary>An animated GIF: its size and running time read from the file; frames are not drawn.</summary>
-    public partial class Movie : Java.Lang.Object
-    {
-        private int time;
-
-        private Movie(int width, int height, int duration)
-        {
-            widthValue = width;
-            heightValue = height;
-            durationValue = duration;
-        }
-
-        private readonly int widthValue, heightValue, durationValue;
-
-        public int Width() => widthValue;
-
-        public int Height() => heightValue;
-
-        public int Duration() => durationValue;
-
-        public bool SetTime(int relativeMilliseconds)
-        {
-            bool changed = time != relativeMilliseconds;
-            time = relativeMilliseconds;
-            return changed;
-        }
-
-        public void Draw(Canvas canvas, float x, float y) { }
-
-        public void Draw(Canvas canvas, float x, float y, Paint paint) { }
-
-        public static Task<Movie> DecodeStreamAsync(Stream stream) => Task.Run(() => DecodeStream(stream));
-
-        /// <summary>Null where the data is not a GIF, as on Android.</summary>
-        public static Movie DecodeStream(Stream stream)
-        {
-            var buffer = new MemoryStream();
-            stream.CopyTo(buffer);
-            byte[] d = buffer.ToArray();
-            if (d.Length < 13 || d[0] != 'G' || d[1] != 'I' || d[2] != 'F')
-            {
-                return null;
-            }
-            int width = d[6] | (d[7] << 8), height = d[8] | (d[9] << 8), duration = 0, i = 13;
-            if ((d[10] & 0x80) != 0)
-            {
-                i += 3 << ((d[10] & 7) + 1);
-            }
-            try
-            {
-                while (i < d.Length && d[i] != 0x3B)
-                {
-                    if (d[i] == 0x21)
-                    {
-                        if (d[i + 1] == 0xF9)
-                        {
-                            duration += (d[i + 4] | (d[i + 5] << 8)) * 10;
-                        }
-                        i = SkipBlocks(d, i + 2);
-                    }
-                    else if (d[i] == 0x2C)
-                    {
-                        int flags = d[i + 9];
-                        i += 10;
-                        if ((flags & 0x80) != 0)
-                        {
-                            i += 3 << ((flags & 7) + 1);
-                        }
-                        i = SkipBlocks(d, i + 1);
-                    }
-                    else
-                    {
-                        break;
-                    }
-                }
-            }
-            catch (IndexOutOfRangeException)
-            {
-            }
-            return new Movie(width, height, duration);
-        }
-
-        private static int SkipBlocks(byte[] d, int i)
-        {
-            while (d[i] != 0)
-            {
-                i += d[i] + 1;
-            }
-            return i + 1;
-        }
     }
 }
 
