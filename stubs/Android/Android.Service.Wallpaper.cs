@@ -33,8 +33,6 @@ namespace Android.Service.Wallpaper
 
             public virtual bool IsVisible { get; private set; }
 
-            public virtual bool IsPreview => false;
-
             public virtual void OnCreate(ISurfaceHolder surfaceHolder) { }
 
             public virtual void OnDestroy() { }
@@ -80,12 +78,6 @@ namespace Android.Graphics
     {
         Unknown = 0,
         Rgba8888 = 1,
-        Rgbx8888 = 2,
-        Rgb888 = 3,
-        Rgb565 = 4,
-        Opaque = -1,
-        Transparent = -2,
-        Translucent = -3,
     }
 }
 

@@ -348,5 +348,113 @@ namespace WinX.Tests
             Tap("cancel_button");
             CloseWindows();
         }
+
+        /// <summary>A 4x4 GIF of two frames, each of one colour (0xRRGGBB) shown for its delay (in hundredths of a second).</summary>
+        private static byte[] TwoFrameGif(int first, int firstDelay, int second, int secondDelay)
+        {
+            var gif = new List<byte>();
+            gif.AddRange("GIF89a"u8.ToArray());
+            gif.AddRange(new byte[] { 4, 0, 4, 0, 0x80, 0, 0 }); // 4x4, a global table of two colours
+            foreach (int color in new[] { first, second })
+            {
+                gif.AddRange(new[] { (byte)(color >> 16), (byte)(color >> 8), (byte)color });
+            }
+            foreach (var (index, delay) in new[] { (0, firstDelay), (1, secondDelay) })
+            {
+                gif.AddRange(new byte[] { 0x21, 0xF9, 4, 0, (byte)delay, (byte)(delay >> 8), 0, 0 });
+                gif.AddRange(new byte[] { 0x2C, 0, 0, 0, 0, 4, 0, 4, 0, 0 });
+                // LZW with 3-bit codes: a clear code (4) before every two indices keeps the code size, then the end code (5)
+                var codes = new List<int>();
+                for (int n = 0; n < 16; n += 2)
+                {
+                    codes.AddRange(new[] { 4, index, index });
+                }
+                codes.Add(5);
+                var data = new byte[((codes.Count * 3) + 7) / 8];
+                for (int bit = 0; bit < codes.Count * 3; bit++)
+                {
+                    data[bit / 8] |= (byte)(((codes[bit / 3] >> (bit % 3)) & 1) << (bit % 8));
+                }
+                gif.AddRange(new byte[] { 2, (byte)data.Length });
+                gif.AddRange(data);
+                gif.Add(0);
+            }
+            gif.Add(0x3B);
+            return gif.ToArray();
+        }
+
+        [Fact]
+        public void AnAnimatedGifSetAsWallpaperPlaysAsTheLiveWallpaperAndItsSettingsShowThePreview()
+        {
+            string pictures = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures).AbsolutePath;
+            string path = Path.Combine(pictures, "live.gif");
+            const int red = unchecked((int)0xFFFF0000), blue = unchecked((int)0xFF0000FF), black = unchecked((int)0xFF000000);
+            File.WriteAllBytes(path, TwoFrameGif(0xFF0000, 40, 0x0000FF, 80));
+            var settings = device.Host.OnUi(() => Main.LauncherSettings.LiveWallperSettings);
+            bool keepAspect = device.Host.OnUi(() => settings.KeepAspect);
+            void SetAsWallpaper()
+            {
+                device.Home();
+                CloseWindows();
+                Tap("This PC");
+                if (!device.Host.Dump().Contains("\"Internal memory (C:)\""))
+                {
+                    Tap("Devices and drives");
+                }
+                Tap("Internal memory (C:)");
+                Tap("Pictures");
+                LongTap("live.gif");
+                Assert.Contains("launched: Intent { act=android.service.wallpaper.LIVE_WALLPAPER_CHOOSER", Tap("Set as wallpaper"));
+                Assert.Equal(path, device.Host.OnUi(() => settings.FilePath));
+            }
+            try
+            {
+                SetAsWallpaper();
+                Assert.Contains("TextView \"Settings\"", device.Host.Dump());
+                Assert.Equal("ok", Tap("WinX Launcher")); // the launcher's wallpaper, in the chooser
+                var surface = device.Host.OnUi(() => StandIn.Device.LiveWallpaperSurface);
+                Assert.Equal((1080, 2340), (surface.Width, surface.Height));
+                int Centre() => surface.Posted.GetPixel(540, 1170);
+                long Until(Func<bool> condition)
+                {
+                    var clock = System.Diagnostics.Stopwatch.StartNew();
+                    while (!condition())
+                    {
+                        Assert.True(clock.ElapsedMilliseconds < 5000, "the wallpaper did not change");
+                        Thread.Sleep(5);
+                    }
+                    return clock.ElapsedMilliseconds;
+                }
+                Until(() => Centre() == blue);
+                Until(() => Centre() == red); // the first frame begins
+                long shown = Until(() => Centre() != red);
+                Assert.Equal(blue, Centre()); // the second frame, after the first's delay
+                Assert.InRange(shown, 250, 700);
+
+                SetAsWallpaper();
+                Tap("Settings");
+                Assert.Contains("activity Com.TalmeRex.Launcher.WinX.Services.LiveWallpaper.LiveWallpaperSettingsActivity", device.Host.Dump());
+                var preview = device.Host.OnUi(() => StandIn.Device.Activities.Last().FindViewById<ImageView>(Resource.Id.liveWallPaperImageView));
+                Until(() => device.Host.OnUi(() => (preview.Drawable as Android.Graphics.Drawables.BitmapDrawable)?.Bitmap.GetPixel(540, 1170)) is red or blue);
+                Tap("liveWallpaperMaintainAspectRatio");
+                Assert.Equal(!keepAspect, device.Host.OnUi(() => settings.KeepAspect));
+                // the wallpaper follows: a square GIF kept square on the tall screen leaves black above and below
+                Until(() => surface.Posted.GetPixel(540, 10) == (keepAspect ? red : black) || surface.Posted.GetPixel(540, 10) == (keepAspect ? blue : black));
+                Tap("liveWallpaperMaintainAspectRatio");
+                Assert.Equal(keepAspect, device.Host.OnUi(() => settings.KeepAspect));
+                device.Host.Execute("key back");
+                Assert.DoesNotContain("LiveWallpaperSettingsActivity", device.Host.Dump());
+            }
+            finally
+            {
+                device.Host.OnUi(() =>
+                {
+                    StandIn.Device.UnbindLiveWallpaper();
+                    return 0;
+                });
+                File.Delete(path);
+                CloseWindows();
+            }
+        }
     }
 }
