@@ -389,7 +389,7 @@ namespace WinX.Tests
             string pictures = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures).AbsolutePath;
             string path = Path.Combine(pictures, "live.gif");
             const int red = unchecked((int)0xFFFF0000), blue = unchecked((int)0xFF0000FF), black = unchecked((int)0xFF000000);
-            File.WriteAllBytes(path, TwoFrameGif(0xFF0000, 40, 0x0000FF, 80));
+            File.WriteAllBytes(path, TwoFrameGif(0xFF0000, 80, 0x0000FF, 40));
             var settings = device.Host.OnUi(() => Main.LauncherSettings.LiveWallperSettings);
             bool keepAspect = device.Host.OnUi(() => settings.KeepAspect);
             void SetAsWallpaper()
@@ -429,7 +429,7 @@ namespace WinX.Tests
                 Until(() => Centre() == red); // the first frame begins
                 long shown = Until(() => Centre() != red);
                 Assert.Equal(blue, Centre()); // the second frame, after the first's delay
-                Assert.InRange(shown, 250, 700);
+                Assert.InRange(shown, 500, 1200); // 800 ms, give or take the time between two drawn frames
 
                 SetAsWallpaper();
                 Tap("Settings");
