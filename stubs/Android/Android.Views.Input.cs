@@ -259,6 +259,9 @@ namespace StandIn
 
         public static View Source { get; private set; }
 
+        /// <summary>Whether the view answered the drag's Started event (it hears the rest of the drag).</summary>
+        public static bool Accepts(View view) => IsActive && listeners.Contains(view);
+
         internal static bool Start(View source, ClipData clipData, Java.Lang.Object state)
         {
             if (IsActive)

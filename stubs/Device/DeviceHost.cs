@@ -1,6 +1,6 @@
 // The stand-in device's host program: boots the device from its configuration, installs the
 // launcher assembly, runs the UI thread, starts the MainLauncher activity and answers the device's
-// input (dump, tap, longtap, type, key, quit) as text, for the console and for the tests alike.
+// input (dump, tap, longtap, drag, type, key, quit) as text, for the console and for the tests alike.
 using StackFrame = System.Diagnostics.StackFrame;
 using StackTrace = System.Diagnostics.StackTrace;
 using System.Reflection;
@@ -111,6 +111,9 @@ namespace StandIn
                     case "tap":
                     case "longtap":
                         return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT" : Tap(arg, command == "longtap");
+                    case "drag":
+                        string[] ends = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+                        return ends.Length < 2 ? "error: drag needs FROM and TO (id names or texts)" : DragTo(ends[0], ends[1]);
                     case "type":
                         int gap = arg.IndexOf(' ');
                         return arg.Length == 0 ? "error: type needs an ID and a TEXT" : Type(gap < 0 ? arg : arg[..gap], gap < 0 ? "" : arg[(gap + 1)..]);
@@ -119,7 +122,7 @@ namespace StandIn
                     case "quit":
                         return Quit();
                     default:
-                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, type ID TEXT, key NAME, quit)";
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, type ID TEXT, key NAME, quit)";
                 }
             }
             catch (Exception e)
@@ -191,7 +194,150 @@ namespace StandIn
             {
                 Run(() => handled = ClickAncestors(view, longTap));
             }
+            if (longTap)
+            {
+                Run(() =>
+                {
+                    if (StandIn.Drag.IsActive)
+                    {
+                        var (x, y) = Centre(view);
+                        DropAt(view, x, y); // the finger is lifted where it was: a drag the long press started ends there
+                    }
+                });
+            }
             return Answer(handled ? "ok" : "ok (nothing handled it)", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>
+        /// A drag: a finger held on FROM's centre past the long-press time (the app starts its drag, or the view
+        /// follows the finger), moved to TO's centre and lifted there, so the drop lands on what lies under it.
+        /// </summary>
+        public string DragTo(string from, string to)
+        {
+            WaitIdle(IdleTimeoutMillis);
+            object source = OnUi(() => Find(from));
+            if (source is string error)
+            {
+                return Answer(error, null);
+            }
+            if (source is not View view)
+            {
+                return Answer($"error: '{from}' is a dialog button, it does not drag", null);
+            }
+            long down = System.Environment.TickCount64;
+            float x = 0, y = 0;
+            View taker = null;
+            Run(() =>
+            {
+                (x, y) = Centre(view);
+                for (View v = view; v != null && taker == null; v = v.Parent as View)
+                {
+                    if (v.DispatchTouchEvent(Event(down, MotionEventActions.Down, x, y, v)))
+                    {
+                        taker = v; // the view under the finger takes it, else the one below it
+                    }
+                }
+            });
+            Thread.Sleep(ViewConfiguration.LongPressTimeout + 100);
+            WaitIdle(IdleTimeoutMillis);
+            if ((taker == null || taker is AdapterView) && !StandIn.Drag.IsActive)
+            {
+                Run(() =>
+                {
+                    if (!view.PerformLongClick()) // a list long-presses the item under the finger
+                    {
+                        ClickAncestors(view, true);
+                    }
+                });
+                WaitIdle(IdleTimeoutMillis);
+            }
+            object target = OnUi(() => Find(to));
+            if (target is not View end)
+            {
+                Run(() =>
+                {
+                    taker?.DispatchTouchEvent(Event(down, MotionEventActions.Cancel, x, y, taker));
+                    StandIn.Drag.Cancel();
+                });
+                return Answer(target as string ?? $"error: '{to}' is a dialog button, nothing drops on it", WaitIdle(IdleTimeoutMillis));
+            }
+            float tx = 0, ty = 0;
+            Run(() => (tx, ty) = Centre(end));
+            if (StandIn.Drag.IsActive)
+            {
+                Thread.Sleep(800); // the finger travels to TO
+                bool dropped = false;
+                Run(() =>
+                {
+                    taker?.DispatchTouchEvent(Event(down, MotionEventActions.Cancel, x, y, taker)); // the drag has the finger now
+                    dropped = DropAt(end, tx, ty);
+                });
+                return Answer(dropped ? "ok" : "ok (the drop was not taken)", WaitIdle(IdleTimeoutMillis));
+            }
+            if (taker == null || taker is AdapterView)
+            {
+                Run(() => taker?.DispatchTouchEvent(Event(down, MotionEventActions.Cancel, x, y, taker)));
+                return Answer($"error: nothing on '{from}' starts a drag", WaitIdle(IdleTimeoutMillis));
+            }
+            const int steps = 8;
+            for (int i = 1; i <= steps; i++)
+            {
+                float mx = x + (tx - x) * i / steps, my = y + (ty - y) * i / steps;
+                Run(() => taker.DispatchTouchEvent(Event(down, MotionEventActions.Move, mx, my, taker)));
+                Thread.Sleep(10);
+            }
+            Run(() => taker.DispatchTouchEvent(Event(down, MotionEventActions.Up, tx, ty, taker)));
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>
+        /// The dragging finger lifted at a point of the screen over a view: the frontmost view there that accepted the
+        /// drag gets the drop (the view, one drawn over it, or the nearest one below it); where none did, the drag
+        /// ends unaccepted. The drop's result.
+        /// </summary>
+        private static bool DropAt(View at, float x, float y)
+        {
+            View target = Visible(at).Select(v => v.View).LastOrDefault(v => StandIn.Drag.Accepts(v) && Contains(v, x, y));
+            for (View v = at; target == null && v != null; v = v.Parent as View)
+            {
+                target = StandIn.Drag.Accepts(v) ? v : null;
+            }
+            if (target == null)
+            {
+                StandIn.Drag.Cancel();
+                return false;
+            }
+            var (left, top, _, _) = Bounds(target);
+            return StandIn.Drag.Drop(target, x - left, y - top);
+        }
+
+        /// <summary>Where a view is on the screen: its left, top, width and height.</summary>
+        private static (float X, float Y, float Width, float Height) Bounds(View view)
+        {
+            int[] at = new int[2];
+            view.GetLocationOnScreen(at);
+            return (at[0], at[1], view.Width, view.Height);
+        }
+
+        private static (float X, float Y) Centre(View view)
+        {
+            var (left, top, width, height) = Bounds(view);
+            return (left + width / 2f, top + height / 2f);
+        }
+
+        private static bool Contains(View view, float x, float y)
+        {
+            var (left, top, width, height) = Bounds(view);
+            return x >= left && x < left + width && y >= top && y < top + height;
+        }
+
+        /// <summary>A touch event at a point of the screen (RawX, RawY), in the coordinates of the view it goes to (GetX, GetY).</summary>
+        private static MotionEvent Event(long downTime, MotionEventActions action, float x, float y, View view)
+        {
+            MotionEvent e = MotionEvent.Obtain(downTime, System.Environment.TickCount64, action, x, y, MetaKeyStates.None);
+            var (left, top, _, _) = Bounds(view);
+            e.OffsetLocation(-left, -top);
+            return e;
         }
 
         /// <summary>Sets the text of the text field whose id name (or text, or hint) is <paramref name="key"/>.</summary>
@@ -552,15 +698,15 @@ namespace StandIn
             bool handled = false;
             Run(() =>
             {
-                (x, y) = (view.Width / 2f, view.Height / 2f);
-                handled = view.DispatchTouchEvent(MotionEvent.Obtain(downTime, downTime, MotionEventActions.Down, x, y, MetaKeyStates.None));
+                (x, y) = Centre(view);
+                handled = view.DispatchTouchEvent(Event(downTime, MotionEventActions.Down, x, y, view));
             });
             if (!handled)
             {
                 return false;
             }
             Thread.Sleep(longTap ? ViewConfiguration.LongPressTimeout + 100 : ViewConfiguration.TapTimeout);
-            Run(() => view.DispatchTouchEvent(MotionEvent.Obtain(downTime, System.Environment.TickCount64, MotionEventActions.Up, x, y, MetaKeyStates.None)));
+            Run(() => view.DispatchTouchEvent(Event(downTime, MotionEventActions.Up, x, y, view)));
             return true;
         }
 

@@ -30,9 +30,7 @@ namespace WinX.Tests
         /// <summary>A long tap on an item of the folder window in front, the finger lifted where it was: the drag it starts ends there, its menu stays.</summary>
         private void LongTap(string label)
         {
-            device.Host.OnUi(() => Views<FileExplorerAppControl>(Front()).Single(c => c.Label == label).PerformLongClick());
-            device.Host.OnUi(() => StandIn.Drag.Drop(StandIn.Drag.Source, 0, 0));
-            device.Host.WaitIdle(5000);
+            Assert.StartsWith("ok", device.Host.Execute("longtap " + label));
         }
 
         /// <summary>The folder window in front.</summary>
@@ -296,9 +294,6 @@ namespace WinX.Tests
             Press(2);
             LongTap("pic.png");
             Assert.Contains("launched: Intent { act=android.intent.action.CHOOSER", Tap("Share"));
-            LongTap("pic.png");
-            Tap("Create desktop shortcut");
-            Assert.Single(Views<DesktopAppControl>(), c => c.Label == "pic.png");
             string wallpaper = Path.Combine(StandIn.Device.Folder("system"), "wallpaper.png");
             byte[] before = File.Exists(wallpaper) ? File.ReadAllBytes(wallpaper) : null;
             LongTap("pic.png");
@@ -312,6 +307,9 @@ namespace WinX.Tests
             {
                 File.WriteAllBytes(wallpaper, before);
             }
+            LongTap("pic.png");
+            Tap("Create desktop shortcut");
+            Assert.Single(Views<DesktopAppControl>(), c => c.Label == "pic.png");
             CloseWindows();
             var shortcut = Views<DesktopAppControl>().Single(c => c.Label == "pic.png");
             Ui(() => Main.AppService.RemoveAppsFromDesktopView(new[] { shortcut }));

@@ -33,16 +33,20 @@ namespace WinX.Tests
             OnUi(() => layout.DispatchTouchEvent(MotionEvent.Obtain(down, System.Environment.TickCount64, MotionEventActions.Up, 1, 1, MetaKeyStates.None)));
         }
 
-        /// <summary>A long press on an app of the Start list: its menu opens and a drag of it begins.</summary>
+        /// <summary>A long tap on an app of the Start list: its menu opens (the drag it starts ends where it began).</summary>
         private StartViewAppControl LongPressInStart(string label)
+        {
+            OpenStart();
+            Assert.Equal("ok", device.Host.Execute("longtap " + label));
+            return All<StartViewAppControl>().First(a => OnUi(() => a.Label) == label);
+        }
+
+        private void OpenStart()
         {
             if (!device.Host.Dump().Contains("StartViewAppControl"))
             {
                 device.Host.Tap("windowsFontIconButton");
             }
-            StartViewAppControl app = All<StartViewAppControl>().First(a => OnUi(() => a.Label) == label);
-            OnUi(() => app.PerformLongClick());
-            return app;
         }
 
         [Fact]
@@ -88,7 +92,6 @@ namespace WinX.Tests
         {
             device.Home();
             LongPressInStart("Clock");
-            OnUi(() => Drag.Drop(Drag.Source, 0, 0)); // the finger is lifted where it was
             Assert.Equal("ok", device.Host.Tap("Add to desktop"));
             DesktopAppControl clock = DesktopIcon("Clock");
             Assert.NotNull(clock);
@@ -99,7 +102,6 @@ namespace WinX.Tests
             Assert.Null(DesktopIcon("Clock"));
 
             LongPressInStart("Clock");
-            OnUi(() => Drag.Drop(Drag.Source, 0, 0));
             device.Host.Tap("Hide");
             Assert.True(OnUi(() => device.Main.AppService.IsCurrentAppHidden("com.google.android.deskclock")));
             OnUi(() => { device.Main.AppService.UnhideApp("com.google.android.deskclock"); return 0; });
@@ -109,14 +111,14 @@ namespace WinX.Tests
         public void DraggingFromStartAddsToTheDesktopAndPinsToTheTaskbar()
         {
             device.Home();
-            StartViewAppControl phone = LongPressInStart("Phone");
-            DesktopPageLayout page = All<DesktopPageLayout>().First();
-            Assert.True(OnUi(() => Drag.Drop(page, 10, 10)));
+            OpenStart();
+            Assert.Equal("ok", device.Host.Execute("drag Phone desktopViewPager"));
             Assert.NotNull(DesktopIcon("Phone"));
+            StartViewAppControl phone = All<StartViewAppControl>().First(a => OnUi(() => a.Label) == "Phone");
+            OnUi(() => { device.Main.AppService.RemoveAppsFromDesktopView(new[] { phone }); return 0; });
 
-            LongPressInStart("Phone");
-            View taskbar = All<WindowsTaskBarLayoutBase>().First(t => OnUi(() => t.Visibility) == ViewStates.Visible);
-            Assert.True(OnUi(() => Drag.Drop(taskbar, 10, 10)));
+            OpenStart();
+            Assert.Equal("ok", device.Host.Execute("drag Phone windows_taskbar_horizontal"));
             Assert.True(OnUi(() => device.Main.AppService.IsAppPinned(phone)));
 
             OnUi(() =>
@@ -177,7 +179,6 @@ namespace WinX.Tests
             foreach (string item in new[] { "Add to desktop", "Pin to taskbar", "Pin to Start" })
             {
                 start = LongPressInStart("Messages");
-                OnUi(() => Drag.Drop(Drag.Source, 0, 0));
                 device.Host.Tap(item);
             }
             int before = OnUi(() => device.Main.NotificationDataList.GetBadgeCount(messages));
