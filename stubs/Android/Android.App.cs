@@ -681,6 +681,18 @@ namespace StandIn
 
         public static bool StatusBarExpanded { get; set; }
 
+        /// <summary>The latest launch of another app that an activity started for a result and that has not answered yet.</summary>
+        public static Intent AwaitingResult
+        {
+            get
+            {
+                lock (Launches)
+                {
+                    return Launches.LastOrDefault(PendingResults.ContainsKey);
+                }
+            }
+        }
+
         /// <summary>Finishes a launch recorded in Launches that an activity started for a result: its OnActivityResult gets the answer.</summary>
         public static bool SendResult(Intent launch, Result result, Intent data = null)
         {

@@ -1,6 +1,6 @@
 // The stand-in device's host program: boots the device from its configuration, installs the
 // launcher assembly, runs the UI thread, starts the MainLauncher activity and answers the device's
-// input (dump, tap, longtap, drag, type, key, quit) as text, for the console and for the tests alike.
+// input (dump, tap, longtap, drag, swipe, type, key, answer, install, uninstall, quit) as text, for the console and for the tests alike.
 using StackFrame = System.Diagnostics.StackFrame;
 using StackTrace = System.Diagnostics.StackTrace;
 using System.Reflection;
@@ -114,6 +114,17 @@ namespace StandIn
                     case "drag":
                         string[] ends = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
                         return ends.Length < 2 ? "error: drag needs FROM and TO (id names or texts)" : DragTo(ends[0], ends[1]);
+                    case "swipe":
+                        string[] swipe = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        return swipe.Length != 2 ? "error: swipe needs an ID and a direction (left, right, up, down)" : Swipe(swipe[0], swipe[1]);
+                    case "answer":
+                        string[] answer = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+                        return answer.Length == 0 ? "error: answer needs ok or cancel (and a FILE for ok)" : AnswerLaunch(answer[0], answer.Length > 1 ? answer[1] : null);
+                    case "install":
+                        string[] install = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+                        return install.Length < 2 ? "error: install needs a PACKAGE and a LABEL" : Install(install[0], install[1]);
+                    case "uninstall":
+                        return arg.Length == 0 ? "error: uninstall needs a PACKAGE" : Install(arg, null);
                     case "type":
                         int gap = arg.IndexOf(' ');
                         return arg.Length == 0 ? "error: type needs an ID and a TEXT" : Type(gap < 0 ? arg : arg[..gap], gap < 0 ? "" : arg[(gap + 1)..]);
@@ -122,7 +133,7 @@ namespace StandIn
                     case "quit":
                         return Quit();
                     default:
-                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, type ID TEXT, key NAME, quit)";
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, swipe ID DIRECTION, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
                 }
             }
             catch (Exception e)
@@ -290,6 +301,79 @@ namespace StandIn
             return Answer("ok", WaitIdle(IdleTimeoutMillis));
         }
 
+        /// <summary>A fling across the view: a finger put down at its centre and moved quickly 40% of its size that way before it lifts.</summary>
+        public string Swipe(string key, string direction)
+        {
+            var (dx, dy) = direction.ToLowerInvariant() switch { "left" => (-1, 0), "right" => (1, 0), "up" => (0, -1), "down" => (0, 1), _ => (0, 0) };
+            if (dx == 0 && dy == 0)
+            {
+                return Answer($"error: unknown direction '{direction}' (left, right, up, down)", null);
+            }
+            WaitIdle(IdleTimeoutMillis);
+            object target = OnUi(() => Find(key));
+            if (target is not View view)
+            {
+                return Answer(target as string ?? $"error: '{key}' is a dialog button, it does not swipe", null);
+            }
+            long down = System.Environment.TickCount64;
+            float x = 0, y = 0, distanceX = 0, distanceY = 0;
+            bool handled = false;
+            Run(() =>
+            {
+                (x, y) = Centre(view);
+                (distanceX, distanceY) = (dx * view.Width * 0.4f, dy * view.Height * 0.4f);
+                handled = view.DispatchTouchEvent(Event(down, MotionEventActions.Down, x, y, view));
+            });
+            if (!handled)
+            {
+                return Answer($"error: '{key}' takes no touch", WaitIdle(IdleTimeoutMillis));
+            }
+            const int steps = 5;
+            for (int i = 1; i <= steps; i++)
+            {
+                float mx = x + distanceX * i / steps, my = y + distanceY * i / steps;
+                Thread.Sleep(10);
+                Run(() => view.DispatchTouchEvent(Event(down, MotionEventActions.Move, mx, my, view)));
+            }
+            Run(() => view.DispatchTouchEvent(Event(down, MotionEventActions.Up, x + distanceX, y + distanceY, view)));
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>The other app that the launcher started for a result answers: ok (with FILE as the result's data) or cancel.</summary>
+        public string AnswerLaunch(string result, string file)
+        {
+            bool ok = result.Equals("ok", StringComparison.OrdinalIgnoreCase);
+            if (!ok && !result.Equals("cancel", StringComparison.OrdinalIgnoreCase))
+            {
+                return Answer($"error: answer is ok or cancel, not '{result}'", null);
+            }
+            WaitIdle(IdleTimeoutMillis);
+            if (file != null && !File.Exists(file))
+            {
+                return Answer($"error: no file '{file}'", null);
+            }
+            Intent launch = Device.AwaitingResult;
+            if (launch == null)
+            {
+                return Answer("error: no app was started for a result", null);
+            }
+            Intent data = file == null ? null : new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(Path.GetFullPath(file))));
+            Device.SendResult(launch, ok ? Result.Ok : Result.Canceled, data);
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>Another app installed (LABEL given) or removed while the launcher runs: Android's package broadcast goes out.</summary>
+        public string Install(string package, string label)
+        {
+            WaitIdle(IdleTimeoutMillis);
+            if (label == null && Device.FindApp(package) == null)
+            {
+                return Answer($"error: '{package}' is not installed", null);
+            }
+            Device.InstallApp(package, label == null ? null : new AppConfig { Package = package, Label = label, Activity = package + ".MainActivity", InstallTime = DateTime.UtcNow });
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
         /// <summary>
         /// The dragging finger lifted at a point of the screen over a view: the frontmost view there that accepted the
         /// drag gets the drop (the view, one drawn over it, or the nearest one below it); where none did, the drag
@@ -401,11 +485,32 @@ namespace StandIn
                     });
                     break;
                 default:
-                    if (!Enum.TryParse(name.Replace("_", ""), true, out Keycode code) || code == Keycode.Unknown || int.TryParse(name, out _))
+                    string[] chord = name.Split('+');
+                    var meta = MetaKeyStates.None;
+                    var held = new List<Keycode>();
+                    foreach (string modifier in chord[..^1])
+                    {
+                        switch (modifier.ToLowerInvariant())
+                        {
+                            case "ctrl":
+                                (meta, held) = (meta | MetaKeyStates.CtrlOn, held.Append(Keycode.CtrlLeft).ToList());
+                                break;
+                            case "shift":
+                                (meta, held) = (meta | MetaKeyStates.ShiftOn, held.Append(Keycode.ShiftLeft).ToList());
+                                break;
+                            case "alt":
+                                (meta, held) = (meta | MetaKeyStates.AltOn, held.Append(Keycode.AltLeft).ToList());
+                                break;
+                            default:
+                                return Answer($"error: unknown modifier '{modifier}' (ctrl, shift, alt)", null);
+                        }
+                    }
+                    string last = chord[^1];
+                    if (!Enum.TryParse(last.Replace("_", ""), true, out Keycode code) || code == Keycode.Unknown || int.TryParse(last, out _))
                     {
                         return Answer($"error: unknown key '{name}'", null);
                     }
-                    Run(() => Press(code));
+                    Run(() => Press(code, meta, held));
                     break;
             }
             return Answer("ok", WaitIdle(IdleTimeoutMillis));
@@ -732,12 +837,16 @@ namespace StandIn
             return false;
         }
 
-        /// <summary>A key pressed and released: the dialog in front gets it, else the activity in front.</summary>
-        private static void Press(Keycode code)
+        /// <summary>A key pressed and released, the modifiers (<paramref name="held"/>) held down around it: the dialog in front gets it, else the activity in front.</summary>
+        private static void Press(Keycode code, MetaKeyStates meta = MetaKeyStates.None, List<Keycode> held = null)
         {
-            foreach (KeyEventActions action in new[] { KeyEventActions.Down, KeyEventActions.Up })
+            held ??= new List<Keycode>();
+            var presses = held.Select(k => (KeyEventActions.Down, k)).Append((KeyEventActions.Down, code)).Append((KeyEventActions.Up, code))
+                .Concat(held.AsEnumerable().Reverse().Select(k => (KeyEventActions.Up, k)));
+            long downTime = System.Environment.TickCount64;
+            foreach (var (action, key) in presses)
             {
-                var e = new KeyEvent(action, code);
+                var e = meta == MetaKeyStates.None ? new KeyEvent(action, key) : new KeyEvent(downTime, System.Environment.TickCount64, action, key, 0, meta);
                 if (TopDialog() is Dialog dialog)
                 {
                     dialog.Window.DecorView.DispatchKeyEvent(e);

@@ -66,11 +66,11 @@ namespace WinX.Tests
             Assert.Equal((2, 2), device.Host.OnUi(() => (pager.Adapter.Count, device.Main.FindViewById<ViewGroup>(Resource.Id.pagerDotIndicatorLayout).ChildCount)));
             device.Host.OnUi(() => { pager.SetCurrentItem(0, false); return 0; });
 
-            Swipe(pager, 900, 200);
+            Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager left"));
             Assert.Equal((1, 1), device.Host.OnUi(() => (pager.CurrentItem, DesktopView.ActiveDesktopId)));
             Swipe(pager, 600, 570); // below the paging slop: no page turn
             Assert.Equal(1, device.Host.OnUi(() => pager.CurrentItem));
-            Swipe(pager, 200, 900);
+            Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager right"));
             Assert.Equal((0, 0), device.Host.OnUi(() => (pager.CurrentItem, DesktopView.ActiveDesktopId)));
 
             Assert.True(device.Host.OnUi(() => Desktop.TryUpdateAppDesktopId(chrome, 1, 0, false, true)));
@@ -190,7 +190,7 @@ namespace WinX.Tests
         }
 
         /// <summary>Answers the device credential screen the app launched last: confirmed or cancelled.</summary>
-        private void ConfirmCredential(bool confirmed)
+        private string ConfirmCredential(bool confirmed)
         {
             Intent launch;
             lock (Device.Launches)
@@ -198,8 +198,9 @@ namespace WinX.Tests
                 launch = Device.Launches.Last();
             }
             Assert.Equal("android.app.action.CONFIRM_DEVICE_CREDENTIAL", launch.Action);
-            Device.SendResult(launch, confirmed ? Result.Ok : Result.Canceled);
-            device.Host.WaitIdle(5000);
+            string answer = device.Host.Execute(confirmed ? "answer ok" : "answer cancel");
+            Assert.StartsWith("ok", answer);
+            return answer;
         }
 
         [Fact]
@@ -221,8 +222,7 @@ namespace WinX.Tests
             Assert.False(outlookListed());
 
             device.Host.Execute("tap Microsoft Office");
-            ConfirmCredential(false);
-            Assert.Contains("toast: \"Authentication failed\"", device.Host.Execute("dump"));
+            Assert.Contains("toast: \"Authentication failed\"", ConfirmCredential(false));
             Assert.DoesNotContain("WindowLogo \"\\uf42f Microsoft Office\"", device.Host.Dump());
             device.Host.Execute("tap Microsoft Office");
             ConfirmCredential(true);

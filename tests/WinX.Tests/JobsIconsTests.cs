@@ -37,7 +37,7 @@ namespace WinX.Tests
         private StartViewAppControl LongPressInStart(string label)
         {
             OpenStart();
-            Assert.Equal("ok", device.Host.Execute("longtap " + label));
+            Assert.StartsWith("ok", device.Host.Execute("longtap " + label));
             return All<StartViewAppControl>().First(a => OnUi(() => a.Label) == label);
         }
 
@@ -112,13 +112,13 @@ namespace WinX.Tests
         {
             device.Home();
             OpenStart();
-            Assert.Equal("ok", device.Host.Execute("drag Phone desktopViewPager"));
+            Assert.StartsWith("ok", device.Host.Execute("drag Phone desktopViewPager"));
             Assert.NotNull(DesktopIcon("Phone"));
             StartViewAppControl phone = All<StartViewAppControl>().First(a => OnUi(() => a.Label) == "Phone");
             OnUi(() => { device.Main.AppService.RemoveAppsFromDesktopView(new[] { phone }); return 0; });
 
             OpenStart();
-            Assert.Equal("ok", device.Host.Execute("drag Phone windows_taskbar_horizontal"));
+            Assert.StartsWith("ok", device.Host.Execute("drag Phone windows_taskbar_horizontal"));
             Assert.True(OnUi(() => device.Main.AppService.IsAppPinned(phone)));
 
             OnUi(() =>
@@ -162,8 +162,7 @@ namespace WinX.Tests
             device.Host.Tap("Widgets");
             Assert.Contains("#label \"Chrome search\"", device.Host.Dump());
             Assert.Contains("launched: Intent { act=android.appwidget.action.APPWIDGET_BIND", device.Host.Tap("Clock"));
-            Assert.True(Device.SendResult(Device.Launches.Last(), Android.App.Result.Ok)); // the user allows the launcher to bind it
-            device.Host.WaitIdle(10000);
+            Assert.StartsWith("ok", device.Host.Execute("answer ok")); // the user allows the launcher to bind it
             DesktopAppControl widget = All<DesktopAppControl>().LastOrDefault(a => OnUi(() => a.AppType) == AppType.Widget);
             Assert.NotNull(widget);
             Assert.Equal("com.android.alarmclock.DigitalAppWidgetProvider", OnUi(() => ((Android.Appwidget.AppWidgetHostView)widget.WidgetHostView).AppWidgetInfo.Provider.ClassName));

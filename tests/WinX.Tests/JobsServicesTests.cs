@@ -60,7 +60,7 @@ namespace WinX.Tests
             device.Home();
             const string notes = "com.example.notes";
             var apps = device.Host.OnUi(() => Main.AppService);
-            Device.InstallApp(notes, new AppConfig { Package = notes, Label = "Notes", Activity = "com.example.notes.Main" });
+            Assert.StartsWith("ok", device.Host.Execute("install " + notes + " Notes"));
             Assert.True(Until(() => apps.GetFreshlyInstalledApps().Any(a => a.PackageName == notes)));
             Ui(() =>
             {
@@ -70,7 +70,7 @@ namespace WinX.Tests
             });
             Assert.Contains(device.Host.OnUi(() => apps.GetPinnedApps().ToList()), a => a.PackageName == notes);
 
-            Device.InstallApp(notes, null);
+            Assert.StartsWith("ok", device.Host.Execute("uninstall " + notes));
             Assert.True(Until(() => !apps.GetFreshlyInstalledApps().Any(a => a.PackageName == notes)));
             Assert.True(Until(() => !apps.GetAllInstalledApps().Concat(apps.GetPinnedApps()).Concat(apps.GetTiledApps()).Any(a => a.PackageName == notes)));
         }
@@ -158,13 +158,7 @@ namespace WinX.Tests
         public void KeyboardShortcutsOpenPanels()
         {
             device.Home();
-            Ui(() =>
-            {
-                Main.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.CtrlLeft));
-                Main.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.F));
-                Main.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.F));
-                Main.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.CtrlLeft));
-            });
+            Assert.StartsWith("ok", device.Host.Execute("key ctrl+f"));
             Assert.Contains("#searchViewLayout", device.Host.Dump());
         }
 

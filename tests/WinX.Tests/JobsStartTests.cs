@@ -103,14 +103,14 @@ namespace WinX.Tests
             Assert.Equal("Recently used", Header(0));
             Assert.Contains("CustomFontTextView2 \"Recent\"", device.Host.Dump());
 
-            Device.InstallApp("com.example.notes", new AppConfig { Package = "com.example.notes", Label = "Notes", Activity = "com.example.notes.Main" });
+            Assert.StartsWith("ok", device.Host.Execute("install com.example.notes Notes"));
             Thread.Sleep(3500); // AppChangeReceiver gathers the broadcasts for 3 s
             device.Host.WaitIdle(10000);
             Assert.Equal("New apps", Header(0));
             Assert.Contains("CustomFontTextView2 \"New\"", device.Host.Dump());
             device.Host.Tap("dismissButton");
             Assert.Equal("Recently used", Header(0));
-            Device.InstallApp("com.example.notes", null);
+            Assert.StartsWith("ok", device.Host.Execute("uninstall com.example.notes"));
             Thread.Sleep(3500);
             device.Host.WaitIdle(10000);
             CloseStart();
@@ -305,9 +305,7 @@ namespace WinX.Tests
             device.Host.WaitIdle(5000);
             Assert.True(device.Host.OnUi(() => manager.IsActiveView(window)));
 
-            device.Host.OnUi(() => new[] { (KeyEventActions.Down, Keycode.CtrlLeft), (KeyEventActions.Down, Keycode.H), (KeyEventActions.Up, Keycode.H), (KeyEventActions.Up, Keycode.CtrlLeft) }
-                .All(k => device.Main.DispatchKeyEvent(new KeyEvent(k.Item1, k.Item2)) || true));
-            device.Host.WaitIdle(5000);
+            Assert.StartsWith("ok", device.Host.Execute("key ctrl+h"));
             Assert.True(device.Host.OnUi(() => manager.IsActiveView(Window("HelpPage")) && pegs.ChildCount == 3));
             Close("HelpPage");
 

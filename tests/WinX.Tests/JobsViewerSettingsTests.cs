@@ -141,7 +141,7 @@ namespace WinX.Tests
 
             string png = Path.Combine(MakeMediaFiles(), "a.png");
             Assert.Contains("launched", device.Host.Tap("changeIconButton"));
-            Assert.True(device.Host.OnUi(() => Device.SendResult(Device.Launches.Last(), Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(png))))));
+            Assert.StartsWith("ok", device.Host.Execute("answer ok " + png));
             Assert.NotNull(Now(s => s.WindowsStartButtonIcon));
             device.Host.Tap("changeIconResetButton");
             Assert.Null(Now(s => s.WindowsStartButtonIcon));
@@ -163,7 +163,7 @@ namespace WinX.Tests
             Assert.Equal(DesktopBackgroundType.SystemWallpaper, Saved(s => s.DesktopBackgroundType));
             string png = Path.Combine(MakeMediaFiles(), "a.png");
             Assert.Contains("launched", device.Host.Tap("select_wallpaper_button"));
-            device.Host.OnUi(() => Device.SendResult(Device.Launches.Last(), Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(png)))));
+            Assert.StartsWith("ok", device.Host.Execute("answer ok " + png));
             WaitFor(() => Android.App.WallpaperManager.GetInstance(device.Main).Drawable is Android.Graphics.Drawables.BitmapDrawable { Bitmap.Width: 8 });
             Assert.Equal(8, device.Host.OnUi(() => ((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(device.Main).Drawable).Bitmap.Width));
 
