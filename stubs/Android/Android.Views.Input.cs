@@ -64,6 +64,10 @@ namespace Android.Views
         DpadRight = 22,
         DpadCenter = 23,
         A = 29, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        AltLeft = 57,
+        AltRight = 58,
+        ShiftLeft = 59,
+        ShiftRight = 60,
         Tab = 61,
         Space = 62,
         Enter = 66,
@@ -258,6 +262,9 @@ namespace StandIn
         public static bool IsActive => listeners != null;
 
         public static View Source { get; private set; }
+
+        /// <summary>Whether the view answered the drag's Started event (it hears the rest of the drag).</summary>
+        public static bool Accepts(View view) => IsActive && listeners.Contains(view);
 
         internal static bool Start(View source, ClipData clipData, Java.Lang.Object state)
         {

@@ -1,6 +1,6 @@
 // The stand-in device's host program: boots the device from its configuration, installs the
 // launcher assembly, runs the UI thread, starts the MainLauncher activity and answers the device's
-// input (dump, tap, longtap, type, key, quit) as text, for the console and for the tests alike.
+// input (dump, tap, longtap, drag, swipe, type, key, answer, install, uninstall, quit) as text, for the console and for the tests alike.
 using StackFrame = System.Diagnostics.StackFrame;
 using StackTrace = System.Diagnostics.StackTrace;
 using System.Reflection;
@@ -111,6 +111,20 @@ namespace StandIn
                     case "tap":
                     case "longtap":
                         return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT" : Tap(arg, command == "longtap");
+                    case "drag":
+                        string[] ends = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+                        return ends.Length < 2 ? "error: drag needs FROM and TO (id names or texts)" : DragTo(ends[0], ends[1]);
+                    case "swipe":
+                        string[] swipe = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        return swipe.Length != 2 ? "error: swipe needs an ID and a direction (left, right, up, down)" : Swipe(swipe[0], swipe[1]);
+                    case "answer":
+                        string[] answer = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+                        return answer.Length == 0 ? "error: answer needs ok or cancel (and a FILE for ok)" : AnswerLaunch(answer[0], answer.Length > 1 ? answer[1] : null);
+                    case "install":
+                        string[] install = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+                        return install.Length < 2 ? "error: install needs a PACKAGE and a LABEL" : Install(install[0], install[1]);
+                    case "uninstall":
+                        return arg.Length == 0 ? "error: uninstall needs a PACKAGE" : Install(arg, null);
                     case "type":
                         int gap = arg.IndexOf(' ');
                         return arg.Length == 0 ? "error: type needs an ID and a TEXT" : Type(gap < 0 ? arg : arg[..gap], gap < 0 ? "" : arg[(gap + 1)..]);
@@ -119,7 +133,7 @@ namespace StandIn
                     case "quit":
                         return Quit();
                     default:
-                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, type ID TEXT, key NAME, quit)";
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, swipe ID DIRECTION, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
                 }
             }
             catch (Exception e)
@@ -191,7 +205,223 @@ namespace StandIn
             {
                 Run(() => handled = ClickAncestors(view, longTap));
             }
+            if (longTap)
+            {
+                Run(() =>
+                {
+                    if (StandIn.Drag.IsActive)
+                    {
+                        var (x, y) = Centre(view);
+                        DropAt(view, x, y); // the finger is lifted where it was: a drag the long press started ends there
+                    }
+                });
+            }
             return Answer(handled ? "ok" : "ok (nothing handled it)", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>
+        /// A drag: a finger held on FROM's centre past the long-press time (the app starts its drag, or the view
+        /// follows the finger), moved to TO's centre and lifted there, so the drop lands on what lies under it.
+        /// </summary>
+        public string DragTo(string from, string to)
+        {
+            WaitIdle(IdleTimeoutMillis);
+            object source = OnUi(() => Find(from));
+            if (source is string error)
+            {
+                return Answer(error, null);
+            }
+            if (source is not View view)
+            {
+                return Answer($"error: '{from}' is a dialog button, it does not drag", null);
+            }
+            long down = System.Environment.TickCount64;
+            float x = 0, y = 0;
+            View taker = null;
+            Run(() =>
+            {
+                (x, y) = Centre(view);
+                for (View v = view; v != null && taker == null; v = v.Parent as View)
+                {
+                    if (v.DispatchTouchEvent(Event(down, MotionEventActions.Down, x, y, v)))
+                    {
+                        taker = v; // the view under the finger takes it, else the one below it
+                    }
+                }
+            });
+            Thread.Sleep(ViewConfiguration.LongPressTimeout + 100);
+            WaitIdle(IdleTimeoutMillis);
+            if ((taker == null || taker is AdapterView) && !StandIn.Drag.IsActive)
+            {
+                Run(() =>
+                {
+                    if (!view.PerformLongClick()) // a list long-presses the item under the finger
+                    {
+                        ClickAncestors(view, true);
+                    }
+                });
+                WaitIdle(IdleTimeoutMillis);
+            }
+            object target = OnUi(() => Find(to));
+            if (target is not View end)
+            {
+                Run(() =>
+                {
+                    taker?.DispatchTouchEvent(Event(down, MotionEventActions.Cancel, x, y, taker));
+                    StandIn.Drag.Cancel();
+                });
+                return Answer(target as string ?? $"error: '{to}' is a dialog button, nothing drops on it", WaitIdle(IdleTimeoutMillis));
+            }
+            float tx = 0, ty = 0;
+            Run(() => (tx, ty) = Centre(end));
+            if (StandIn.Drag.IsActive)
+            {
+                Thread.Sleep(800); // the finger travels to TO
+                bool dropped = false;
+                Run(() =>
+                {
+                    taker?.DispatchTouchEvent(Event(down, MotionEventActions.Cancel, x, y, taker)); // the drag has the finger now
+                    dropped = DropAt(end, tx, ty);
+                });
+                return Answer(dropped ? "ok" : "ok (the drop was not taken)", WaitIdle(IdleTimeoutMillis));
+            }
+            if (taker == null || taker is AdapterView)
+            {
+                Run(() => taker?.DispatchTouchEvent(Event(down, MotionEventActions.Cancel, x, y, taker)));
+                return Answer($"error: nothing on '{from}' starts a drag", WaitIdle(IdleTimeoutMillis));
+            }
+            const int steps = 8;
+            for (int i = 1; i <= steps; i++)
+            {
+                float mx = x + (tx - x) * i / steps, my = y + (ty - y) * i / steps;
+                Run(() => taker.DispatchTouchEvent(Event(down, MotionEventActions.Move, mx, my, taker)));
+                Thread.Sleep(10);
+            }
+            Run(() => taker.DispatchTouchEvent(Event(down, MotionEventActions.Up, tx, ty, taker)));
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>A fling across the view: a finger put down at its centre and moved quickly 40% of its size that way before it lifts.</summary>
+        public string Swipe(string key, string direction)
+        {
+            var (dx, dy) = direction.ToLowerInvariant() switch { "left" => (-1, 0), "right" => (1, 0), "up" => (0, -1), "down" => (0, 1), _ => (0, 0) };
+            if (dx == 0 && dy == 0)
+            {
+                return Answer($"error: unknown direction '{direction}' (left, right, up, down)", null);
+            }
+            WaitIdle(IdleTimeoutMillis);
+            object target = OnUi(() => Find(key));
+            if (target is not View view)
+            {
+                return Answer(target as string ?? $"error: '{key}' is a dialog button, it does not swipe", null);
+            }
+            long down = System.Environment.TickCount64;
+            float x = 0, y = 0, distanceX = 0, distanceY = 0;
+            bool handled = false;
+            Run(() =>
+            {
+                (x, y) = Centre(view);
+                (distanceX, distanceY) = (dx * view.Width * 0.4f, dy * view.Height * 0.4f);
+                handled = view.DispatchTouchEvent(Event(down, MotionEventActions.Down, x, y, view));
+            });
+            if (!handled)
+            {
+                return Answer($"error: '{key}' takes no touch", WaitIdle(IdleTimeoutMillis));
+            }
+            const int steps = 5;
+            for (int i = 1; i <= steps; i++)
+            {
+                float mx = x + distanceX * i / steps, my = y + distanceY * i / steps;
+                Thread.Sleep(10);
+                Run(() => view.DispatchTouchEvent(Event(down, MotionEventActions.Move, mx, my, view)));
+            }
+            Run(() => view.DispatchTouchEvent(Event(down, MotionEventActions.Up, x + distanceX, y + distanceY, view)));
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>The other app that the launcher started for a result answers: ok (with FILE as the result's data) or cancel.</summary>
+        public string AnswerLaunch(string result, string file)
+        {
+            bool ok = result.Equals("ok", StringComparison.OrdinalIgnoreCase);
+            if (!ok && !result.Equals("cancel", StringComparison.OrdinalIgnoreCase))
+            {
+                return Answer($"error: answer is ok or cancel, not '{result}'", null);
+            }
+            WaitIdle(IdleTimeoutMillis);
+            if (file != null && !File.Exists(file))
+            {
+                return Answer($"error: no file '{file}'", null);
+            }
+            Intent launch = Device.AwaitingResult;
+            if (launch == null)
+            {
+                return Answer("error: no app was started for a result", null);
+            }
+            Intent data = file == null ? null : new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(Path.GetFullPath(file))));
+            Device.SendResult(launch, ok ? Result.Ok : Result.Canceled, data);
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>Another app installed (LABEL given) or removed while the launcher runs: Android's package broadcast goes out.</summary>
+        public string Install(string package, string label)
+        {
+            WaitIdle(IdleTimeoutMillis);
+            if (label == null && Device.FindApp(package) == null)
+            {
+                return Answer($"error: '{package}' is not installed", null);
+            }
+            Device.InstallApp(package, label == null ? null : new AppConfig { Package = package, Label = label, Activity = package + ".MainActivity", InstallTime = DateTime.UtcNow });
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>
+        /// The dragging finger lifted at a point of the screen over a view: the frontmost view there that accepted the
+        /// drag gets the drop (the view, one drawn over it, or the nearest one below it); where none did, the drag
+        /// ends unaccepted. The drop's result.
+        /// </summary>
+        private static bool DropAt(View at, float x, float y)
+        {
+            View target = Visible(at).Select(v => v.View).LastOrDefault(v => StandIn.Drag.Accepts(v) && Contains(v, x, y));
+            for (View v = at; target == null && v != null; v = v.Parent as View)
+            {
+                target = StandIn.Drag.Accepts(v) ? v : null;
+            }
+            if (target == null)
+            {
+                StandIn.Drag.Cancel();
+                return false;
+            }
+            var (left, top, _, _) = Bounds(target);
+            return StandIn.Drag.Drop(target, x - left, y - top);
+        }
+
+        /// <summary>Where a view is on the screen: its left, top, width and height.</summary>
+        private static (float X, float Y, float Width, float Height) Bounds(View view)
+        {
+            int[] at = new int[2];
+            view.GetLocationOnScreen(at);
+            return (at[0], at[1], view.Width, view.Height);
+        }
+
+        private static (float X, float Y) Centre(View view)
+        {
+            var (left, top, width, height) = Bounds(view);
+            return (left + width / 2f, top + height / 2f);
+        }
+
+        private static bool Contains(View view, float x, float y)
+        {
+            var (left, top, width, height) = Bounds(view);
+            return x >= left && x < left + width && y >= top && y < top + height;
+        }
+
+        /// <summary>A touch event at a point of the screen (RawX, RawY), in the coordinates of the view it goes to (GetX, GetY).</summary>
+        private static MotionEvent Event(long downTime, MotionEventActions action, float x, float y, View view)
+        {
+            MotionEvent e = MotionEvent.Obtain(downTime, System.Environment.TickCount64, action, x, y, MetaKeyStates.None);
+            var (left, top, _, _) = Bounds(view);
+            e.OffsetLocation(-left, -top);
+            return e;
         }
 
         /// <summary>Sets the text of the text field whose id name (or text, or hint) is <paramref name="key"/>.</summary>
@@ -255,11 +485,32 @@ namespace StandIn
                     });
                     break;
                 default:
-                    if (!Enum.TryParse(name.Replace("_", ""), true, out Keycode code) || code == Keycode.Unknown || int.TryParse(name, out _))
+                    string[] chord = name.Split('+');
+                    var meta = MetaKeyStates.None;
+                    var held = new List<Keycode>();
+                    foreach (string modifier in chord[..^1])
+                    {
+                        switch (modifier.ToLowerInvariant())
+                        {
+                            case "ctrl":
+                                (meta, held) = (meta | MetaKeyStates.CtrlOn, held.Append(Keycode.CtrlLeft).ToList());
+                                break;
+                            case "shift":
+                                (meta, held) = (meta | MetaKeyStates.ShiftOn, held.Append(Keycode.ShiftLeft).ToList());
+                                break;
+                            case "alt":
+                                (meta, held) = (meta | MetaKeyStates.AltOn, held.Append(Keycode.AltLeft).ToList());
+                                break;
+                            default:
+                                return Answer($"error: unknown modifier '{modifier}' (ctrl, shift, alt)", null);
+                        }
+                    }
+                    string last = chord[^1];
+                    if (!Enum.TryParse(last.Replace("_", ""), true, out Keycode code) || code == Keycode.Unknown || int.TryParse(last, out _))
                     {
                         return Answer($"error: unknown key '{name}'", null);
                     }
-                    Run(() => Press(code));
+                    Run(() => Press(code, meta, held));
                     break;
             }
             return Answer("ok", WaitIdle(IdleTimeoutMillis));
@@ -552,15 +803,15 @@ namespace StandIn
             bool handled = false;
             Run(() =>
             {
-                (x, y) = (view.Width / 2f, view.Height / 2f);
-                handled = view.DispatchTouchEvent(MotionEvent.Obtain(downTime, downTime, MotionEventActions.Down, x, y, MetaKeyStates.None));
+                (x, y) = Centre(view);
+                handled = view.DispatchTouchEvent(Event(downTime, MotionEventActions.Down, x, y, view));
             });
             if (!handled)
             {
                 return false;
             }
             Thread.Sleep(longTap ? ViewConfiguration.LongPressTimeout + 100 : ViewConfiguration.TapTimeout);
-            Run(() => view.DispatchTouchEvent(MotionEvent.Obtain(downTime, System.Environment.TickCount64, MotionEventActions.Up, x, y, MetaKeyStates.None)));
+            Run(() => view.DispatchTouchEvent(Event(downTime, MotionEventActions.Up, x, y, view)));
             return true;
         }
 
@@ -586,12 +837,16 @@ namespace StandIn
             return false;
         }
 
-        /// <summary>A key pressed and released: the dialog in front gets it, else the activity in front.</summary>
-        private static void Press(Keycode code)
+        /// <summary>A key pressed and released, the modifiers (<paramref name="held"/>) held down around it: the dialog in front gets it, else the activity in front.</summary>
+        private static void Press(Keycode code, MetaKeyStates meta = MetaKeyStates.None, List<Keycode> held = null)
         {
-            foreach (KeyEventActions action in new[] { KeyEventActions.Down, KeyEventActions.Up })
+            held ??= new List<Keycode>();
+            var presses = held.Select(k => (KeyEventActions.Down, k)).Append((KeyEventActions.Down, code)).Append((KeyEventActions.Up, code))
+                .Concat(held.AsEnumerable().Reverse().Select(k => (KeyEventActions.Up, k)));
+            long downTime = System.Environment.TickCount64;
+            foreach (var (action, key) in presses)
             {
-                var e = new KeyEvent(action, code);
+                var e = meta == MetaKeyStates.None ? new KeyEvent(action, key) : new KeyEvent(downTime, System.Environment.TickCount64, action, key, 0, meta);
                 if (TopDialog() is Dialog dialog)
                 {
                     dialog.Window.DecorView.DispatchKeyEvent(e);
