@@ -1,5 +1,6 @@
 using Android.Content;
 using Android.Views;
+using Android.Widget;
 using Com.TalmeRex.Launcher.WinX;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
@@ -274,6 +275,20 @@ namespace WinX.Tests
                 Assert.NotEmpty(rows[label]);
                 Assert.All(rows[label], Assert.True); // AQuery.ShouldDelay answered no delay: the row's icon is loaded right away
             }
+
+            // Flung, the list puts off the icons of the rows that scroll into sight; at rest, it loads them.
+            var list = device.Host.OnUi(() => Main.FindViewById(Resource.Id.windowsStartMenuViewLayout).FindViewById<ExpandableListView>(Resource.Id.start_view_apps_list_view));
+            int Iconless() => device.Host.OnUi(() => Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).OfType<StartViewAppControl>().Count(r => r.Icon == null));
+            var fling = Task.Run(() => device.Host.Execute("swipe start_view_apps_list_view up"));
+            bool delayed = false;
+            while (!fling.IsCompleted)
+            {
+                delayed |= Iconless() > 0;
+            }
+            Assert.StartsWith("ok", fling.Result);
+            Assert.True(delayed);
+            Assert.True(device.Host.OnUi(() => list.ScrollY) > 0);
+            Assert.Equal(0, Iconless());
         }
 
         private static IEnumerable<View> All(View view) =>
