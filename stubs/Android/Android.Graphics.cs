@@ -564,13 +564,18 @@ namespace Android.Graphics
 
         public Canvas(Bitmap bitmap) => Bitmap = bitmap;
 
+        /// <summary>A window's surface of the given size, which the draw pass hands to the views.</summary>
+        internal Canvas(int width, int height) => (surfaceWidth, surfaceHeight) = (width, height);
+
+        private readonly int surfaceWidth, surfaceHeight;
+
         public Bitmap Bitmap { get; private set; }
 
         public Matrix Matrix { get; private set; } = new Matrix();
 
-        public int Width => Bitmap?.Width ?? 0;
+        public int Width => Bitmap?.Width ?? surfaceWidth;
 
-        public int Height => Bitmap?.Height ?? 0;
+        public int Height => Bitmap?.Height ?? surfaceHeight;
 
         public void SetBitmap(Bitmap bitmap) => Bitmap = bitmap;
 

@@ -27,6 +27,28 @@ namespace Android.Views
     }
 
     [Flags]
+    public enum MotionEventButtonState
+    {
+        Primary = 1,
+        Secondary = 2,
+    }
+
+    [Flags]
+    public enum Edge
+    {
+        Top = 1,
+        Bottom = 2,
+        Left = 4,
+        Right = 8,
+    }
+
+    [Flags]
+    public enum MotionEventFlags
+    {
+        WindowIsObscured = 1,
+    }
+
+    [Flags]
     public enum MetaKeyStates
     {
         None = 0,
@@ -126,9 +148,11 @@ namespace Android.Views
         End = 8388613,
     }
 
+    /// <summary>A touch: one pointer, or several (a pinch); pointer 0 is the one GetX/GetY and RawX/RawY read.</summary>
     public sealed partial class MotionEvent : Java.Lang.Object
     {
-        private float x, y;
+        private int[] ids = { 0 };
+        private float[] xs = { 0 }, ys = { 0 };
 
         private MotionEvent() { }
 
@@ -144,45 +168,79 @@ namespace Android.Views
 
         public MetaKeyStates MetaState { get; private set; }
 
-        public int PointerCount => 1;
+        public int PointerCount => ids.Length;
 
         /// <summary>Where the touch is on the screen; GetX/GetY are relative to the view receiving it.</summary>
         public float RawX { get; private set; }
 
         public float RawY { get; private set; }
 
-        public float GetX() => x;
+        public float GetX() => xs[0];
 
-        public float GetY() => y;
+        public float GetY() => ys[0];
 
-        public float GetX(int pointerIndex) => x;
+        public float GetX(int pointerIndex) => xs[pointerIndex];
 
-        public float GetY(int pointerIndex) => y;
+        public float GetY(int pointerIndex) => ys[pointerIndex];
 
-        public int GetPointerId(int pointerIndex) => 0;
+        public int GetPointerId(int pointerIndex) => ids[pointerIndex];
 
-        public int FindPointerIndex(int pointerId) => pointerId == 0 ? 0 : -1;
+        public int FindPointerIndex(int pointerId) => Array.IndexOf(ids, pointerId);
 
         public void OffsetLocation(float deltaX, float deltaY)
         {
-            x += deltaX;
-            y += deltaY;
+            for (int i = 0; i < ids.Length; i++)
+            {
+                xs[i] += deltaX;
+                ys[i] += deltaY;
+            }
         }
 
-        public void SetLocation(float x, float y) => (this.x, this.y) = (x, y);
+        public void SetLocation(float x, float y) => OffsetLocation(x - xs[0], y - ys[0]);
 
         public void Recycle() { }
 
         public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState) =>
-            new MotionEvent { DownTime = downTime, EventTime = eventTime, Action = action, x = x, y = y, RawX = x, RawY = y, MetaState = metaState };
+            new MotionEvent { DownTime = downTime, EventTime = eventTime, Action = action, xs = new[] { x }, ys = new[] { y }, RawX = x, RawY = y, MetaState = metaState };
 
-        public static MotionEvent Obtain(MotionEvent other) => (MotionEvent)other.MemberwiseClone();
+        /// <summary>A touch of several pointers, their ids and their places (in the receiving view's coordinates, as on the screen).</summary>
+        public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, int pointerCount, PointerProperties[] pointerProperties, PointerCoords[] pointerCoords,
+            MetaKeyStates metaState, MotionEventButtonState buttonState, float xPrecision, float yPrecision, int deviceId, Edge edgeFlags, InputSourceType source, MotionEventFlags flags) =>
+            new MotionEvent
+            {
+                DownTime = downTime, EventTime = eventTime, Action = action, MetaState = metaState,
+                ids = pointerProperties.Take(pointerCount).Select(p => p.Id).ToArray(),
+                xs = pointerCoords.Take(pointerCount).Select(c => c.X).ToArray(),
+                ys = pointerCoords.Take(pointerCount).Select(c => c.Y).ToArray(),
+                RawX = pointerCoords[0].X, RawY = pointerCoords[0].Y,
+            };
+
+        public static MotionEvent Obtain(MotionEvent other)
+        {
+            var e = (MotionEvent)other.MemberwiseClone();
+            (e.ids, e.xs, e.ys) = ((int[])other.ids.Clone(), (float[])other.xs.Clone(), (float[])other.ys.Clone());
+            return e;
+        }
 
         internal static MotionEvent Obtain(MotionEvent other, MotionEventActions action)
         {
             MotionEvent e = Obtain(other);
             e.Action = action;
             return e;
+        }
+
+        public sealed partial class PointerProperties : Java.Lang.Object
+        {
+            public int Id { get; set; }
+
+            public int ToolType { get; set; }
+        }
+
+        public sealed partial class PointerCoords : Java.Lang.Object
+        {
+            public float X { get; set; }
+
+            public float Y { get; set; }
         }
     }
 
@@ -328,16 +386,21 @@ namespace StandIn
 
 namespace Android.Views
 {
-    /// <summary>Detects two-finger scaling; the device's input has one pointer, so no scale begins.</summary>
+    /// <summary>Detects two-finger scaling: the span between the pointers, and its ratio to the span the listener last took.</summary>
     public partial class ScaleGestureDetector : Java.Lang.Object
     {
         private readonly IOnScaleGestureListener listener;
+        private float previousSpan, currentSpan;
 
         public ScaleGestureDetector(Context context, IOnScaleGestureListener listener) => this.listener = listener;
 
         public bool IsInProgress { get; private set; }
 
-        public float ScaleFactor { get; private set; } = 1f;
+        public float ScaleFactor => previousSpan > 0 ? currentSpan / previousSpan : 1f;
+
+        public float CurrentSpan => currentSpan;
+
+        public float PreviousSpan => previousSpan;
 
         public float FocusX { get; private set; }
 
@@ -345,12 +408,33 @@ namespace Android.Views
 
         public virtual bool OnTouchEvent(MotionEvent e)
         {
-            if (IsInProgress && (e.PointerCount < 2 || e.ActionMasked is MotionEventActions.Up or MotionEventActions.Cancel))
+            var action = e.ActionMasked;
+            // the pointers still down: a pointer going up counts no more
+            var pointers = Enumerable.Range(0, e.PointerCount).Where(i => !(action is MotionEventActions.PointerUp or MotionEventActions.Up && i == e.ActionIndex)).ToList();
+            if (pointers.Count > 0)
+            {
+                (FocusX, FocusY) = (pointers.Average(i => e.GetX(i)), pointers.Average(i => e.GetY(i)));
+            }
+            if (IsInProgress && (pointers.Count < 2 || action is MotionEventActions.Up or MotionEventActions.Cancel or MotionEventActions.PointerDown))
             {
                 IsInProgress = false;
                 listener.OnScaleEnd(this);
             }
-            (FocusX, FocusY) = (e.GetX(), e.GetY());
+            if (pointers.Count < 2 || action == MotionEventActions.Cancel)
+            {
+                return true;
+            }
+            float spanX = 2 * pointers.Average(i => Math.Abs(e.GetX(i) - FocusX)), spanY = 2 * pointers.Average(i => Math.Abs(e.GetY(i) - FocusY));
+            currentSpan = (float)Math.Sqrt(spanX * spanX + spanY * spanY);
+            if (!IsInProgress)
+            {
+                previousSpan = currentSpan;
+                IsInProgress = listener.OnScaleBegin(this);
+            }
+            else if (action == MotionEventActions.Move && listener.OnScale(this))
+            {
+                previousSpan = currentSpan;
+            }
             return true;
         }
 

@@ -349,7 +349,10 @@ namespace Android.Views
 
         public virtual void Invalidate()
         {
-            Invalidated = true;
+            for (View v = this; v != null; v = v.parent)
+            {
+                v.Invalidated = true; // the window redraws what lies on the way to it
+            }
             RootView.root?.Schedule();
         }
 
@@ -1300,7 +1303,7 @@ namespace Android.Views
             if (view.Invalidated && view.Visibility == ViewStates.Visible)
             {
                 ClearInvalidated(view);
-                view.Draw(new Canvas());
+                view.Draw(new Canvas(view.Width, view.Height));
             }
         }
 

@@ -117,6 +117,9 @@ namespace StandIn
                     case "swipe":
                         string[] swipe = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                         return swipe.Length != 2 ? "error: swipe needs an ID and a direction (left, right, up, down)" : Swipe(swipe[0], swipe[1]);
+                    case "pinch":
+                        string[] pinch = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        return pinch.Length != 2 ? "error: pinch needs an ID and in or out" : Pinch(pinch[0], pinch[1]);
                     case "answer":
                         string[] answer = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
                         return answer.Length == 0 ? "error: answer needs ok or cancel (and a FILE for ok)" : AnswerLaunch(answer[0], answer.Length > 1 ? answer[1] : null);
@@ -133,7 +136,7 @@ namespace StandIn
                     case "quit":
                         return Quit();
                     default:
-                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, swipe ID DIRECTION, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, swipe ID DIRECTION, pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
                 }
             }
             catch (Exception e)
@@ -337,6 +340,56 @@ namespace StandIn
             }
             Run(() => view.DispatchTouchEvent(Event(down, MotionEventActions.Up, x + distanceX, y + distanceY, view)));
             return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>Two fingers on the view, either side of its centre, moved apart (out: zoom in) or together (in), then lifted.</summary>
+        public string Pinch(string key, string direction)
+        {
+            bool apart = direction.Equals("out", StringComparison.OrdinalIgnoreCase);
+            if (!apart && !direction.Equals("in", StringComparison.OrdinalIgnoreCase))
+            {
+                return Answer($"error: pinch is in or out, not '{direction}'", null);
+            }
+            WaitIdle(IdleTimeoutMillis);
+            object target = OnUi(() => Find(key));
+            if (target is not View view)
+            {
+                return Answer(target as string ?? $"error: '{key}' is a dialog button, it does not pinch", null);
+            }
+            long down = System.Environment.TickCount64;
+            float x = 0, y = 0, near = 0, far = 0;
+            Run(() => (x, y, near, far) = (Centre(view).X, Centre(view).Y, view.Width * 0.1f, view.Width * 0.35f));
+            float from = apart ? near : far, to = apart ? far : near;
+            bool handled = false;
+            Run(() => handled = view.DispatchTouchEvent(Event(down, MotionEventActions.Down, x - from, y, view)));
+            if (!handled)
+            {
+                return Answer($"error: '{key}' takes no touch", WaitIdle(IdleTimeoutMillis));
+            }
+            var second = (MotionEventActions)((int)MotionEventActions.PointerDown | 1 << (int)MotionEventActions.PointerIdShift);
+            Run(() => view.DispatchTouchEvent(Fingers(down, second, x, y, from, view)));
+            const int steps = 5;
+            for (int i = 1; i <= steps; i++)
+            {
+                float spread = from + (to - from) * i / steps;
+                Thread.Sleep(10);
+                Run(() => view.DispatchTouchEvent(Fingers(down, MotionEventActions.Move, x, y, spread, view)));
+            }
+            var lift = (MotionEventActions)((int)MotionEventActions.PointerUp | 1 << (int)MotionEventActions.PointerIdShift);
+            Run(() => view.DispatchTouchEvent(Fingers(down, lift, x, y, to, view)));
+            Run(() => view.DispatchTouchEvent(Event(down, MotionEventActions.Up, x - to, y, view)));
+            return Answer("ok", WaitIdle(IdleTimeoutMillis));
+        }
+
+        /// <summary>A touch of two fingers level with each other, <paramref name="spread"/> either side of a point of the screen, in the view's coordinates.</summary>
+        private static MotionEvent Fingers(long downTime, MotionEventActions action, float x, float y, float spread, View view)
+        {
+            var (left, top, _, _) = Bounds(view);
+            var ids = new[] { new MotionEvent.PointerProperties { Id = 0 }, new MotionEvent.PointerProperties { Id = 1 } };
+            var at = new[] { new MotionEvent.PointerCoords { X = x - spread, Y = y }, new MotionEvent.PointerCoords { X = x + spread, Y = y } };
+            MotionEvent e = MotionEvent.Obtain(downTime, System.Environment.TickCount64, action, 2, ids, at, MetaKeyStates.None, 0, 1, 1, 0, 0, InputSourceType.Touchscreen, 0);
+            e.OffsetLocation(-left, -top);
+            return e;
         }
 
         /// <summary>The other app that the launcher started for a result answers: ok (with FILE as the result's data) or cancel.</summary>

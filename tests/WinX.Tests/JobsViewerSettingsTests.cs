@@ -39,11 +39,14 @@ namespace WinX.Tests
             var image = device.Host.OnUi(() => All(Page(viewer)).OfType<ZoomableImageView>().Single());
             Assert.NotNull(Field(image, "touchDrivenWallpaperBitmapDrawable"));
             Assert.True(device.Host.OnUi(() => Button(viewer, ResetZoom).Disabled));
+            Assert.StartsWith("ok", device.Host.Execute("pinch mediaViewImageViewLinearLayout out"));
+            Assert.True(device.Host.OnUi(() => image.IsZoomedIn()));
             Ribbon(viewer, Rotate);
             Ribbon(viewer, Rotate);
             Assert.Equal(180, Field(image, "rotationAngle"));
             Ribbon(viewer, ResetZoom);
             Assert.Equal(0, Field(image, "rotationAngle"));
+            Assert.False(device.Host.OnUi(() => image.IsZoomedIn()));
         }
 
         [Fact]
@@ -164,8 +167,8 @@ namespace WinX.Tests
             string png = Path.Combine(MakeMediaFiles(), "a.png");
             Assert.Contains("launched", device.Host.Tap("select_wallpaper_button"));
             Assert.StartsWith("ok", device.Host.Execute("answer ok " + png));
-            WaitFor(() => Android.App.WallpaperManager.GetInstance(device.Main).Drawable is Android.Graphics.Drawables.BitmapDrawable { Bitmap.Width: 8 });
-            Assert.Equal(8, device.Host.OnUi(() => ((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(device.Main).Drawable).Bitmap.Width));
+            WaitFor(() => Android.App.WallpaperManager.GetInstance(device.Main).Drawable is Android.Graphics.Drawables.BitmapDrawable { Bitmap.Width: 400 });
+            Assert.Equal(400, device.Host.OnUi(() => ((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(device.Main).Drawable).Bitmap.Width));
 
             WinXWallpaperService.BingHost = "http://127.0.0.1:9"; // never the real Bing: nothing answers here
             try
@@ -403,11 +406,11 @@ namespace WinX.Tests
         private static IEnumerable<View> All(View view) =>
             new[] { view }.Concat(view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => All(g.GetChildAt(i))) : Enumerable.Empty<View>());
 
-        /// <summary>Tiny media files in the device's Download folder, made on the device: a PNG, a WAV, a text file, a video and an unknown file.</summary>
+        /// <summary>Small media files in the device's Download folder, made on the device: a PNG, a WAV, a text file, a video and an unknown file.</summary>
         private static string MakeMediaFiles()
         {
             string folder = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).AbsolutePath;
-            using (var bitmap = Android.Graphics.Bitmap.CreateBitmap(8, 6, Android.Graphics.Bitmap.Config.Argb8888))
+            using (var bitmap = Android.Graphics.Bitmap.CreateBitmap(400, 300, Android.Graphics.Bitmap.Config.Argb8888))
             using (var png = File.Create(Path.Combine(folder, "a.png")))
             {
                 bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, png);
