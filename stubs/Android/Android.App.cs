@@ -152,10 +152,28 @@ namespace Android.App
             Looper.MainLooper.Enqueue(null, () => ActivityTask.Destroy(this), 0);
         }
 
+        /// <summary>Each permission not granted yet is asked for in the system's dialog, one after the other; then the activity gets the answers.</summary>
         public void RequestPermissions(string[] permissions, int requestCode)
         {
             var results = permissions.Select(p => CheckSelfPermission(p)).ToArray();
-            Looper.MainLooper.Enqueue(null, () => OnRequestPermissionsResult(requestCode, permissions, results), 0);
+            void Ask(int i)
+            {
+                while (i < permissions.Length && results[i] == Android.Content.PM.Permission.Granted)
+                {
+                    i++;
+                }
+                if (i == permissions.Length)
+                {
+                    Looper.MainLooper.Enqueue(null, () => OnRequestPermissionsResult(requestCode, permissions, results), 0);
+                    return;
+                }
+                Device.AskPermission(this, permissions[i], allowed =>
+                {
+                    results[i] = allowed ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied;
+                    Ask(i + 1);
+                });
+            }
+            Looper.MainLooper.Enqueue(null, () => Ask(0), 0);
         }
 
         public virtual void Recreate() => Looper.MainLooper.Enqueue(null, () =>

@@ -96,6 +96,10 @@ namespace StandIn
             Config = config ?? new DeviceConfig();
             DataDir = dataDir ?? Directory.CreateTempSubdirectory("winx-device").FullName;
             Directory.CreateDirectory(DataDir);
+            if (File.Exists(GrantsFile))
+            {
+                Config.GrantedPermissions.AddRange(File.ReadAllLines(GrantsFile).Where(p => p.Length > 0 && !IsGranted(p)));
+            }
         }
 
         /// <summary>A folder under the data folder, created on first use.</summary>
@@ -107,6 +111,32 @@ namespace StandIn
         }
 
         public static bool IsGranted(string permission) => Config.GrantedPermissions.Contains(permission);
+
+        /// <summary>The runtime permissions the user allowed, kept in the data folder across boots (as Android's runtime-permissions file).</summary>
+        private static string GrantsFile => Path.Combine(Folder("data", "system"), "runtime-permissions.txt");
+
+        /// <summary>
+        /// The system's permission dialog: Allow grants the permission for good, Deny (or back) refuses it;
+        /// then <paramref name="answer"/> hears which.
+        /// </summary>
+        public static void AskPermission(Context context, string permission, Action<bool> answer)
+        {
+            AndroidX.AppCompat.App.AlertDialog dialog = new AndroidX.AppCompat.App.AlertDialog.Builder(context)
+                .SetTitle($"Allow {Config.PackageName} the permission {permission[(permission.LastIndexOf('.') + 1)..]}?")
+                .SetPositiveButton("Allow", (_, _) =>
+                {
+                    if (!IsGranted(permission))
+                    {
+                        Config.GrantedPermissions.Add(permission);
+                        File.AppendAllLines(GrantsFile, new[] { permission });
+                    }
+                    answer(true);
+                })
+                .SetNegativeButton("Deny", (_, _) => answer(false))
+                .Create();
+            dialog.CancelEvent += (_, _) => answer(false);
+            dialog.Show();
+        }
 
         public static AppConfig FindApp(string package) => Config.Apps.FirstOrDefault(a => a.Package == package);
 

@@ -208,10 +208,12 @@ namespace WinX.Tests
             Grant(media, false);
             OpenStart();
             Assert.Contains("Access to Recent images is denied", device.Host.Tap("images_start_panel_button"));
+            Assert.Contains("the permission ACCESS_MEDIA_LOCATION?\"", device.Host.Dump()); // Android's permission dialog
+            Assert.Equal("ok", device.Host.Tap("Allow"));
+            Assert.True(device.Host.OnUi(() => Device.IsGranted(media)));
             Thread.Sleep(1200); // the window goes up a level a second after the toast
             device.Host.WaitIdle(5000);
             Close("FolderView");
-            Grant(media, true);
             OpenStart();
             Assert.DoesNotContain("denied", device.Host.Tap("images_start_panel_button"));
             Assert.Contains("BreadCrumbSegment", device.Host.Dump());
