@@ -768,7 +768,12 @@ namespace StandIn
                 {
                     for (int i = group.ChildCount - 1; i >= 0; i--)
                     {
-                        stack.Push((group.GetChildAt(i), depth + 1));
+                        View child = group.GetChildAt(i);
+                        if (group is AndroidX.ViewPager.Widget.ViewPager && (child.GetX() >= group.Width || child.GetX() + child.Width <= 0))
+                        {
+                            continue; // a page beside the one the pager shows is off the screen
+                        }
+                        stack.Push((child, depth + 1));
                     }
                 }
             }
@@ -831,9 +836,9 @@ namespace StandIn
                 foreach (var window in windows)
                 {
                     var views = Visible(window.Root).Select(v => v.View).ToList();
-                    object found = views.FirstOrDefault(v => string.Equals(IdName(v), key, comparison))
-                        ?? views.FirstOrDefault(v => string.Equals((v as TextView)?.Text.Trim(), key, comparison)
-                            || string.Equals(v.ContentDescription, key, comparison) || (v is EditText e && string.Equals(e.Hint, key, comparison)));
+                    object found = InFront(views.Where(v => string.Equals(IdName(v), key, comparison)))
+                        ?? InFront(views.Where(v => string.Equals((v as TextView)?.Text.Trim(), key, comparison)
+                            || string.Equals(v.ContentDescription, key, comparison) || (v is EditText e && string.Equals(e.Hint, key, comparison))));
                     if (found == null && window.Owner is AlertDialog alert && alert.ButtonTexts.FirstOrDefault(b => string.Equals(b, key, comparison)) is string button)
                     {
                         found = (alert, button);
@@ -846,6 +851,43 @@ namespace StandIn
                 }
             }
             return $"error: no view '{key}' on the screen";
+        }
+
+        /// <summary>
+        /// Of the views that match, in drawing order, the one in front: the first, unless one drawn later lies over it
+        /// (a panel or window over the desktop, the window on top over the one below). Null if none matches.
+        /// </summary>
+        private static View InFront(IEnumerable<View> matches)
+        {
+            View front = null;
+            foreach (View view in matches)
+            {
+                if (front == null || Overlaps(view, front) && !IsAncestor(front, view))
+                {
+                    front = view;
+                }
+            }
+            return front;
+        }
+
+        /// <summary>Whether <paramref name="view"/> is <paramref name="of"/> or holds it (a part of a view is not in front of it).</summary>
+        private static bool IsAncestor(View view, View of)
+        {
+            for (View v = of; v != null; v = v.Parent as View)
+            {
+                if (v == view)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private static bool Overlaps(View a, View b)
+        {
+            var (ax, ay, aw, ah) = Bounds(a);
+            var (bx, by, bw, bh) = Bounds(b);
+            return ax < bx + bw && bx < ax + aw && ay < by + bh && by < ay + ah;
         }
 
         /// <summary>A touch on the view itself, at its centre: down, then up (after the long-press time for a long tap).</summary>
