@@ -39,6 +39,8 @@ namespace Android.Service.Notification
             Notification = new Android.App.Notification { When = PostTime, Category = n.Category };
             Notification.Extras.PutString(Android.App.Notification.ExtraTitle, n.Title);
             Notification.Extras.PutString(Android.App.Notification.ExtraText, n.Text);
+            Notification.ContentIntent = n.ContentIntent?.ToPendingIntent(n.Id);
+            Notification.Actions = n.Actions.Select(a => new Android.App.Notification.Action(null, new Java.Lang.String(a.Title), a.Intent?.ToPendingIntent(n.Id))).ToList();
         }
 
         /// <summary>Android's key of a notification: user|package|id|tag|uid.</summary>

@@ -148,6 +148,44 @@ namespace StandIn
         public string Category { get; set; }
         public bool Ongoing { get; set; }
         public DateTime PostTime { get; set; } = DateTime.UtcNow;
+        /// <summary>The activity a tap on the notification starts (its content intent); null: none.</summary>
+        public IntentConfig ContentIntent { get; set; }
+        /// <summary>Its action buttons, each starting an activity.</summary>
+        public List<NotificationActionConfig> Actions { get; set; } = new();
+    }
+
+    public sealed partial class NotificationActionConfig
+    {
+        public string Title { get; set; }
+        public IntentConfig Intent { get; set; }
+    }
+
+    /// <summary>An intent another app hands over in a PendingIntent: action, target package and activity class, data URI.</summary>
+    public sealed partial class IntentConfig
+    {
+        public string Action { get; set; }
+        public string Package { get; set; }
+        public string Activity { get; set; }
+        public string Data { get; set; }
+
+        /// <summary>The app's PendingIntent that starts it.</summary>
+        internal Android.App.PendingIntent ToPendingIntent(int requestCode)
+        {
+            var intent = new Intent(Action);
+            if (Activity != null)
+            {
+                intent.SetComponent(new ComponentName(Package, Activity));
+            }
+            else
+            {
+                intent.SetPackage(Package);
+            }
+            if (Data != null)
+            {
+                intent.SetData(Android.Net.Uri.Parse(Data));
+            }
+            return Android.App.PendingIntent.GetActivity(null, requestCode, intent, Android.App.PendingIntentFlags.Immutable);
+        }
     }
 
     public sealed partial class ProductConfig

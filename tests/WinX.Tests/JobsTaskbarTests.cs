@@ -283,7 +283,12 @@ namespace WinX.Tests
                 Open("quickActionOptionsButton");
                 Assert.Contains("#contentLabel1 \"Ben Okafor : Lunch on Friday?\"", device.Host.Dump());
                 Assert.False(data.UnreadNotifications);
-                Assert.Contains("cmp=com.google.android.gm/", device.Host.Tap("appNameLabel1"));
+                Assert.Contains("act=android.intent.action.SENDTO dat=mailto:ben@example.com", device.Host.Tap("Reply")); // its action button
+                Open("quickActionOptionsButton");
+                Assert.Contains("act=android.intent.action.VIEW dat=content://gmail-ls/conversations/1 typ= cmp=com.google.android.gm/", device.Host.Tap("appNameLabel1")); // its content intent
+                Assert.True(Until(() => !data.NotificationDictionary.ContainsKey(gmail))); // opened, it leaves the list
+                device.Host.OnUi(() => { posted.ForEach(Device.PostNotification); return 0; });
+                Assert.True(Until(() => data.NotificationDictionary.ContainsKey(gmail)));
                 Open("quickActionOptionsButton");
                 device.Host.Tap("closeButton1");
                 Assert.False(data.NotificationDictionary.ContainsKey(gmail));
