@@ -147,7 +147,9 @@ namespace Android.Content.PM
         {
             string package = intent.Component?.PackageName ?? intent.Package;
             bool main = intent.Action == null || intent.Action == Intent.ActionMain && intent.Categories?.Contains(Intent.CategoryHome) != true;
-            return Device.InstalledApps.Where(a => (package == null || a.Package == package)
+            // a category other than the launcher's must be one the activity declares
+            var categories = (intent.Categories ?? Enumerable.Empty<string>()).Where(c => c != Intent.CategoryLauncher && c != Intent.CategoryDefault && c != Intent.CategoryHome).ToList();
+            return Device.InstalledApps.Where(a => (package == null || a.Package == package) && categories.All(a.Categories.Contains)
                 && (main && a.Activity != null || intent.Action != null && a.Actions.Contains(intent.Action) || package != null && intent.Component != null))
                 .Select(a => new ResolveInfo(a)).ToList();
         }
@@ -307,6 +309,15 @@ namespace StandIn
     public sealed partial class AppConfig
     {
         public List<ShortcutConfig> Shortcuts { get; set; } = new();
+
+        /// <summary>The categories its main activity declares besides LAUNCHER (an icon pack's "com.anddoes.launcher.THEME").</summary>
+        public List<string> Categories { get; set; } = new();
+
+        /// <summary>
+        /// Its resources that other apps read (an icon pack's): by type, then by name, each value as its values XML
+        /// holds it ("true"; a drawable as a colour, "#AARRGGBB", which is a 192 px square of it); an "xml" resource is its XML text.
+        /// </summary>
+        public Dictionary<string, Dictionary<string, string>> Resources { get; set; } = new();
     }
 
     public static partial class Device

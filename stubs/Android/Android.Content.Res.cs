@@ -80,6 +80,32 @@ namespace Android.Content.Res
         /// <summary>The app's own resources on the device.</summary>
         public Resources() { }
 
+        /// <summary>Another app's resources, from its configuration: ids number its types and names in their order there.</summary>
+        internal Resources(StandIn.AppConfig app) => package = app;
+
+        private readonly StandIn.AppConfig package;
+
+        private int PackageId(string type, string name)
+        {
+            var types = package.Resources.Keys.ToList();
+            int t = types.IndexOf(type), n = t < 0 ? -1 : package.Resources[type].Keys.ToList().IndexOf(name);
+            return n < 0 ? 0 : 0x7f000000 | (t + 1) << 16 | n + 1;
+        }
+
+        /// <summary>Another app's resource by its id: its value as configured, else not found.</summary>
+        internal string PackageValue(int id, string kind)
+        {
+            int t = ((id >> 16) & 0xff) - 1, n = (id & 0xffff) - 1;
+            var types = package.Resources.Keys.ToList();
+            if (t < 0 || t >= types.Count || types[t] != kind || n < 0 || n >= package.Resources[kind].Count)
+            {
+                throw NotFound(id);
+            }
+            return package.Resources[kind].Values.ElementAt(n);
+        }
+
+        internal bool IsOtherPackage => package != null;
+
         public DisplayMetrics DisplayMetrics => DisplayMetrics.OfDevice();
 
         public Configuration Configuration => Configuration.OfDevice();
@@ -104,7 +130,7 @@ namespace Android.Content.Res
 
         public int GetInteger(int id) => Values.Integer(Entry(id, "integer"));
 
-        public bool GetBoolean(int id) => Values.Boolean(Entry(id, "bool"));
+        public bool GetBoolean(int id) => package != null ? bool.Parse(PackageValue(id, "bool")) : Values.Boolean(Entry(id, "bool"));
 
         /// <summary>A colour gives a ColorDrawable, a PNG a BitmapDrawable, a shape XML a GradientDrawable, anything else a plain one.</summary>
         public Drawable GetDrawable(int id) => GetDrawable(id, null);
@@ -135,6 +161,10 @@ namespace Android.Content.Res
         /// compiled as aapt does: attributes by their bare names ("title"), a reference ("@+id/name") as "@" and its id.</summary>
         public XmlReader GetXml(int id)
         {
+            if (package != null)
+            {
+                return XDocument.Parse(PackageValue(id, "xml")).CreateReader();
+            }
             XDocument doc = XDocument.Load(FilePath(id, StandIn.ResourceTable.KindOf(id)));
             foreach (XElement e in doc.Descendants())
             {
@@ -149,6 +179,10 @@ namespace Android.Content.Res
         {
             int colon = name.IndexOf(':'), slash = name.IndexOf('/');
             string type = slash > 0 ? name.Substring(colon + 1, slash - colon - 1) : defType;
+            if (package != null)
+            {
+                return type == null ? 0 : PackageId(type, name.Substring(slash + 1));
+            }
             return type == null ? 0 : StandIn.ResourceTable.IdOf(type, name.Substring(slash + 1));
         }
 

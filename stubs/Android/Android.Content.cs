@@ -65,18 +65,21 @@ namespace Android.Content
             {
                 throw new Android.Content.PM.PackageManager.NameNotFoundException(packageName);
             }
-            return packageName == PackageName ? this : new PackageContext(packageName);
+            return packageName == PackageName ? this : new PackageContext(Device.InstalledApps.First(a => a.Package == packageName));
         }
 
         private sealed class PackageContext : ContextWrapper
         {
-            private readonly string package;
+            private readonly AppConfig app;
 
-            public PackageContext(string package) => this.package = package;
+            public PackageContext(AppConfig app) => this.app = app;
 
-            public override string PackageName => package;
+            public override string PackageName => app.Package;
 
-            public override Android.Content.Res.Resources Resources => throw new Android.Content.Res.Resources.NotFoundException("The stand-in device holds no resources of " + package);
+            /// <summary>The resources the configuration gives the app (an icon pack's); an app without any has none to read.</summary>
+            public override Android.Content.Res.Resources Resources => app.Resources.Count > 0
+                ? new Android.Content.Res.Resources(app)
+                : throw new Android.Content.Res.Resources.NotFoundException("The stand-in device holds no resources of " + app.Package);
         }
         internal static readonly List<(BroadcastReceiver receiver, IntentFilter filter, Context context)> Receivers = new();
 

@@ -258,6 +258,12 @@ namespace Android.Graphics
         /// <summary>The resource's image file (drawable or mipmap); null where it is not a PNG it can read.</summary>
         public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id)
         {
+            if (res.IsOtherPackage)
+            {
+                Bitmap square = Bitmap.CreateBitmap(192, 192, Bitmap.Config.Argb8888); // another app's drawable: its configured colour
+                square.EraseColor(Android.Graphics.Color.ParseColor(res.PackageValue(id, "drawable")).ToArgb());
+                return square;
+            }
             string name = StandIn.ResourceTable.NameOf(id), kind = StandIn.ResourceTable.KindOf(id);
             string path = kind is "drawable" or "mipmap" ? StandIn.ResourceTable.PathOf(kind, name) : null;
             return path != null && path.EndsWith(".png", StringComparison.OrdinalIgnoreCase) ? DecodeFile(path) : null;

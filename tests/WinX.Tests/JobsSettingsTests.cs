@@ -227,18 +227,40 @@ namespace WinX.Tests
             Close();
         }
 
+        /// <summary>The colour at the middle of the Chrome icon on the desktop (0 for an icon that is no bitmap).</summary>
+        private int ChromeIconColour() => device.Host.OnUi(() =>
+        {
+            var icon = (Android.Widget.ImageView)Descendants(device.Main.Window.DecorView).OfType<Com.TalmeRex.Launcher.WinX.Views.Controls.DesktopAppControl>()
+                .First(c => c.Label == "Chrome").FindViewById(Resource.Id.icon4);
+            return icon.Drawable is Android.Graphics.Drawables.BitmapDrawable { Bitmap: var bitmap } ? bitmap.GetPixel(bitmap.Width / 2, bitmap.Height / 2) : 0;
+        });
+
+        private static IEnumerable<Android.Views.View> Descendants(Android.Views.View view) =>
+            new[] { view }.Concat(view is Android.Views.ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Descendants(g.GetChildAt(i))) : Enumerable.Empty<Android.Views.View>());
+
         [Fact]
-        public void IconPacksListTheInstalledOnesAndApplyTheDefaultWithoutARestart()
+        public void IconPacksListTheInstalledOnesAndApplyingOneChangesTheIconsAfterARestart()
         {
             Open("Icons");
-            Assert.Empty(device.Host.OnUi(() => device.Main.IconPackService.LoadInstalledIconPacks()));
             string page = device.Host.Dump();
-            Assert.Single(page.Split('\n'), l => l.Contains("RadioButton"));
-            Assert.Contains("checked", page.Split('\n').Single(l => l.Contains("RadioButton")));
+            Assert.Equal(2, page.Split('\n').Count(l => l.Contains("RadioButton")));
+            Assert.Contains("RadioButton \"Flat Icons\" unchecked", page);
             Tap("Share");
             Assert.Equal("", Saved(s => s.IconAppPackage));
             Assert.Empty(device.Host.OnUi(() => Device.OpenDialogs.ToList()));
-            Close();
+
+            Tap("Flat Icons");
+            Assert.Equal("com.example.flaticons", Saved(s => s.IconAppPackage));
+            Assert.Contains("\"Icons changes restart\"", device.Host.Dump());
+            Tap("ok_button");
+            Assert.Equal(unchecked((int)0xFF1E88E5), ChromeIconColour()); // the pack's drawable for Chrome
+
+            Open("Icons");
+            Tap("Share");
+            Tap("ok_button");
+            Assert.Equal("", Saved(s => s.IconAppPackage));
+            Assert.NotEqual(unchecked((int)0xFF1E88E5), ChromeIconColour());
+            Done();
         }
 
         [Fact]
