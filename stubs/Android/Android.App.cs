@@ -277,6 +277,7 @@ namespace Android.App
                         Device.PendingResults[launch] = (caller, requestCode);
                     }
                 }
+                Looper.MainLooper.Enqueue(null, () => Device.OtherAppStarted(launch), 0);
                 return;
             }
             Looper.MainLooper.Enqueue(null, () =>
@@ -728,7 +729,54 @@ namespace StandIn
                 WidgetIds.Bind(launch.GetIntExtra(Android.Appwidget.AppWidgetManager.ExtraAppwidgetId, -1),
                     ((ComponentName)launch.GetParcelableExtra(Android.Appwidget.AppWidgetManager.ExtraAppwidgetProvider)).FlattenToString());
             }
-            Looper.MainLooper.Enqueue(null, () => target.caller.DeliverResult(target.requestCode, result, data), 0);
+            Looper.MainLooper.Enqueue(null, () =>
+            {
+                if (!ReturnFromOtherApp(() => target.caller.DeliverResult(target.requestCode, result, data)))
+                {
+                    target.caller.DeliverResult(target.requestCode, result, data);
+                }
+            }, 0);
+            return true;
+        }
+
+        /// <summary>The other app's launch in front of the launcher, whose activity it paused and stopped; null while the launcher is in front.</summary>
+        public static Intent OtherAppInFront { get; private set; }
+
+        internal static void OtherAppStarted(Intent launch)
+        {
+            Activity top = Activities.LastOrDefault();
+            if (top == null || !top.Resumed)
+            {
+                return;
+            }
+            OtherAppInFront = launch;
+            top.PerformPause();
+            top.PerformStop();
+        }
+
+        /// <summary>The other app in front leaves (it finished, or back was pressed in it): the launcher's activity restarts,
+        /// hears what <paramref name="returning"/> brings (its result) and resumes. False if no other app was in front.</summary>
+        public static bool ReturnFromOtherApp(Action returning = null)
+        {
+            if (!LeaveOtherApp())
+            {
+                return false;
+            }
+            returning?.Invoke();
+            Activities.LastOrDefault()?.PerformResume();
+            return true;
+        }
+
+        /// <summary>The other app in front goes to the background (home was pressed): the launcher's activity restarts; it resumes
+        /// when it gets the home intent. False if no other app was in front.</summary>
+        public static bool LeaveOtherApp()
+        {
+            if (OtherAppInFront == null)
+            {
+                return false;
+            }
+            OtherAppInFront = null;
+            Activities.LastOrDefault()?.PerformRestart();
             return true;
         }
 

@@ -171,6 +171,10 @@ namespace StandIn
                         sb.Append(' ', 2 * depth).AppendLine(Line(view));
                     }
                 }
+                if (Device.OtherAppInFront is Intent other)
+                {
+                    sb.AppendLine("another app in front: " + other + " (key home or key back returns to the launcher)");
+                }
                 return sb.Length == 0 ? "(nothing on the screen)" : sb.ToString().TrimEnd();
             });
             return Answer(text, idle);
@@ -512,6 +516,7 @@ namespace StandIn
                     }
                     Run(() =>
                     {
+                        Device.LeaveOtherApp(); // the app in front goes to the background: the launcher restarts and starts
                         Activity home = Device.Activities.LastOrDefault(a => a.GetType() == MainActivity);
                         foreach (Activity above in Device.Activities.SkipWhile(a => home != null && a != home).Skip(home != null ? 1 : 0).ToList())
                         {
@@ -523,7 +528,14 @@ namespace StandIn
                 case "back":
                     Run(() =>
                     {
-                        if (PopupWindow.Showing.LastOrDefault(p => p.Focusable) is PopupWindow popup)
+                        if (Device.OtherAppInFront is Intent other)
+                        {
+                            if (Device.AwaitingResult != other || !Device.SendResult(other, Result.Canceled))
+                            {
+                                Device.ReturnFromOtherApp(); // back leaves the other app: the launcher restarts, starts and resumes
+                            }
+                        }
+                        else if (PopupWindow.Showing.LastOrDefault(p => p.Focusable) is PopupWindow popup)
                         {
                             popup.Dismiss();
                         }
@@ -722,6 +734,10 @@ namespace StandIn
         /// <summary>The windows on the screen, the topmost first: popups, dialogs, the activity in front.</summary>
         private static IEnumerable<(string Header, View Root, object Owner)> Windows()
         {
+            if (Device.OtherAppInFront != null)
+            {
+                yield break; // another app's activity covers the launcher's windows
+            }
             foreach (PopupWindow popup in PopupWindow.Showing.Reverse().Where(p => p.ContentView != null))
             {
                 yield return ("popup " + popup.GetType().Name, popup.ContentView, popup);
@@ -829,6 +845,10 @@ namespace StandIn
         /// <summary>The view (or alert dialog button) that a key names, in the topmost window that has one; an error line if none.</summary>
         private static object Find(string key)
         {
+            if (Device.OtherAppInFront is Intent other)
+            {
+                return $"error: another app is in front ({other.Component?.PackageName ?? other.Package ?? other.Action}): key home or key back first";
+            }
             var windows = Windows().ToList();
             foreach (var comparison in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
             {

@@ -21,6 +21,16 @@ namespace WinX.Tests
 
         public MainActivity Main => Host.OnUi(() => (MainActivity)MainActivityBase.MainActivityInstance);
 
+        /// <summary>After an answer in which the launcher started another app: the user comes back to the launcher with the back key.</summary>
+        public string BackFromOtherApp(string answer)
+        {
+            if (Host.OnUi(() => Device.OtherAppInFront != null))
+            {
+                Host.Execute("key back");
+            }
+            return answer;
+        }
+
         /// <summary>Back to the desktop with no panel, window or dialog open.</summary>
         public void Home()
         {

@@ -110,13 +110,13 @@ namespace WinX.Tests
         public void IconsLaunchAppsWebLinksAndFiles()
         {
             device.Home();
-            Assert.Contains("launched: Intent { act=android.intent.action.MAIN dat= typ= cmp=com.android.chrome/com.google.android.apps.chrome.Main", device.Host.Execute("tap Chrome"));
+            Assert.Contains("launched: Intent { act=android.intent.action.MAIN dat= typ= cmp=com.android.chrome/com.google.android.apps.chrome.Main", device.BackFromOtherApp(device.Host.Execute("tap Chrome")));
             Assert.Contains(device.Host.OnUi(() => device.Main.AppService.GetRecentlyUsedApps()), a => a.PackageName == "com.android.chrome");
 
             device.Host.Execute("tap Microsoft Office");
-            Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=https://play.google.com/store/apps/details?id=com.microsoft.office.powerpoint", device.Host.Execute("tap Install PowerPoint"));
+            Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=https://play.google.com/store/apps/details?id=com.microsoft.office.powerpoint", device.BackFromOtherApp(device.Host.Execute("tap Install PowerPoint")));
             device.Host.Execute("tap Welcome");
-            Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=https://youtu.be/", device.Host.Execute("tap Introduction"));
+            Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=https://youtu.be/", device.BackFromOtherApp(device.Host.Execute("tap Introduction")));
             CloseWindows();
 
             string file = Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDocuments).AbsolutePath, "desktop-job.pdf");
@@ -126,7 +126,7 @@ namespace WinX.Tests
             device.Host.Execute("longtap desktop-job.pdf");
             device.Host.Execute("tap Create desktop shortcut");
             CloseWindows();
-            Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=file://" + file + " typ=application/pdf", device.Host.Execute("tap desktop-job.pdf"));
+            Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=file://" + file + " typ=application/pdf", device.BackFromOtherApp(device.Host.Execute("tap desktop-job.pdf")));
             device.Host.Execute("longtap desktop-job.pdf");
             device.Host.Execute("tap Remove from desktop");
             File.Delete(file);
@@ -256,7 +256,7 @@ namespace WinX.Tests
             Device.SendResult(configure, Result.Ok, new Intent().PutExtra(Intent.ExtraShortcutName, "Example")
                 .PutExtra(Intent.ExtraShortcutIntent, new Intent(Intent.ActionView, Android.Net.Uri.Parse("https://example.com/"))));
             device.Host.WaitIdle(5000);
-            Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=https://example.com/", device.Host.Execute("tap Example"));
+            Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=https://example.com/", device.BackFromOtherApp(device.Host.Execute("tap Example")));
             Assert.Equal(AppType.Shortcut, Icon("Example").AppType);
 
             device.Host.Execute("longtap Example");

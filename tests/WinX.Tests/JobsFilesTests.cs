@@ -25,7 +25,7 @@ namespace WinX.Tests
             return 0;
         });
 
-        private string Tap(string key) => device.Host.Execute("tap " + key);
+        private string Tap(string key) => device.BackFromOtherApp(device.Host.Execute("tap " + key));
 
         /// <summary>A long tap on an item of the folder window in front, the finger lifted where it was: the drag it starts ends there, its menu stays.</summary>
         private void LongTap(string label)
@@ -123,10 +123,10 @@ namespace WinX.Tests
             Thread.Sleep(700);
             Assert.DoesNotContain("exception", device.Host.Dump());
 
-            string answer = device.Host.Execute("tap \uf189");
+            string answer = device.BackFromOtherApp(device.Host.Execute("tap \uf189"));
             Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=https://www.bing.com/search?q=chr", answer);
             Assert.Contains("chr", device.Host.OnUi(() => settings.SearchHistory.ToList()));
-            Assert.Contains("cmp=com.android.chrome/", device.Host.Execute("tap Chrome"));
+            Assert.Contains("cmp=com.android.chrome/", device.BackFromOtherApp(device.Host.Execute("tap Chrome")));
 
             Open();
             var history = device.Host.OnUi(() =>

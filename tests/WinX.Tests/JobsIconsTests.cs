@@ -79,9 +79,9 @@ namespace WinX.Tests
             Assert.Equal("Chrome", OnUi(() => chrome.Label));
 
             LongPress(chrome);
-            Assert.Contains("launched: Intent { act=android.settings.APPLICATION_DETAILS_SETTINGS dat=package:com.android.chrome", device.Host.Tap("App info"));
+            Assert.Contains("launched: Intent { act=android.settings.APPLICATION_DETAILS_SETTINGS dat=package:com.android.chrome", device.BackFromOtherApp(device.Host.Tap("App info")));
             LongPress(chrome);
-            Assert.Contains("launched: Intent { act=android.intent.action.UNINSTALL_PACKAGE dat=package:com.android.chrome", device.Host.Tap("Uninstall"));
+            Assert.Contains("launched: Intent { act=android.intent.action.UNINSTALL_PACKAGE dat=package:com.android.chrome", device.BackFromOtherApp(device.Host.Tap("Uninstall")));
             LongPress(chrome);
             device.Host.Tap("Change icon");
             Assert.Contains("Subscription expired or missing", device.Host.Dump());

@@ -16,7 +16,7 @@ namespace WinX.Tests
 
         private string Tap(string key)
         {
-            string answer = device.Host.Execute("tap " + key);
+            string answer = device.BackFromOtherApp(device.Host.Execute("tap " + key));
             Assert.DoesNotContain("exception", answer);
             return answer;
         }
@@ -157,7 +157,9 @@ namespace WinX.Tests
             Assert.Equal(!hide, Saved(s => s.HideNotificationCenterWhenEmpty));
             Tap("Hide when there are no notifications");
             Assert.Contains("act=android.settings.APPLICATION_SETTINGS", Tap("App notification settings"));
+            Open("Notifications");
             Assert.Contains("act=android.settings.ACTION_NOTIFICATION_LISTENER_SETTINGS", Tap("Show notifications"));
+            Open("Notifications"); // the launcher, paused for the other app, went home
             Assert.StartsWith("ok", Tap("Resize notification centre"));
             Assert.Contains("#quickActionViewLayout", device.Host.Dump());
             Done();

@@ -58,7 +58,7 @@ namespace WinX.Tests
         {
             OpenStart();
             device.Host.Tap("power_start_panel_button");
-            return device.Host.Tap(item);
+            return device.BackFromOtherApp(device.Host.Tap(item));
         }
 
         private WindowsViewLayout[] Windows(string type) => device.Host.OnUi(() =>
@@ -236,7 +236,7 @@ namespace WinX.Tests
             Close("Personalize");
 
             OpenStart();
-            Assert.Contains("act=android.settings.SETTINGS", device.Host.Tap("settings_start_panel_button"));
+            Assert.Contains("act=android.settings.SETTINGS", device.BackFromOtherApp(device.Host.Tap("settings_start_panel_button")));
 
             OpenStart();
             device.Host.Tap("pay_star_panel_button");

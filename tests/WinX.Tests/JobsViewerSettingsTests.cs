@@ -400,7 +400,7 @@ namespace WinX.Tests
         {
             var button = device.Host.OnUi(() => Button(viewer, id));
             device.Host.OnUi(() => button.PerformClick());
-            return device.Host.Dump().Split("\n").Where(l => !l.StartsWith(" ") && !l.StartsWith("activity") && !l.StartsWith("dialog")).Aggregate("", (a, l) => a + l + "\n");
+            return device.BackFromOtherApp(device.Host.Dump()).Split("\n").Where(l => !l.StartsWith(" ") && !l.StartsWith("activity") && !l.StartsWith("dialog")).Aggregate("", (a, l) => a + l + "\n");
         }
 
         private static IEnumerable<View> All(View view) =>
