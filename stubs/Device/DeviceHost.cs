@@ -1,6 +1,6 @@
 // The stand-in device's host program: boots the device from its configuration, installs the
 // launcher assembly, runs the UI thread, starts the MainLauncher activity and answers the device's
-// input (dump, tap, longtap, drag, swipe, type, key, answer, install, uninstall, quit) as text, for the console and for the tests alike.
+// input (dump, tap, longtap, drag, swipe, pinch, type, key, answer, install, uninstall, quit) as text, for the console and for the tests alike.
 using StackFrame = System.Diagnostics.StackFrame;
 using StackTrace = System.Diagnostics.StackTrace;
 using System.Reflection;

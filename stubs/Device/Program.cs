@@ -1,6 +1,6 @@
 // The stand-in device's host program: `dotnet run --project stubs/Device -- [--config FILE] [--data DIR]`
 // boots the device (DeviceHost) and answers the commands read from standard input, one a line:
-// dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, type ID TEXT, key back|home|menu|ctrl+h|..., quit (see the README).
+// dump, tap, longtap, drag, swipe, pinch, type, key (chords: ctrl+h), answer, install, uninstall, quit (see the README).
 using StandIn;
 
 string config = null, data = null;
