@@ -25,7 +25,7 @@ namespace WinX.Tests
             return 0;
         });
 
-        private string Tap(string key) => device.Host.Execute("tap " + key);
+        private string Tap(string key) => device.BackFromOtherApp(device.Host.Execute("tap " + key));
 
         /// <summary>A long tap on an item of the folder window in front, the finger lifted where it was: the drag it starts ends there, its menu stays.</summary>
         private void LongTap(string label)
@@ -127,10 +127,10 @@ namespace WinX.Tests
             Assert.True(SpinWait.SpinUntil(() => proxy.Asked.Contains("?output=toolbar&q=new%20york"), 5000)); // escaped once
             device.Host.Execute("type seachViewTextView chr");
 
-            string answer = device.Host.Execute("tap \uf189");
+            string answer = device.BackFromOtherApp(device.Host.Execute("tap \uf189"));
             Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=https://www.bing.com/search?q=chr", answer);
             Assert.Contains("chr", device.Host.OnUi(() => settings.SearchHistory.ToList()));
-            Assert.Contains("cmp=com.android.chrome/", device.Host.Execute("tap Chrome"));
+            Assert.Contains("cmp=com.android.chrome/", device.BackFromOtherApp(device.Host.Execute("tap Chrome")));
 
             Open();
             var history = device.Host.OnUi(() =>
@@ -355,12 +355,12 @@ namespace WinX.Tests
             CloseWindows();
         }
 
-        /// <summary>A long tap on an item of <paramref name="from"/>, the finger lifted over the window <paramref name="to"/>; then
+        /// <summary>An item dragged onto the window <paramref name="to"/> (its status bar, which names its item count); then
         /// the wait for the window's progress bar to go (the transfer to or from the FTP server ends).</summary>
-        private void Drag(FolderView from, string label, FolderView to)
+        private void Drag(string label, FolderView to)
         {
-            device.Host.OnUi(() => Views<FileExplorerAppControl>(from).Single(c => c.Label == label).PerformLongClick());
-            Assert.True(device.Host.OnUi(() => StandIn.Drag.Drop(to, 0, 0)));
+            string status = device.Host.OnUi(() => to.FindViewById<Android.Widget.TextView>(Resource.Id.bottomBarStatusTextBox).Text);
+            Assert.Equal("ok", device.Host.Execute($"drag {label} {status}"));
             for (int i = 0; i < 100 && device.Host.OnUi(() => to.FindViewById(Resource.Id.progressBar).Visibility) == Android.Views.ViewStates.Visible; i++)
             {
                 Thread.Sleep(100);
@@ -416,10 +416,10 @@ namespace WinX.Tests
                 Assert.Contains("toast: \"Ftp file cant open\"", Tap("a.txt"));
                 FolderView ftp = Front();
 
-                Drag(ftp, "b.bin", local);
+                Drag("b.bin", local);
                 Assert.Equal(new byte[] { 0, 1, 2, 255 }, File.ReadAllBytes(Path.Combine(folder, "b.bin")));
                 Press(navigation: 2); // up to the drive's root
-                Drag(local, "up.bin", ftp);
+                Drag("up.bin", ftp);
                 Assert.Equal(new byte[] { 9, 8, 7 }, File.ReadAllBytes(Path.Combine(served, "up.bin")));
 
                 OpenFileExplorerSettings();

@@ -291,7 +291,12 @@ namespace WinX.Tests
                 Open("quickActionOptionsButton");
                 Assert.Contains("#contentLabel1 \"Ben Okafor : Lunch on Friday?\"", device.Host.Dump());
                 Assert.False(data.UnreadNotifications);
-                Assert.Contains("cmp=com.google.android.gm/", device.Host.Tap("appNameLabel1"));
+                Assert.Contains("act=android.intent.action.SENDTO dat=mailto:ben@example.com", device.Host.Tap("Reply")); // its action button
+                Open("quickActionOptionsButton");
+                Assert.Contains("act=android.intent.action.VIEW dat=content://gmail-ls/conversations/1 typ= cmp=com.google.android.gm/", device.Host.Tap("appNameLabel1")); // its content intent
+                Assert.True(Until(() => !data.NotificationDictionary.ContainsKey(gmail))); // opened, it leaves the list
+                device.Host.OnUi(() => { posted.ForEach(Device.PostNotification); return 0; });
+                Assert.True(Until(() => data.NotificationDictionary.ContainsKey(gmail)));
                 Open("quickActionOptionsButton");
                 device.Host.Tap("closeButton1");
                 Assert.False(data.NotificationDictionary.ContainsKey(gmail));
@@ -431,12 +436,8 @@ namespace WinX.Tests
             return device.Host.Tap(button);
         }
 
-        /// <summary>A long tap and the finger's release, which ends the drag an app icon's long press starts.</summary>
-        private void LongTap(string key)
-        {
-            device.Host.Tap(key, true);
-            device.Host.OnUi(() => { Drag.Cancel(); return 0; });
-        }
+        /// <summary>A long tap: the finger's release ends the drag an app icon's long press starts.</summary>
+        private void LongTap(string key) => device.Host.Tap(key, true);
 
         private List<PinnedAppControl> TrayControls() => device.Host.OnUi(() =>
         {
