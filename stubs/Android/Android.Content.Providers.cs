@@ -1,6 +1,7 @@
 // The stand-in device's content providers, reached through ContentResolver: contacts and calendars
 // (answered from, and changed in, the device's configuration) and the media store (the picture,
-// video and music files under the device's external storage). Selections of the forms
+// video and music files under the device's external storage), and the documents provider that serves
+// the files picked in a document picker. Selections of the forms
 // "column = ?" and "column IN (?, ...)" joined by AND, and "column ASC|DESC" orders are understood.
 using System.Globalization;
 using System.Text;
@@ -262,6 +263,32 @@ namespace StandIn
             : Convert.ToDouble(a).CompareTo(Convert.ToDouble(b));
     }
 
+    public static partial class Device
+    {
+        /// <summary>The documents provider that serves the files picked in the Files app (answer ok FILE): each a content URI of its own.</summary>
+        internal const string PickedAuthority = "com.android.providers.downloads.documents";
+
+        private static readonly List<string> picked = new();
+
+        /// <summary>The content URI a document picker hands back for a file: the provider serves the file under it.</summary>
+        public static Uri Pick(string file)
+        {
+            lock (picked)
+            {
+                picked.Add(file);
+                return Uri.Parse($"content://{PickedAuthority}/document/{picked.Count - 1}");
+            }
+        }
+
+        internal static string Picked(int n)
+        {
+            lock (picked)
+            {
+                return n < picked.Count ? picked[n] : null;
+            }
+        }
+    }
+
     /// <summary>The media files under external storage (not the apps' private Android folder), and what the player needs of them.</summary>
     internal static class MediaFiles
     {
@@ -304,7 +331,7 @@ namespace StandIn
             return (kind == "images" ? "image" : kind) + "/" + ext switch { "jpg" => "jpeg", "mp3" => "mpeg", "3gp" => "3gpp", "mov" => "quicktime", _ => ext };
         }
 
-        /// <summary>The file a URI names: file:// and plain paths, and the media store's content:// URIs.</summary>
+        /// <summary>The file a URI names: file:// and plain paths, the media store's and the picked documents' content:// URIs.</summary>
         public static string PathOf(Uri uri)
         {
             IList<string> path = uri.PathSegments;
@@ -312,6 +339,7 @@ namespace StandIn
             {
                 null or "file" => uri.Path,
                 "content" when uri.Authority == "media" && path.Count == 4 && MediaFiles.Kinds.ContainsKey(path[1]) && long.TryParse(path[3], out long id) => Find(path[1], id),
+                "content" when uri.Authority == Device.PickedAuthority && path.Count == 2 && int.TryParse(path[1], out int n) => Device.Picked(n),
                 _ => null,
             };
         }

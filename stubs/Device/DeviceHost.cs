@@ -396,7 +396,7 @@ namespace StandIn
             return e;
         }
 
-        /// <summary>The other app that the launcher started for a result answers: ok (with FILE as the result's data) or cancel.</summary>
+        /// <summary>The other app that the launcher started for a result answers: ok (with FILE as the result's data, the content URI a document picker gives) or cancel.</summary>
         public string AnswerLaunch(string result, string file)
         {
             bool ok = result.Equals("ok", StringComparison.OrdinalIgnoreCase);
@@ -414,7 +414,7 @@ namespace StandIn
             {
                 return Answer("error: no app was started for a result", null);
             }
-            Intent data = file == null ? null : new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(Path.GetFullPath(file))));
+            Intent data = file == null ? null : new Intent().SetData(Device.Pick(Path.GetFullPath(file)));
             Device.SendResult(launch, ok ? Result.Ok : Result.Canceled, data);
             return Answer("ok", WaitIdle(IdleTimeoutMillis));
         }
