@@ -282,7 +282,17 @@ namespace Android.App
                         Device.PendingResults[launch] = (caller, requestCode);
                     }
                 }
-                Looper.MainLooper.Enqueue(null, () => Device.OtherAppStarted(launch), 0);
+                Looper.MainLooper.Enqueue(null, () =>
+                {
+                    if (launch.Action == Intent.ActionPickActivity)
+                    {
+                        Device.ShowActivityChooser(launch); // the system's chooser, over the launcher
+                    }
+                    else
+                    {
+                        Device.OtherAppStarted(launch);
+                    }
+                }, 0);
                 return;
             }
             Looper.MainLooper.Enqueue(null, () =>
@@ -735,6 +745,11 @@ namespace StandIn
                 WidgetIds.Bind(launch.GetIntExtra(Android.Appwidget.AppWidgetManager.ExtraAppwidgetId, -1),
                     ((ComponentName)launch.GetParcelableExtra(Android.Appwidget.AppWidgetManager.ExtraAppwidgetProvider)).FlattenToString());
             }
+            if (result == Result.Ok && data == null && launch.Action == Intent.ActionCreateShortcut)
+            {
+                // the app's create-shortcut activity answers with the shortcut it makes
+                data = FindApp(launch.Component?.PackageName ?? launch.Package)?.CreateShortcut?.ToResult();
+            }
             Looper.MainLooper.Enqueue(null, () =>
             {
                 if (!ReturnFromOtherApp(() => target.caller.DeliverResult(target.requestCode, result, data)))
@@ -743,6 +758,31 @@ namespace StandIn
                 }
             }, 0);
             return true;
+        }
+
+        /// <summary>
+        /// The system's activity chooser (ACTION_PICK_ACTIVITY): a dialog listing the activities that answer the intent in its
+        /// EXTRA_INTENT; the one tapped comes back as the result, that intent with its component; back cancels.
+        /// </summary>
+        internal static void ShowActivityChooser(Intent launch)
+        {
+            var query = (Intent)launch.GetParcelableExtra(Intent.ExtraIntent);
+            var dialog = new Dialog(Application);
+            dialog.SetTitle("Choose activity");
+            var list = new Android.Widget.LinearLayout(Application) { Orientation = Android.Widget.Orientation.Vertical };
+            foreach (var info in Application.PackageManager.QueryIntentActivities(query, 0))
+            {
+                var choose = new Android.Widget.TextView(Application) { Text = info.LoadLabel(Application.PackageManager) };
+                choose.Click += (_, _) =>
+                {
+                    dialog.Dismiss();
+                    SendResult(launch, Result.Ok, new Intent(query).SetComponent(new ComponentName(info.ActivityInfo.PackageName, info.ActivityInfo.Name)));
+                };
+                list.AddView(choose);
+            }
+            dialog.CancelEvent += (_, _) => SendResult(launch, Result.Canceled);
+            dialog.SetContentView(list);
+            dialog.Show();
         }
 
         /// <summary>The other app's launch in front of the launcher, whose activity it paused and stopped; null while the launcher is in front.</summary>

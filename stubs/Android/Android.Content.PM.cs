@@ -305,11 +305,19 @@ namespace StandIn
         public string Id { get; set; }
         public string Label { get; set; }
         public string LongLabel { get; set; }
+        /// <summary>What it starts (a create-shortcut activity's shortcut).</summary>
+        public IntentConfig Intent { get; set; }
+
+        /// <summary>A create-shortcut activity's result: the shortcut's name and intent.</summary>
+        internal Android.Content.Intent ToResult() => new Android.Content.Intent().PutExtra(Android.Content.Intent.ExtraShortcutName, Label).PutExtra(Android.Content.Intent.ExtraShortcutIntent, Intent.ToIntent());
     }
 
     public sealed partial class AppConfig
     {
         public List<ShortcutConfig> Shortcuts { get; set; } = new();
+
+        /// <summary>The shortcut its create-shortcut activity (ACTION_CREATE_SHORTCUT) answers with, its label and intent.</summary>
+        public ShortcutConfig CreateShortcut { get; set; }
 
         /// <summary>The categories its main activity declares besides LAUNCHER (an icon pack's "com.anddoes.launcher.THEME").</summary>
         public List<string> Categories { get; set; } = new();

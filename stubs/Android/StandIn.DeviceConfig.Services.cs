@@ -169,7 +169,9 @@ namespace StandIn
         public string Data { get; set; }
 
         /// <summary>The app's PendingIntent that starts it.</summary>
-        internal Android.App.PendingIntent ToPendingIntent(int requestCode)
+        internal Android.App.PendingIntent ToPendingIntent(int requestCode) => Android.App.PendingIntent.GetActivity(null, requestCode, ToIntent(), Android.App.PendingIntentFlags.Immutable);
+
+        internal Intent ToIntent()
         {
             var intent = new Intent(Action);
             if (Activity != null)
@@ -184,7 +186,7 @@ namespace StandIn
             {
                 intent.SetData(Android.Net.Uri.Parse(Data));
             }
-            return Android.App.PendingIntent.GetActivity(null, requestCode, intent, Android.App.PendingIntentFlags.Immutable);
+            return intent;
         }
     }
 

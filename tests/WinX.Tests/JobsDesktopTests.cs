@@ -252,13 +252,8 @@ namespace WinX.Tests
             device.Home();
             device.Host.Execute("longtap desktopViewPager");
             Assert.Contains("launched: Intent { act=android.intent.action.PICK_ACTIVITY", device.Host.Execute("tap Add shortcut"));
-            Device.SendResult(LastLaunch(), Result.Ok, new Intent(Intent.ActionCreateShortcut).SetComponent(new ComponentName("com.android.chrome", "com.google.android.apps.chrome.Main")));
-            device.Host.WaitIdle(5000);
-            Intent configure = LastLaunch();
-            Assert.Equal(("com.android.chrome", Intent.ActionCreateShortcut), (configure.Component?.PackageName, configure.Action));
-            Device.SendResult(configure, Result.Ok, new Intent().PutExtra(Intent.ExtraShortcutName, "Example")
-                .PutExtra(Intent.ExtraShortcutIntent, new Intent(Intent.ActionView, Android.Net.Uri.Parse("https://example.com/"))));
-            device.Host.WaitIdle(5000);
+            Assert.Contains("launched: Intent { act=android.intent.action.CREATE_SHORTCUT dat= typ= cmp=com.android.chrome/", device.Host.Execute("tap Chrome")); // in the system's chooser
+            Assert.StartsWith("ok", device.Host.Execute("answer ok")); // Chrome's create-shortcut activity makes its shortcut
             Assert.Contains("launched: Intent { act=android.intent.action.VIEW dat=https://example.com/", device.BackFromOtherApp(device.Host.Execute("tap Example")));
             Assert.Equal(AppType.Shortcut, Icon("Example").AppType);
 
