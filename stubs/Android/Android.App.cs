@@ -1,5 +1,5 @@
 // Stand-in for Android.App of Mono.Android: the app model of the stand-in device (application,
-// activities with their lifecycle and results, services, dialogs), notifications, pending intents
+// activities with their lifecycle and results, the system's activity chooser, services, dialogs), notifications, pending intents
 // and the system managers of the app layer.
 using Android.App;
 using Android.Content;
