@@ -23,15 +23,8 @@ namespace WinX.Tests
 
         private DesktopAppControl DesktopIcon(string label) => All<DesktopAppControl>().FirstOrDefault(a => OnUi(() => a.Label) == label);
 
-        /// <summary>A finger held on a desktop icon past the long-press time, then lifted.</summary>
-        private void LongPress(DesktopAppControl icon)
-        {
-            View layout = OnUi(() => icon.FindViewById(Resource.Id.appControlLayout));
-            long down = System.Environment.TickCount64;
-            OnUi(() => layout.DispatchTouchEvent(MotionEvent.Obtain(down, down, MotionEventActions.Down, 1, 1, MetaKeyStates.None)));
-            Thread.Sleep(ViewConfiguration.LongPressTimeout + 200);
-            OnUi(() => layout.DispatchTouchEvent(MotionEvent.Obtain(down, System.Environment.TickCount64, MotionEventActions.Up, 1, 1, MetaKeyStates.None)));
-        }
+        /// <summary>A long tap on a desktop icon (by its label): its menu opens.</summary>
+        private void LongPress(DesktopAppControl icon) => Assert.StartsWith("ok", device.Host.Execute("longtap " + OnUi(() => icon.Label)));
 
         /// <summary>A long tap on an app of the Start list: its menu opens (the drag it starts ends where it began).</summary>
         private StartViewAppControl LongPressInStart(string label)
