@@ -116,7 +116,7 @@ namespace StandIn
                         return ends.Length < 2 ? "error: drag needs FROM and TO (id names or texts)" : DragTo(ends[0], ends[1]);
                     case "swipe":
                         string[] swipe = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                        return swipe.Length != 2 ? "error: swipe needs an ID and a direction (left, right, up, down)" : Swipe(swipe[0], swipe[1]);
+                        return swipe.Length is < 2 or > 3 ? "error: swipe needs an ID, a direction (left, right, up, down) and may name the side it starts at" : Swipe(swipe[0], swipe[1], swipe.Length == 3 ? swipe[2] : null);
                     case "pinch":
                         string[] pinch = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                         return pinch.Length != 2 ? "error: pinch needs an ID and in or out" : Pinch(pinch[0], pinch[1]);
@@ -136,7 +136,7 @@ namespace StandIn
                     case "quit":
                         return Quit();
                     default:
-                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, swipe ID DIRECTION, pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, swipe ID DIRECTION [SIDE], pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
                 }
             }
             catch (Exception e)
@@ -308,13 +308,22 @@ namespace StandIn
             return Answer("ok", WaitIdle(IdleTimeoutMillis));
         }
 
-        /// <summary>A fling across the view: a finger put down at its centre and moved quickly 40% of its size that way before it lifts.</summary>
-        public string Swipe(string key, string direction)
+        /// <summary>
+        /// A fling across the view: a finger put down at its centre and moved quickly 40% of its size that way before it
+        /// lifts; <paramref name="side"/> given, it starts at that side's edge (a twentieth of the view in) and runs along
+        /// it, over the view's middle, or away from it.
+        /// </summary>
+        public string Swipe(string key, string direction, string side = null)
         {
             var (dx, dy) = direction.ToLowerInvariant() switch { "left" => (-1, 0), "right" => (1, 0), "up" => (0, -1), "down" => (0, 1), _ => (0, 0) };
             if (dx == 0 && dy == 0)
             {
                 return Answer($"error: unknown direction '{direction}' (left, right, up, down)", null);
+            }
+            var (sx, sy) = side?.ToLowerInvariant() switch { null => (0, 0), "left" => (-1, 0), "right" => (1, 0), "top" => (0, -1), "bottom" => (0, 1), _ => (2, 2) };
+            if (sx == 2)
+            {
+                return Answer($"error: unknown side '{side}' (left, right, top, bottom)", null);
             }
             WaitIdle(IdleTimeoutMillis);
             object target = OnUi(() => Find(key));
@@ -328,6 +337,10 @@ namespace StandIn
             Run(() =>
             {
                 (x, y) = Centre(view);
+                if (side != null)
+                {
+                    (x, y) = (x + (sx != 0 ? sx * 0.45f : -dx * 0.2f) * view.Width, y + (sy != 0 ? sy * 0.45f : -dy * 0.2f) * view.Height);
+                }
                 (distanceX, distanceY) = (dx * view.Width * 0.4f, dy * view.Height * 0.4f);
                 handled = view.DispatchTouchEvent(Event(down, MotionEventActions.Down, x, y, view));
             });

@@ -90,7 +90,7 @@ namespace WinX.Tests
             Assert.StartsWith("ok", Tap("Search"));
             Assert.Equal(GestureAction.ShowCortanaSearch, Saved(s => s.SelectedGestures[(int)GestureMotion.LeftSwipeUp]));
             device.Home();
-            SwipeUpOnTheDesktop();
+            Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager up left")); // up from the left side of the desktop
             Assert.Contains("#searchViewLayout", device.Host.Dump());
             Open("Gestures");
             Tap("leftSwipeUpGestureSpinner");
@@ -307,16 +307,5 @@ namespace WinX.Tests
             Tap(key);
             return device.Host.Dump();
         }
-
-        private void SwipeUpOnTheDesktop() => device.Host.OnUi(() =>
-        {
-            var pager = device.Main.FindViewById(Resource.Id.desktopViewPager);
-            long t = Android.OS.SystemClock.UptimeMillis();
-            foreach (var (action, y) in new[] { (Android.Views.MotionEventActions.Down, 1500f), (Android.Views.MotionEventActions.Move, 800f), (Android.Views.MotionEventActions.Up, 800f) })
-            {
-                pager.DispatchTouchEvent(Android.Views.MotionEvent.Obtain(t, t, action, 100, y, Android.Views.MetaKeyStates.None));
-            }
-            return 0;
-        });
     }
 }
