@@ -109,8 +109,11 @@ namespace StandIn
                     case "dump":
                         return Dump();
                     case "tap":
+                        return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT" : Tap(arg);
                     case "longtap":
-                        return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT" : Tap(arg, command == "longtap");
+                        int inside = arg.LastIndexOf(" in ", StringComparison.Ordinal);
+                        return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT"
+                            : inside > 0 && OnUi(() => Find(arg[(inside + 4)..].Trim())) is View within ? Tap(arg[..inside].Trim(), true, within) : Tap(arg, true);
                     case "drag":
                         string[] ends = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
                         return ends.Length < 2 ? "error: drag needs FROM and TO (id names or texts)" : DragTo(ends[0], ends[1]);
@@ -136,7 +139,7 @@ namespace StandIn
                     case "quit":
                         return Quit();
                     default:
-                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, swipe ID DIRECTION [SIDE], pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT [in ID], drag FROM TO, swipe ID DIRECTION [SIDE], pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
                 }
             }
             catch (Exception e)
@@ -180,11 +183,11 @@ namespace StandIn
             return Answer(text, idle);
         }
 
-        /// <summary>A tap (or long tap) on the view whose id name or text is <paramref name="key"/>.</summary>
-        public string Tap(string key, bool longTap = false)
+        /// <summary>A tap (or long tap) on the view whose id name or text is <paramref name="key"/> (of those <paramref name="within"/> a view, if given).</summary>
+        public string Tap(string key, bool longTap = false, View within = null)
         {
             WaitIdle(IdleTimeoutMillis);
-            object target = OnUi(() => Find(key));
+            object target = OnUi(() => Find(key, within));
             if (target is string error)
             {
                 return Answer(error, null);
@@ -297,14 +300,18 @@ namespace StandIn
                 Run(() => taker?.DispatchTouchEvent(Event(down, MotionEventActions.Cancel, x, y, taker)));
                 return Answer($"error: nothing on '{from}' starts a drag", WaitIdle(IdleTimeoutMillis));
             }
+            View holder = OnUi(() => taker.Parent as View);
+            View Follower() => OnUi(() => taker.Parent != null ? taker : holder); // a view removed under the finger: its group gets the rest, as on Android
             const int steps = 8;
-            for (int i = 1; i <= steps; i++)
+            for (int i = 0; i <= steps; i++) // the held finger reports where it is, then travels
             {
                 float mx = x + (tx - x) * i / steps, my = y + (ty - y) * i / steps;
-                Run(() => taker.DispatchTouchEvent(Event(down, MotionEventActions.Move, mx, my, taker)));
+                View follower = Follower();
+                Run(() => follower.DispatchTouchEvent(Event(down, MotionEventActions.Move, mx, my, follower)));
                 Thread.Sleep(10);
             }
-            Run(() => taker.DispatchTouchEvent(Event(down, MotionEventActions.Up, tx, ty, taker)));
+            View lifted = Follower();
+            Run(() => lifted.DispatchTouchEvent(Event(down, MotionEventActions.Up, tx, ty, lifted)));
             return Answer("ok", WaitIdle(IdleTimeoutMillis));
         }
 
@@ -856,7 +863,7 @@ namespace StandIn
         }
 
         /// <summary>The view (or alert dialog button) that a key names, in the topmost window that has one; an error line if none.</summary>
-        private static object Find(string key)
+        private static object Find(string key, View within = null)
         {
             if (Device.OtherAppInFront is Intent other)
             {
@@ -868,7 +875,7 @@ namespace StandIn
                 bool behindDialog = false;
                 foreach (var window in windows)
                 {
-                    var views = Visible(window.Root).Select(v => v.View).ToList();
+                    var views = Visible(window.Root).Select(v => v.View).Where(v => within == null || IsAncestor(within, v)).ToList();
                     object found = InFront(views.Where(v => string.Equals(IdName(v), key, comparison)))
                         ?? InFront(views.Where(v => string.Equals((v as TextView)?.Text.Trim(), key, comparison)
                             || string.Equals(v.ContentDescription, key, comparison) || (v is EditText e && string.Equals(e.Hint, key, comparison))));

@@ -47,9 +47,9 @@ namespace WinX.Tests
             return Enumerable.Range(0, grid.ChildCount).Select(i => grid.GetChildAt(i).ContentDescription).ToArray();
         });
 
-        /// <summary>A long press on the Start panel's own control (tile or list entry) for the app.</summary>
-        private void LongPress<T>(View start, string label) where T : View =>
-            device.Host.OnUi(() => Descendants(start).OfType<T>().First(v => v.ContentDescription == label).PerformLongClick());
+        /// <summary>A long tap on the Start panel's own control (tile or list entry) for the app.</summary>
+        private void LongPress<T>(string label) where T : View =>
+            Assert.StartsWith("ok", device.Host.Execute($"longtap {label} in {(typeof(T) == typeof(TiledAppControl) ? "pinned_apps_grid" : "app_list_view_layout")}"));
 
         private static IEnumerable<View> Descendants(View view) =>
             new[] { view }.Concat(view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Descendants(g.GetChildAt(i))) : Enumerable.Empty<View>());
@@ -123,14 +123,14 @@ namespace WinX.Tests
             var start = OpenStart();
             var tiles = Tiles(start);
             string second = tiles[1];
-            LongPress<TiledAppControl>(start, second);
+            LongPress<TiledAppControl>(second);
             device.Host.Tap("Move up");
             Assert.Equal(new[] { second, tiles[0] }, Tiles(start).Take(2));
 
-            LongPress<TiledAppControl>(start, second);
+            LongPress<TiledAppControl>(second);
             device.Host.Tap("Unpin from Start");
             Assert.DoesNotContain(second, Tiles(start));
-            LongPress<StartViewAppControl>(start, second);
+            LongPress<StartViewAppControl>(second);
             device.Host.Tap("Pin to Start");
             Assert.Equal(second, Tiles(start).Last());
 
@@ -138,7 +138,7 @@ namespace WinX.Tests
             device.Host.Tap("Lock tiles");
             Assert.True(device.Host.OnUi(() => device.Main.LauncherSettings.LockTiledApps));
             start = OpenStart();
-            LongPress<TiledAppControl>(start, second);
+            LongPress<TiledAppControl>(second);
             device.Host.Tap("Unpin from Start");
             Assert.Contains(second, Tiles(start));
             device.Host.Tap("Lock tiles");
@@ -258,6 +258,12 @@ namespace WinX.Tests
             var pegs = device.Host.OnUi(() => device.Main.FindViewById<ViewGroup>(Resource.Id.windows_taskbar_horizontal).FindViewById<ViewGroup>(Resource.Id.iconTray));
             WindowLocation Where() => device.Host.OnUi(() => device.Main.LauncherSettings.GetWindowViewLocation("Personalize").WindowLocation);
             void Touch(View view, MotionEventActions action, int x, int y) => device.Host.OnUi(() => view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, action, x, y, MetaKeyStates.None)));
+            (int X, int Y) Centre(View view) => device.Host.OnUi(() =>
+            {
+                int[] at = new int[2];
+                view.GetLocationOnScreen(at);
+                return ((int)(at[0] + view.Width / 2f), (int)(at[1] + view.Height / 2f)); // where the host's finger goes (RawX, RawY)
+            });
             View Marker(int id) => device.Host.OnUi(() => Descendants(device.Main.FindViewById(Resource.Id.desktopView))
                 .OfType<RoundedIcon>().First(m => (m.Parent == window || m.Parent is DesktopView) && (int)m.Tag == id)); // WindowsViewLayout's marker ids
             Assert.True(device.Host.OnUi(() => manager.IsActiveView(window) && pegs.ChildCount == 1));
@@ -274,20 +280,17 @@ namespace WinX.Tests
 
             var header = device.Host.OnUi(() => window.FindViewById(Resource.Id.leftSideView));
             var start = window.StartPosition;
-            Touch(header, MotionEventActions.Down, 100, 100);
-            Touch(header, MotionEventActions.Move, 100, 100);
-            Touch(header, MotionEventActions.Move, 150, 140);
-            Touch(header, MotionEventActions.Up, 150, 140);
+            var (from, to) = (Centre(header), Centre(device.Host.OnUi(() => Descendants(device.Main.FindViewById(Resource.Id.desktopView)).OfType<DesktopAppControl>().First(a => a.ContentDescription == "Settings"))));
+            Assert.StartsWith("ok", device.Host.Execute("drag leftSideView Settings")); // the header follows the finger to the icon
             Assert.Equal(WindowLocation.Default, Where());
-            Assert.Equal((start.X + 50, start.Y + 40), (window.StartPosition.X, window.StartPosition.Y));
+            Assert.Equal((start.X + to.X - from.X, start.Y + to.Y - from.Y), (window.StartPosition.X, window.StartPosition.Y));
 
             device.Host.Tap("WindowTitleOptions");
             device.Host.Tap("Snap");
-            var resize = Marker(0);
-            Touch(resize, MotionEventActions.Down, 0, 0);
-            Touch(resize, MotionEventActions.Move, 900, 1500);
-            Touch(resize, MotionEventActions.Up, 900, 1500);
-            Assert.Equal((900, 1500), (window.EndPosition.X, window.EndPosition.Y));
+            string resize = device.Host.OnUi(() => Marker(0).FindViewById<TextView>(Resource.Id.iconTextViewId4).Text);
+            var corner = Centre(device.Host.OnUi(() => device.Main.FindViewById(Resource.Id.systemTray)));
+            Assert.StartsWith("ok", device.Host.Execute($"drag {resize} systemTray")); // the resize marker to the taskbar's system tray
+            Assert.Equal(corner, (window.EndPosition.X, window.EndPosition.Y));
 
             device.Host.Tap("WindowTitleMinimize");
             Assert.True(device.Host.OnUi(() => manager.IsViewMinimized(window)));
