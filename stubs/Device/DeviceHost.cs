@@ -119,7 +119,9 @@ namespace StandIn
                         return ends.Length < 2 ? "error: drag needs FROM and TO (id names or texts)" : DragTo(ends[0], ends[1]);
                     case "swipe":
                         string[] swipe = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                        return swipe.Length is < 2 or > 3 ? "error: swipe needs an ID, a direction (left, right, up, down) and may name the side it starts at" : Swipe(swipe[0], swipe[1], swipe.Length == 3 ? swipe[2] : null);
+                        bool nudge = swipe.Length > 2 && swipe[^1].Equals("short", StringComparison.OrdinalIgnoreCase);
+                        int sides = swipe.Length - 2 - (nudge ? 1 : 0);
+                        return swipe.Length < 2 || sides > 1 ? "error: swipe needs an ID and a direction (left, right, up, down), then may name the side it starts at, and short" : Swipe(swipe[0], swipe[1], sides == 1 ? swipe[2] : null, nudge);
                     case "pinch":
                         string[] pinch = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                         return pinch.Length != 2 ? "error: pinch needs an ID and in or out" : Pinch(pinch[0], pinch[1]);
@@ -139,7 +141,7 @@ namespace StandIn
                     case "quit":
                         return Quit();
                     default:
-                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT [in ID], drag FROM TO, swipe ID DIRECTION [SIDE], pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT [in ID], drag FROM TO, swipe ID DIRECTION [SIDE] [short], pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
                 }
             }
             catch (Exception e)
@@ -318,9 +320,9 @@ namespace StandIn
         /// <summary>
         /// A fling across the view: a finger put down at its centre and moved quickly 40% of its size that way before it
         /// lifts; <paramref name="side"/> given, it starts at that side's edge (a twentieth of the view in) and runs along
-        /// it, over the view's middle, or away from it.
+        /// it, over the view's middle, or away from it. A short one moves a fiftieth of the view, under the touch slop.
         /// </summary>
-        public string Swipe(string key, string direction, string side = null)
+        public string Swipe(string key, string direction, string side = null, bool nudge = false)
         {
             var (dx, dy) = direction.ToLowerInvariant() switch { "left" => (-1, 0), "right" => (1, 0), "up" => (0, -1), "down" => (0, 1), _ => (0, 0) };
             if (dx == 0 && dy == 0)
@@ -348,7 +350,7 @@ namespace StandIn
                 {
                     (x, y) = (x + (sx != 0 ? sx * 0.45f : -dx * 0.2f) * view.Width, y + (sy != 0 ? sy * 0.45f : -dy * 0.2f) * view.Height);
                 }
-                (distanceX, distanceY) = (dx * view.Width * 0.4f, dy * view.Height * 0.4f);
+                (distanceX, distanceY) = (dx * view.Width * (nudge ? 0.02f : 0.4f), dy * view.Height * (nudge ? 0.02f : 0.4f));
                 handled = view.DispatchTouchEvent(Event(down, MotionEventActions.Down, x, y, view));
             });
             if (!handled)

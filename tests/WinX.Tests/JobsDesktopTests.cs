@@ -38,23 +38,6 @@ namespace WinX.Tests
         private static IEnumerable<View> Views(View root) =>
             new[] { root }.Concat(root is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Views(g.GetChildAt(i))) : Enumerable.Empty<View>());
 
-        /// <summary>A finger drag on the view from one x to another at mid height: down, moves, up.</summary>
-        private void Swipe(View view, float fromX, float toX)
-        {
-            long t = System.Environment.TickCount64;
-            device.Host.OnUi(() =>
-            {
-                float y = view.Height / 2f;
-                view.DispatchTouchEvent(MotionEvent.Obtain(t, t, MotionEventActions.Down, fromX, y, MetaKeyStates.None));
-                for (int i = 1; i <= 4; i++)
-                {
-                    view.DispatchTouchEvent(MotionEvent.Obtain(t, t + 20 * i, MotionEventActions.Move, fromX + (toX - fromX) * i / 4, y, MetaKeyStates.None));
-                }
-                return view.DispatchTouchEvent(MotionEvent.Obtain(t, t + 100, MotionEventActions.Up, toX, y, MetaKeyStates.None));
-            });
-            device.Host.WaitIdle(5000);
-        }
-
         [Fact]
         public void DesktopPagesSwipeInTheViewPager()
         {
@@ -68,7 +51,7 @@ namespace WinX.Tests
 
             Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager left"));
             Assert.Equal((1, 1), device.Host.OnUi(() => (pager.CurrentItem, DesktopView.ActiveDesktopId)));
-            Swipe(pager, 600, 570); // below the paging slop: no page turn
+            Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager right short")); // below the paging slop: no page turn
             Assert.Equal(1, device.Host.OnUi(() => pager.CurrentItem));
             Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager right"));
             Assert.Equal((0, 0), device.Host.OnUi(() => (pager.CurrentItem, DesktopView.ActiveDesktopId)));
