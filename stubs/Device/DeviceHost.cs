@@ -109,14 +109,19 @@ namespace StandIn
                     case "dump":
                         return Dump();
                     case "tap":
+                        return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT" : Tap(arg);
                     case "longtap":
-                        return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT" : Tap(arg, command == "longtap");
+                        int inside = arg.LastIndexOf(" in ", StringComparison.Ordinal);
+                        return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT"
+                            : inside > 0 && OnUi(() => Find(arg[(inside + 4)..].Trim())) is View within ? Tap(arg[..inside].Trim(), true, within) : Tap(arg, true);
                     case "drag":
                         string[] ends = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
                         return ends.Length < 2 ? "error: drag needs FROM and TO (id names or texts)" : DragTo(ends[0], ends[1]);
                     case "swipe":
                         string[] swipe = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                        return swipe.Length != 2 ? "error: swipe needs an ID and a direction (left, right, up, down)" : Swipe(swipe[0], swipe[1]);
+                        bool nudge = swipe.Length > 2 && swipe[^1].Equals("short", StringComparison.OrdinalIgnoreCase);
+                        int sides = swipe.Length - 2 - (nudge ? 1 : 0);
+                        return swipe.Length < 2 || sides > 1 ? "error: swipe needs an ID and a direction (left, right, up, down), then may name the side it starts at, and short" : Swipe(swipe[0], swipe[1], sides == 1 ? swipe[2] : null, nudge);
                     case "pinch":
                         string[] pinch = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                         return pinch.Length != 2 ? "error: pinch needs an ID and in or out" : Pinch(pinch[0], pinch[1]);
@@ -136,7 +141,7 @@ namespace StandIn
                     case "quit":
                         return Quit();
                     default:
-                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT, drag FROM TO, swipe ID DIRECTION, pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT [in ID], drag FROM TO, swipe ID DIRECTION [SIDE] [short], pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
                 }
             }
             catch (Exception e)
@@ -180,11 +185,11 @@ namespace StandIn
             return Answer(text, idle);
         }
 
-        /// <summary>A tap (or long tap) on the view whose id name or text is <paramref name="key"/>.</summary>
-        public string Tap(string key, bool longTap = false)
+        /// <summary>A tap (or long tap) on the view whose id name or text is <paramref name="key"/> (of those <paramref name="within"/> a view, if given).</summary>
+        public string Tap(string key, bool longTap = false, View within = null)
         {
             WaitIdle(IdleTimeoutMillis);
-            object target = OnUi(() => Find(key));
+            object target = OnUi(() => Find(key, within));
             if (target is string error)
             {
                 return Answer(error, null);
@@ -297,24 +302,37 @@ namespace StandIn
                 Run(() => taker?.DispatchTouchEvent(Event(down, MotionEventActions.Cancel, x, y, taker)));
                 return Answer($"error: nothing on '{from}' starts a drag", WaitIdle(IdleTimeoutMillis));
             }
+            View holder = OnUi(() => taker.Parent as View);
+            View Follower() => OnUi(() => taker.Parent != null ? taker : holder); // a view removed under the finger: its group gets the rest, as on Android
             const int steps = 8;
-            for (int i = 1; i <= steps; i++)
+            for (int i = 0; i <= steps; i++) // the held finger reports where it is, then travels
             {
                 float mx = x + (tx - x) * i / steps, my = y + (ty - y) * i / steps;
-                Run(() => taker.DispatchTouchEvent(Event(down, MotionEventActions.Move, mx, my, taker)));
+                View follower = Follower();
+                Run(() => follower.DispatchTouchEvent(Event(down, MotionEventActions.Move, mx, my, follower)));
                 Thread.Sleep(10);
             }
-            Run(() => taker.DispatchTouchEvent(Event(down, MotionEventActions.Up, tx, ty, taker)));
+            View lifted = Follower();
+            Run(() => lifted.DispatchTouchEvent(Event(down, MotionEventActions.Up, tx, ty, lifted)));
             return Answer("ok", WaitIdle(IdleTimeoutMillis));
         }
 
-        /// <summary>A fling across the view: a finger put down at its centre and moved quickly 40% of its size that way before it lifts.</summary>
-        public string Swipe(string key, string direction)
+        /// <summary>
+        /// A fling across the view: a finger put down at its centre and moved quickly 40% of its size that way before it
+        /// lifts; <paramref name="side"/> given, it starts at that side's edge (a twentieth of the view in) and runs along
+        /// it, over the view's middle, or away from it. A short one moves a fiftieth of the view, under the touch slop.
+        /// </summary>
+        public string Swipe(string key, string direction, string side = null, bool nudge = false)
         {
             var (dx, dy) = direction.ToLowerInvariant() switch { "left" => (-1, 0), "right" => (1, 0), "up" => (0, -1), "down" => (0, 1), _ => (0, 0) };
             if (dx == 0 && dy == 0)
             {
                 return Answer($"error: unknown direction '{direction}' (left, right, up, down)", null);
+            }
+            var (sx, sy) = side?.ToLowerInvariant() switch { null => (0, 0), "left" => (-1, 0), "right" => (1, 0), "top" => (0, -1), "bottom" => (0, 1), _ => (2, 2) };
+            if (sx == 2)
+            {
+                return Answer($"error: unknown side '{side}' (left, right, top, bottom)", null);
             }
             WaitIdle(IdleTimeoutMillis);
             object target = OnUi(() => Find(key));
@@ -328,7 +346,11 @@ namespace StandIn
             Run(() =>
             {
                 (x, y) = Centre(view);
-                (distanceX, distanceY) = (dx * view.Width * 0.4f, dy * view.Height * 0.4f);
+                if (side != null)
+                {
+                    (x, y) = (x + (sx != 0 ? sx * 0.45f : -dx * 0.2f) * view.Width, y + (sy != 0 ? sy * 0.45f : -dy * 0.2f) * view.Height);
+                }
+                (distanceX, distanceY) = (dx * view.Width * (nudge ? 0.02f : 0.4f), dy * view.Height * (nudge ? 0.02f : 0.4f));
                 handled = view.DispatchTouchEvent(Event(down, MotionEventActions.Down, x, y, view));
             });
             if (!handled)
@@ -843,7 +865,7 @@ namespace StandIn
         }
 
         /// <summary>The view (or alert dialog button) that a key names, in the topmost window that has one; an error line if none.</summary>
-        private static object Find(string key)
+        private static object Find(string key, View within = null)
         {
             if (Device.OtherAppInFront is Intent other)
             {
@@ -855,7 +877,7 @@ namespace StandIn
                 bool behindDialog = false;
                 foreach (var window in windows)
                 {
-                    var views = Visible(window.Root).Select(v => v.View).ToList();
+                    var views = Visible(window.Root).Select(v => v.View).Where(v => within == null || IsAncestor(within, v)).ToList();
                     object found = InFront(views.Where(v => string.Equals(IdName(v), key, comparison)))
                         ?? InFront(views.Where(v => string.Equals((v as TextView)?.Text.Trim(), key, comparison)
                             || string.Equals(v.ContentDescription, key, comparison) || (v is EditText e && string.Equals(e.Hint, key, comparison))));
