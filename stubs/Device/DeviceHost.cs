@@ -217,6 +217,10 @@ namespace StandIn
             {
                 Run(() => handled = ClickAncestors(view, longTap));
             }
+            if (!handled)
+            {
+                handled = Touch(view, longTap, true);
+            }
             if (longTap)
             {
                 Run(() =>
@@ -933,22 +937,28 @@ namespace StandIn
         }
 
         /// <summary>A touch on the view itself, at its centre: down, then up (after the long-press time for a long tap).</summary>
-        private bool Touch(View view, bool longTap)
+        private bool Touch(View view, bool longTap, bool ancestors = false)
         {
             long downTime = System.Environment.TickCount64;
             float x = 0, y = 0;
-            bool handled = false;
+            View taker = null;
             Run(() =>
             {
                 (x, y) = Centre(view);
-                handled = view.DispatchTouchEvent(Event(downTime, MotionEventActions.Down, x, y, view));
+                for (View v = view; v != null && taker == null && (v == view || ancestors); v = v.Parent as View)
+                {
+                    if (v.DispatchTouchEvent(Event(downTime, MotionEventActions.Down, x, y, v)))
+                    {
+                        taker = v; // the view under the finger takes it, else (with ancestors) the one below it, as on Android
+                    }
+                }
             });
-            if (!handled)
+            if (taker == null)
             {
                 return false;
             }
             Thread.Sleep(longTap ? ViewConfiguration.LongPressTimeout + 100 : ViewConfiguration.TapTimeout);
-            Run(() => view.DispatchTouchEvent(Event(downTime, MotionEventActions.Up, x, y, view)));
+            Run(() => taker.DispatchTouchEvent(Event(downTime, MotionEventActions.Up, x, y, taker)));
             return true;
         }
 

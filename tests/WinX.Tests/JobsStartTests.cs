@@ -257,7 +257,6 @@ namespace WinX.Tests
             var manager = device.Host.OnUi(() => device.Main.WindowsManagerBase);
             var pegs = device.Host.OnUi(() => device.Main.FindViewById<ViewGroup>(Resource.Id.windows_taskbar_horizontal).FindViewById<ViewGroup>(Resource.Id.iconTray));
             WindowLocation Where() => device.Host.OnUi(() => device.Main.LauncherSettings.GetWindowViewLocation("Personalize").WindowLocation);
-            void Touch(View view, MotionEventActions action, int x, int y) => device.Host.OnUi(() => view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, action, x, y, MetaKeyStates.None)));
             (int X, int Y) Centre(View view) => device.Host.OnUi(() =>
             {
                 int[] at = new int[2];
@@ -275,7 +274,7 @@ namespace WinX.Tests
 
             device.Host.Tap("WindowTitleOptions");
             device.Host.Tap("Snap");
-            Touch(Marker(3), MotionEventActions.Down, 1, 1);
+            device.Host.Tap(device.Host.OnUi(() => Marker(3).FindViewById<TextView>(Resource.Id.iconTextViewId4).Text)); // the left-half snap marker
             Assert.Equal(WindowLocation.AlignedLeftFull, Where());
 
             var header = device.Host.OnUi(() => window.FindViewById(Resource.Id.leftSideView));
@@ -294,7 +293,7 @@ namespace WinX.Tests
 
             device.Host.Tap("WindowTitleMinimize");
             Assert.True(device.Host.OnUi(() => manager.IsViewMinimized(window)));
-            device.Host.OnUi(() => pegs.GetChildAt(0).PerformClick());
+            device.Host.Tap("windowPegIcon");
             device.Host.WaitIdle(5000);
             Assert.True(device.Host.OnUi(() => !manager.IsViewMinimized(window) && manager.IsActiveView(window)));
 
