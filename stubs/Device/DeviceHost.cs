@@ -945,11 +945,12 @@ namespace StandIn
             Run(() =>
             {
                 (x, y) = Centre(view);
-                for (View v = view; v != null && taker == null && (v == view || ancestors); v = v.Parent as View)
+                // the view under the finger, or (ancestors) the views it lies in, nearest first, as on Android
+                for (View v = ancestors ? view.Parent as View : view; v != null && taker == null; v = ancestors ? v.Parent as View : null)
                 {
                     if (v.DispatchTouchEvent(Event(downTime, MotionEventActions.Down, x, y, v)))
                     {
-                        taker = v; // the view under the finger takes it, else (with ancestors) the one below it, as on Android
+                        taker = v;
                     }
                 }
             });
