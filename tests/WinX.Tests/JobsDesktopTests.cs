@@ -138,6 +138,7 @@ namespace WinX.Tests
             device.Host.Execute("longtap Work");
             device.Host.Execute("tap Paste");
             Assert.Equal(new[] { "Install Word" }, device.Host.OnUi(() => device.Main.AppService.GetAppsInsideFolder(folder.PackageName).Select(a => a.Label).ToArray()));
+            Assert.Equal(folder.PackageName, device.Host.OnUi(() => device.Main.LocalStorageService.LoadDesktopAppsFromStorage().Single(a => a.Label == "Install Word").ParentId)); // folder to folder: kept for the next start
 
             device.Host.OnUi(() => { device.Main.LauncherSettings.UpdateFreezeLayoutSetting(true); return 0; });
             try

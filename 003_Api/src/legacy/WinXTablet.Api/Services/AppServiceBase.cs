@@ -930,6 +930,10 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 			{
 				AddAppsToDesktopView(appUniqueInfoList);
 			}
+			else
+			{
+				SaveDesktopAppsToStorage();
+			}
 
 			ResetSecureAppsList();
 			mainActivity.NotificationDataList.UpdateFolderBadgeCount(previousFolderPackageName);
