@@ -105,6 +105,7 @@ namespace WinX.Tests
             Ribbon(viewer, Delete);
             device.Host.Tap("ok_button");
             Assert.False(File.Exists(Path.Combine(folder, "e.bin")));
+            Assert.True(File.Exists(Path.Combine(device.Host.OnUi(() => device.Main.MemoryService.RecycleBinFolderPath), "e.bin"))); // to the Recycle Bin, as the explorer's Delete
             Assert.Contains("d.mp4", Logo(viewer));
 
             Ribbon(viewer, FullScreen);
