@@ -13,11 +13,15 @@ namespace WinX.Tests
         {
             Host = new DeviceHost();
             BootAnswer = Host.Boot(Path.Combine(AppContext.BaseDirectory, "device.json"), Directory.CreateTempSubdirectory("winx-test-device").FullName);
+            FirstStartWallpaper = Host.OnUi(() => ((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(MainActivityBase.MainActivityInstance).Drawable).Bitmap.GetPixel(0, 0));
         }
 
         public DeviceHost Host { get; }
 
         public string BootAnswer { get; }
+
+        /// <summary>The wallpaper's corner pixel as the launcher's first start (the boot, on a new data folder) left it.</summary>
+        public int FirstStartWallpaper { get; }
 
         public MainActivity Main => Host.OnUi(() => (MainActivity)MainActivityBase.MainActivityInstance);
 

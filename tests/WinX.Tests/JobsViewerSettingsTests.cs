@@ -191,6 +191,7 @@ namespace WinX.Tests
             int picked = device.Host.OnUi(() => corner(device.Main.Resources.GetDrawable(other.WallpaperThumbnail.WallpaperResource)));
             WaitFor(() => corner(Android.App.WallpaperManager.GetInstance(device.Main).Drawable) == picked);
             Assert.Equal(picked, device.Host.OnUi(() => corner(Android.App.WallpaperManager.GetInstance(device.Main).Drawable))); // the picked one is the wallpaper
+            Assert.Equal(device.Host.OnUi(() => corner(device.Main.Resources.GetDrawable(PersonalizeSettingsData.WallPaperDrawables[0]))), device.FirstStartWallpaper); // the first start set WinX wallpaper 1
             device.Host.OnUi(() => { device.Main.LauncherSettings.SetDefaultWallpaperIndex(index, false); device.Main.LauncherSettings.SetBackgroundWallpaper(type, false); return 0; });
         }
 

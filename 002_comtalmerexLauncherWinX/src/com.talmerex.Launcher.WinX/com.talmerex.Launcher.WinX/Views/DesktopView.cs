@@ -116,6 +116,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 splitDesktopView = MainActivity.LauncherSettings.SplitDesktopView;
                 desktopCountsOnTheScreen = MainActivity.LauncherSettings.DesktopCountsOnTheScreen;
                 RegisterOrUnregisterEvents(true);
+                bool askedQuestionAboutLauncherChange = MainActivity.LocalStorageService.AskedQuestionAboutLauncherChange;
 
                 DoThingsOnStartupOfApp();
 
@@ -127,7 +128,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     RecurringCallback();
                 }
 
-                if (!MainActivity.LocalStorageService.AskedQuestionAboutLauncherChange ||
+                if (!askedQuestionAboutLauncherChange ||
                     MainActivity.LauncherSettings.DesktopBackgroundType == DesktopBackgroundType.SolidColor)
                 {
                     SetDesktopBackgroundAsync();
