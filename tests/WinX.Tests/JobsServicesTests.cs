@@ -198,7 +198,7 @@ namespace WinX.Tests
             Assert.Equal(asked, device.Host.OnUi(() => reviews.Count));
             try
             {
-                Ui(() => prefs.Edit().PutString("timeOfInstall", DateTime.UtcNow.AddDays(-20).ToString(System.Globalization.CultureInfo.InvariantCulture)).Commit());
+                Ui(() => prefs.Edit().PutString("timeOfInstall", DateTime.UtcNow.AddDays(-15).AddMinutes(-30).ToString(System.Globalization.CultureInfo.InvariantCulture)).Commit());
                 Ui(() => play.LaunchReview());
                 Assert.True(Until(() => reviews.Count > asked));
                 device.Host.WaitIdle(5000);

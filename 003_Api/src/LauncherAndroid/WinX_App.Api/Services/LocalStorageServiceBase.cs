@@ -445,7 +445,7 @@ public abstract class LocalStorageServiceBase(MainActivityBase activity) : IDisp
     {
         try
         {
-            if (!DateTime.TryParse(GetString(settingKeys.TimeOfInstallInUtcKey), CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out DateTime timeOfInstall))
+            if (!DateTime.TryParse(GetString(settingKeys.TimeOfInstallInUtcKey), CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out DateTime timeOfInstall))
             {
                 DateTime now = DateTime.UtcNow;
                 PutString(settingKeys.TimeOfInstallInUtcKey, now.ToString(CultureInfo.InvariantCulture));
