@@ -114,6 +114,9 @@ namespace WinX.Tests
         [Fact]
         public void FileExplorerSettingsChangeTheGridTheRibbonAndTheShortcuts()
         {
+            device.Home();
+            Tap("This PC"); // This PC's folders are listed once, then kept
+            Close();
             Open("File Explorer");
             Tap("Add OneDrive account"); // the sign-in dialog refuses an empty name, takes a typed one
             Tap("Next");
@@ -136,6 +139,11 @@ namespace WinX.Tests
             Tap("Show ribbon");
             Tap("Music");
             Assert.Equal((!ribbon, !music), Saved(s => (s.HideFileExplorerRibbon, s.HideAudioShortcut)));
+            Close();
+            Tap("This PC"); // switched with no This PC window open, the list follows at once
+            Assert.Equal(music, device.Host.Dump().Contains("desc=\"Audio folder\""));
+            Close();
+            Open("File Explorer");
             Tap("Show ribbon");
             Tap("Music");
             Assert.Equal((columns, ribbon, music), Saved(s => (s.FileExplorerGridViewColumnCount, s.HideFileExplorerRibbon, s.HideAudioShortcut)));

@@ -79,6 +79,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         public FileExplorerService(MainActivityBase mainActivity)
         {
             this.mainActivity = mainActivity;
+            mainActivity.LauncherSettings.FileExplorerQuickAccessShortcutSettingChanged += (sender, e) => ResetRootLevelFolderList();
         }
 
         public static bool IsMediaFile(string fileUri)
