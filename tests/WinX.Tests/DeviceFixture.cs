@@ -13,8 +13,14 @@ namespace WinX.Tests
         {
             Host = new DeviceHost();
             BootAnswer = Host.Boot(Path.Combine(AppContext.BaseDirectory, "device.json"), Directory.CreateTempSubdirectory("winx-test-device").FullName);
-            FirstStartWallpaper = Host.OnUi(() => ((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(MainActivityBase.MainActivityInstance).Drawable).Bitmap.GetPixel(0, 0));
+            for (int waited = 0; WallpaperCorner() == 0 && waited < 5000; waited += 100)
+            {
+                Thread.Sleep(100); // the first start sets its wallpaper on a background task
+            }
+            FirstStartWallpaper = WallpaperCorner();
         }
+
+        private int WallpaperCorner() => Host.OnUi(() => ((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(MainActivityBase.MainActivityInstance).Drawable).Bitmap.GetPixel(0, 0));
 
         public DeviceHost Host { get; }
 
