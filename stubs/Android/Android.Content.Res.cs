@@ -151,7 +151,7 @@ namespace Android.Content.Res
             {
                 return Values.XmlDrawable(XDocument.Load(path).Root);
             }
-            Bitmap bitmap = path.EndsWith(".png", StringComparison.OrdinalIgnoreCase) ? BitmapFactory.DecodeFile(path) : null;
+            Bitmap bitmap = BitmapFactory.DecodeFile(path);
             return bitmap != null ? new BitmapDrawable(this, bitmap) : new Drawable();
         }
 

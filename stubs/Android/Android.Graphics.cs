@@ -226,18 +226,35 @@ namespace Android.Graphics
 
     public static partial class BitmapFactory
     {
-        /// <summary>Decodes a PNG; null where the data is not an image, as on Android.</summary>
+        /// <summary>Decodes what Android decodes (JPEG, PNG, GIF's first frame, BMP) through StbImageSharp; null where the
+        /// data is not such an image, as on Android.</summary>
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length)
         {
-            try
-            {
-                int[] argb = Png.Read(new MemoryStream(data, offset, length), out int width, out int height);
-                return argb == null ? null : Bitmap.FromPixels(width, height, argb);
-            }
-            catch (System.Exception ex) when (ex is InvalidDataException or EndOfStreamException or IndexOutOfRangeException)
+            var head = new ReadOnlySpan<byte>(data, offset, Math.Min(length, 4));
+            if (!(head.StartsWith(new byte[] { 0x89, 0x50, 0x4E, 0x47 }) || head.StartsWith(new byte[] { 0xFF, 0xD8 }) || head.StartsWith("GIF"u8) || head.StartsWith("BM"u8)))
             {
                 return null;
             }
+            try
+            {
+                var image = StbImageSharp.ImageResult.FromStream(new MemoryStream(data, offset, length), StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+                return Bitmap.FromPixels(image.Width, image.Height, Argb(image.Data));
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>Stb's RGBA bytes as the bitmap's ARGB ints (not premultiplied).</summary>
+        internal static int[] Argb(byte[] rgba)
+        {
+            var argb = new int[rgba.Length / 4];
+            for (int i = 0; i < argb.Length; i++)
+            {
+                argb[i] = (rgba[(4 * i) + 3] << 24) | (rgba[4 * i] << 16) | (rgba[(4 * i) + 1] << 8) | rgba[(4 * i) + 2];
+            }
+            return argb;
         }
 
         public static Bitmap DecodeStream(Stream stream)
@@ -255,7 +272,7 @@ namespace Android.Graphics
 
         public static Task<Bitmap> DecodeStreamAsync(Stream stream) => Task.Run(() => DecodeStream(stream));
 
-        /// <summary>The resource's image file (drawable or mipmap); null where it is not a PNG it can read.</summary>
+        /// <summary>The resource's image file (drawable or mipmap); null where it is not an image it can read.</summary>
         public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id)
         {
             if (res.IsOtherPackage)
@@ -266,7 +283,7 @@ namespace Android.Graphics
             }
             string name = StandIn.ResourceTable.NameOf(id), kind = StandIn.ResourceTable.KindOf(id);
             string path = kind is "drawable" or "mipmap" ? StandIn.ResourceTable.PathOf(kind, name) : null;
-            return path != null && path.EndsWith(".png", StringComparison.OrdinalIgnoreCase) ? DecodeFile(path) : null;
+            return path != null ? DecodeFile(path) : null;
         }
 
         public partial class Options : Java.Lang.Object
@@ -274,7 +291,7 @@ namespace Android.Graphics
         }
     }
 
-    /// <summary>PNG reading and writing, 8-bit RGB and RGBA, every filter type.</summary>
+    /// <summary>PNG writing, 8-bit RGBA.</summary>
     internal static class Png
     {
         private static readonly byte[] Signature = [137, 80, 78, 71, 13, 10, 26, 10];
@@ -309,87 +326,6 @@ namespace Android.Graphics
             Chunk(stream, "IHDR", header);
             Chunk(stream, "IDAT", compressed.ToArray());
             Chunk(stream, "IEND", []);
-        }
-
-        public static int[] Read(Stream stream, out int width, out int height)
-        {
-            width = height = 0;
-            var reader = new BinaryReader(stream);
-            if (!reader.ReadBytes(8).AsSpan().SequenceEqual(Signature))
-            {
-                return null;
-            }
-            int colorType = 0;
-            var idat = new MemoryStream();
-            while (true)
-            {
-                byte[] lengthBytes = reader.ReadBytes(4);
-                int length = (lengthBytes[0] << 24) | (lengthBytes[1] << 16) | (lengthBytes[2] << 8) | lengthBytes[3];
-                string type = System.Text.Encoding.ASCII.GetString(reader.ReadBytes(4));
-                byte[] data = reader.ReadBytes(length);
-                reader.ReadBytes(4);
-                if (type == "IHDR")
-                {
-                    width = (data[0] << 24) | (data[1] << 16) | (data[2] << 8) | data[3];
-                    height = (data[4] << 24) | (data[5] << 16) | (data[6] << 8) | data[7];
-                    colorType = data[9];
-                    if (data[8] != 8 || (colorType != 2 && colorType != 6) || data[12] != 0)
-                    {
-                        return null;
-                    }
-                }
-                else if (type == "IDAT")
-                {
-                    idat.Write(data);
-                }
-                else if (type == "IEND")
-                {
-                    break;
-                }
-            }
-            int bpp = colorType == 6 ? 4 : 3;
-            int stride = width * bpp;
-            idat.Position = 0;
-            using var z = new System.IO.Compression.ZLibStream(idat, System.IO.Compression.CompressionMode.Decompress);
-            var inflated = new MemoryStream();
-            z.CopyTo(inflated);
-            byte[] raw = inflated.ToArray();
-            var prev = new byte[stride];
-            var line = new byte[stride];
-            var result = new int[width * height];
-            for (int y = 0; y < height; y++)
-            {
-                int start = y * (stride + 1);
-                byte filter = raw[start];
-                for (int i = 0; i < stride; i++)
-                {
-                    int a = i >= bpp ? line[i - bpp] : 0, b = prev[i], c = i >= bpp ? prev[i - bpp] : 0;
-                    int predictor = filter switch
-                    {
-                        0 => 0,
-                        1 => a,
-                        2 => b,
-                        3 => (a + b) / 2,
-                        4 => Paeth(a, b, c),
-                        _ => throw new InvalidDataException("PNG filter"),
-                    };
-                    line[i] = (byte)(raw[start + 1 + i] + predictor);
-                }
-                for (int x = 0; x < width; x++)
-                {
-                    int o = x * bpp;
-                    int alpha = bpp == 4 ? line[o + 3] : 255;
-                    result[(y * width) + x] = (alpha << 24) | (line[o] << 16) | (line[o + 1] << 8) | line[o + 2];
-                }
-                (prev, line) = (line, prev);
-            }
-            return result;
-        }
-
-        private static int Paeth(int a, int b, int c)
-        {
-            int p = a + b - c, pa = System.Math.Abs(p - a), pb = System.Math.Abs(p - b), pc = System.Math.Abs(p - c);
-            return pa <= pb && pa <= pc ? a : pb <= pc ? b : c;
         }
 
         private static void BigEndian(byte[] buffer, int offset, int value)

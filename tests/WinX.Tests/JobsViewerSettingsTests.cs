@@ -24,7 +24,7 @@ namespace WinX.Tests
             device.Host.OnUi(() => All(device.Main.Window.DecorView).OfType<WindowsViewLayout>().Select(w => w.FindViewById(Resource.Id.WindowTitleClose)).ToList())
                 .ForEach(close => device.Host.OnUi(() => close.PerformClick()));
             string folder = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).AbsolutePath;
-            foreach (string file in new[] { "a.png", "b.wav", "c.txt", "d.mp4", "e.bin" })
+            foreach (string file in new[] { "a.jpg", "b.wav", "c.txt", "d.mp4", "e.bin" })
             {
                 File.Delete(Path.Combine(folder, file));
             }
@@ -35,9 +35,12 @@ namespace WinX.Tests
         [Fact]
         public void AnImageIsShownAndRotates()
         {
-            var viewer = OpenViewer("a.png");
+            var viewer = OpenViewer("a.jpg");
             var image = device.Host.OnUi(() => All(Page(viewer)).OfType<ZoomableImageView>().Single());
-            Assert.NotNull(Field(image, "touchDrivenWallpaperBitmapDrawable"));
+            var picture = ((Android.Graphics.Drawables.BitmapDrawable)Field(image, "touchDrivenWallpaperBitmapDrawable")).Bitmap;
+            Assert.Equal((400, 300), (picture.Width, picture.Height));
+            int centre = picture.GetPixel(200, 150);
+            Assert.All(new[] { (centre >> 16 & 0xFF) - 0xE0, (centre >> 8 & 0xFF) - 0x80, (centre & 0xFF) - 0x20 }, d => Assert.InRange(d, -8, 8));
             Assert.True(device.Host.OnUi(() => Button(viewer, ResetZoom).Disabled));
             Assert.StartsWith("ok", device.Host.Execute("pinch mediaViewImageViewLinearLayout out"));
             Assert.True(device.Host.OnUi(() => image.IsZoomedIn()));
@@ -142,9 +145,9 @@ namespace WinX.Tests
             Assert.Contains("\"Transparency: 40%\"", device.Host.Dump());
             Assert.Equal(40, Saved(s => s.TransparencyPercentage));
 
-            string png = Path.Combine(MakeMediaFiles(), "a.png");
+            string jpeg = Path.Combine(MakeMediaFiles(), "a.jpg");
             Assert.Contains("launched", device.Host.Tap("changeIconButton"));
-            Assert.StartsWith("ok", device.Host.Execute("answer ok " + png));
+            Assert.StartsWith("ok", device.Host.Execute("answer ok " + jpeg));
             Assert.NotNull(Now(s => s.WindowsStartButtonIcon));
             device.Host.Tap("changeIconResetButton");
             Assert.Null(Now(s => s.WindowsStartButtonIcon));
@@ -164,9 +167,9 @@ namespace WinX.Tests
 
             device.Host.Tap("System wallpaper");
             Assert.Equal(DesktopBackgroundType.SystemWallpaper, Saved(s => s.DesktopBackgroundType));
-            string png = Path.Combine(MakeMediaFiles(), "a.png");
+            string jpeg = Path.Combine(MakeMediaFiles(), "a.jpg");
             Assert.Contains("launched", device.Host.Tap("select_wallpaper_button"));
-            Assert.StartsWith("ok", device.Host.Execute("answer ok " + png));
+            Assert.StartsWith("ok", device.Host.Execute("answer ok " + jpeg));
             WaitFor(() => Android.App.WallpaperManager.GetInstance(device.Main).Drawable is Android.Graphics.Drawables.BitmapDrawable { Bitmap.Width: 400 });
             Assert.Equal(400, device.Host.OnUi(() => ((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(device.Main).Drawable).Bitmap.Width));
 
@@ -410,14 +413,14 @@ namespace WinX.Tests
         private static IEnumerable<View> All(View view) =>
             new[] { view }.Concat(view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => All(g.GetChildAt(i))) : Enumerable.Empty<View>());
 
-        /// <summary>Small media files in the device's Download folder, made on the device: a PNG, a WAV, a text file, a video and an unknown file.</summary>
+        /// <summary>Small media files in the device's Download folder: a JPEG photo (400x300, orange), a WAV, a text file, a video and an unknown file.</summary>
         private static string MakeMediaFiles()
         {
             string folder = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).AbsolutePath;
-            using (var bitmap = Android.Graphics.Bitmap.CreateBitmap(400, 300, Android.Graphics.Bitmap.Config.Argb8888))
-            using (var png = File.Create(Path.Combine(folder, "a.png")))
+            using (var jpeg = File.Create(Path.Combine(folder, "a.jpg")))
             {
-                bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, png);
+                byte[] rgb = Enumerable.Repeat(new byte[] { 0xE0, 0x80, 0x20 }, 400 * 300).SelectMany(p => p).ToArray();
+                new StbImageWriteSharp.ImageWriter().WriteJpg(rgb, 400, 300, StbImageWriteSharp.ColorComponents.RedGreenBlue, jpeg, 90);
             }
             using (var wav = new BinaryWriter(File.Create(Path.Combine(folder, "b.wav"))))
             {
