@@ -1,6 +1,7 @@
 // Stand-in for Android.Graphics of Mono.Android: colours with real ARGB arithmetic, points, rects,
-// matrices and bitmaps with a real pixel array. Canvas and Paint keep their settings; a canvas over
-// a bitmap fills it (DrawColor) and draws a Movie's frame (Android.Graphics.Movie.cs), nothing else.
+// matrices and bitmaps with a real pixel array (BitmapFactory decodes through StbImageSharp). Canvas and
+// Paint keep their settings; a canvas over a bitmap fills it (DrawColor) and draws a Movie's frame
+// (Android.Graphics.Movie.cs), nothing else.
 namespace Android.Graphics
 {
     public struct Color : IEquatable<Color>
