@@ -238,13 +238,20 @@ namespace Android.Graphics
             }
             try
             {
-                var image = StbImageSharp.ImageResult.FromStream(new MemoryStream(data, offset, length), StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+                var image = StbImageSharp.ImageResult.FromStream(new Clamped(data, offset, length), StbImageSharp.ColorComponents.RedGreenBlueAlpha);
                 return Bitmap.FromPixels(image.Width, image.Height, Argb(image.Data));
             }
             catch (InvalidOperationException)
             {
                 return null;
             }
+        }
+
+        /// <summary>The data, kept at its end when a skip goes past it: StbImageSharp skips a truncated JPEG's segment by a
+        /// seek past the end and then, never at the end, reads on forever.</summary>
+        private sealed class Clamped(byte[] data, int index, int count) : MemoryStream(data, index, count)
+        {
+            public override long Seek(long offset, SeekOrigin origin) => Position = Math.Min(base.Seek(offset, origin), Length);
         }
 
         /// <summary>Stb's RGBA bytes as the bitmap's ARGB ints (not premultiplied).</summary>
