@@ -16,6 +16,7 @@ namespace WinX.Tests
         private const string WriteContacts = "android.permission.WRITE_CONTACTS";
         private const string Bluetooth = "android.hardware.bluetooth";
         private const string PolicyAccess = "android.permission.ACCESS_NOTIFICATION_POLICY";
+        private const string WriteSettings = "android.permission.WRITE_SETTINGS";
         private readonly DeviceFixture device;
 
         public JobsTaskbarTests(DeviceFixture device) => this.device = device;
@@ -316,6 +317,7 @@ namespace WinX.Tests
             device.Home();
             var selected = device.Host.OnUi(() => device.Main.LauncherSettings.SelectedQuickActions.ToList());
             var posted = Device.Config.Notifications.ToList();
+            string brightness = Device.Config.SystemSettings["screen_brightness"];
             try
             {
                 Open("quickActionOptionsButton");
@@ -328,6 +330,18 @@ namespace WinX.Tests
                 device.Host.Tap("Memory");
                 Assert.Contains("MemoryViewLayout #memoryView", device.Host.Dump());
                 Assert.Contains("#memoryUsageInfo \"2.50 GB free of 6.00 GB\"", device.Host.Dump());
+
+                WithGrant(WriteSettings, () =>
+                {
+                    var steps = new List<string>();
+                    for (int i = 0; i < 4; i++)
+                    {
+                        Open("quickActionOptionsButton");
+                        device.Host.Tap("Brightness");
+                        steps.Add(Device.Config.SystemSettings["screen_brightness"]);
+                    }
+                    Assert.Equal(new[] { "191", "255", "63", "127" }, steps); // from 160 (62 %): 75, 100, 25, 50 % of 255
+                });
 
                 WithGrant(PolicyAccess, () =>
                 {
@@ -379,6 +393,7 @@ namespace WinX.Tests
                 {
                     device.Main.LauncherSettings.UpdateHideNotificationCenterWhenEmptySetting(false);
                     device.Main.LauncherSettings.SetSelectedQuickActions(selected);
+                    Device.Config.SystemSettings["screen_brightness"] = brightness;
                     posted.Where(n => !Device.Config.Notifications.Contains(n)).ToList().ForEach(Device.PostNotification);
                     return 0;
                 });

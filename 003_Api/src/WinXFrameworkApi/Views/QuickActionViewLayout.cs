@@ -209,7 +209,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 				case 3: // brightness, in steps of a quarter: 25, 50, 75, 100%
 					if (mainActivity.PermissionsManager.CheckSystemWritePermission())
 					{
-						int percentage = (Utilities.GetScreenBrightnessPercentage(mainActivity) / 25 % 4 + 1) * 25;
+						int percentage = ((Utilities.GetScreenBrightnessPercentage(mainActivity) + 12) / 25 % 4 + 1) * 25;
 						Settings.System.PutInt(mainActivity.ContentResolver, Settings.System.ScreenBrightness, percentage * mainActivity.LauncherSettings.GetBrightnessMaxScore() / 100);
 					}
 					break;
