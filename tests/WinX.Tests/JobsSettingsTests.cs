@@ -292,7 +292,12 @@ namespace WinX.Tests
             Assert.Contains("act=android.settings.LOCALE_SETTINGS", Tap("Language settings"));
             QuickAction("quickActionOptions");
             Tap("About");
-            Assert.Contains("Device id:", device.Host.Dump());
+            string about = device.Host.Dump();
+            Assert.Contains("Device id:", about);
+            foreach (string row in new[] { "Review and rate", "Share", "Help", "Uninstall launcher", "Administrator", "All apps", "Reddit", "Facebook" })
+            {
+                Assert.Contains($"#shortcutDescription \"{row}\"", about);
+            }
             Tap("aboutPageView_help");
             Assert.Contains("How do I open the Start menu?", device.Host.Dump());
             Close();
