@@ -266,6 +266,8 @@ namespace WinX.Tests
             View Marker(int id) => device.Host.OnUi(() => Descendants(device.Main.FindViewById(Resource.Id.desktopView))
                 .OfType<RoundedIcon>().First(m => (m.Parent == window || m.Parent is DesktopView) && (int)m.Tag == id)); // WindowsViewLayout's marker ids
             Assert.True(device.Host.OnUi(() => manager.IsActiveView(window) && pegs.ChildCount == 1));
+            Assert.All(new[] { Resource.Id.WindowTitleOptions, Resource.Id.WindowTitleMinimize, Resource.Id.WindowTitleRevert, Resource.Id.WindowTitleClose },
+                id => Assert.True(device.Host.OnUi(() => window.FindViewById(id).Width > 0))); // each shows its glyph
 
             device.Host.Tap("WindowTitleRevert");
             Assert.Equal(WindowLocation.MaximizeToActiveDesktop, Where());
@@ -311,9 +313,12 @@ namespace WinX.Tests
 
             Assert.StartsWith("ok", device.Host.Execute("key ctrl+h"));
             Assert.True(device.Host.OnUi(() => manager.IsActiveView(Window("HelpPage")) && pegs.ChildCount == 3));
-            Close("HelpPage");
+            device.Host.Tap("WindowTitleClose"); // Help's, over the picture folder's at the same place
+            device.Host.WaitIdle(5000);
+            Assert.Null(Window("HelpPage"));
+            Assert.NotNull(Window("FolderView"));
 
-            device.Host.OnUi(() => window.FindViewById(Resource.Id.WindowTitleClose).PerformClick());
+            device.Host.Tap("WindowTitleClose", false, window);
             device.Host.WaitIdle(5000);
             Assert.Null(Window("Personalize"));
             Assert.Equal(1, device.Host.OnUi(() => pegs.ChildCount));
