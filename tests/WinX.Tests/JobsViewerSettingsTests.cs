@@ -91,6 +91,12 @@ namespace WinX.Tests
             Assert.False(device.Host.OnUi(() => Button(viewer, Save).Disabled));
             Ribbon(viewer, Save);
             Assert.Equal("hello again", File.ReadAllText(Path.Combine(folder, "c.txt")));
+
+            device.Host.Type("mediavieweredittext", "hello, not kept");
+            Ribbon(viewer, Next); // leaving the edited page asks
+            Assert.Contains("#dialogMessage \"Discard the changes to this file?\"", device.Host.Dump());
+            device.Host.Tap("Yes");
+            Assert.Equal("hello again", File.ReadAllText(Path.Combine(folder, "c.txt")));
         }
 
         [Fact]
