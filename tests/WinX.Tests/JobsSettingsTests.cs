@@ -92,9 +92,36 @@ namespace WinX.Tests
             device.Home();
             Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager up left")); // up from the left side of the desktop
             Assert.Contains("#searchViewLayout", device.Host.Dump());
+            Open("Taskbar"); // swipes set to Show taskbar: up shows the hidden taskbar, down does not
+            Tap("Hide taskbar automatically");
+            try
+            {
+                Tap("Gestures");
+                Tap("leftSwipeUpGestureSpinner");
+                Tap("Show taskbar");
+                Tap("leftSwipeDownGestureSpinner");
+                Tap("Show taskbar");
+                Close();
+                bool TaskbarShown() => device.Host.OnUi(() => device.Main.FindViewById(Resource.Id.windows_taskbar_horizontal).Visibility == Android.Views.ViewStates.Visible);
+                for (int i = 0; i < 50 && TaskbarShown(); i++)
+                {
+                    Thread.Sleep(100);
+                }
+                Assert.False(TaskbarShown());
+                Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager down left"));
+                Assert.False(TaskbarShown());
+                Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager up left"));
+                Assert.True(TaskbarShown());
+            }
+            finally
+            {
+                device.Host.OnUi(() => { device.Main.LauncherSettings.UpdateHideTaskBarSetting(false); return 0; });
+            }
             Open("Gestures");
             Tap("leftSwipeUpGestureSpinner");
             Tap("Open Start");
+            Tap("leftSwipeDownGestureSpinner");
+            Tap("Toggle left and right taskbars");
             Tap("Enable gestures");
             Assert.False(Saved(s => s.EnableGestures));
 

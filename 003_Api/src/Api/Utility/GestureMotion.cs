@@ -7,8 +7,8 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         SwipeUpFromRight,
         SwipeDownFromLeft,
         SwipeDownFromRight,
-        SwipeUp,
-        TapDownThenSwipeUp,
+        SwipeUp = SwipeUpFromLeft, // the swipes up that KeyboardService raises
+        TapDownThenSwipeUp = SwipeUpFromRight,
         LeftSwipeUp = SwipeUpFromLeft,
         RightSwipeUp = SwipeUpFromRight,
         LeftSwipeDown = SwipeDownFromLeft,
