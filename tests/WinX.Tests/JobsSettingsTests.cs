@@ -317,6 +317,16 @@ namespace WinX.Tests
             Close();
             Assert.Contains("\"English\"", QuickAction("Languages"));
             Assert.Contains("act=android.settings.LOCALE_SETTINGS", Tap("Language settings"));
+            QuickAction("addQuickActionsButton");
+            Tap("Location"); // one more tile, not in the default set
+            string location = QuickAction("Location");
+            foreach (string row in new[] { "Latitude: 52.52", "Longitude: 13.405", "Altitude: 34.00 m (111.55 ft)" })
+            {
+                Assert.Contains($"#shortcutDescription \"{row}\"", location); // device.json's location
+            }
+            QuickAction("editQuickActionsButton");
+            Tap("Location");
+            Tap("editQuickActionsButton");
             QuickAction("quickActionOptions");
             Tap("About");
             string about = device.Host.Dump();
@@ -331,7 +341,7 @@ namespace WinX.Tests
             Done();
         }
 
-        /// <summary>A tile (or button) of the notification centre, opened from its taskbar button; nothing in the launcher opens the Location panel.</summary>
+        /// <summary>A tile (or button) of the notification centre, opened from its taskbar button.</summary>
         private string QuickAction(string key)
         {
             Done();

@@ -19,7 +19,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 	/// The action centre: the notifications over the quick actions. Its notification area can be resized
 	/// (the height is kept in LauncherSettings.NotificationHeight); opening it marks them read. It also opens
 	/// Android's own status bar and Bluetooth settings for the taskbar. The quick actions shown are
-	/// LauncherSettings.SelectedQuickActions, numbered 1 to 16 as QuickActionNames lists them.
+	/// LauncherSettings.SelectedQuickActions, numbered 1 to 17 as QuickActionNames lists them.
 	/// </summary>
 	public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
 	{
@@ -32,7 +32,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 			Resource.String.quick_action_flashlight, Resource.String.quick_action_languages, Resource.String.quick_action_memory,
 			Resource.String.quick_action_mobileData, Resource.String.quick_action_mobile_hotspot, Resource.String.quick_action_nfc,
 			Resource.String.quick_action_notificationSettings, Resource.String.quick_action_rotaionLock,
-			Resource.String.quick_action_showAndroidStatusBar, Resource.String.quick_action_switch_launcher
+			Resource.String.quick_action_showAndroidStatusBar, Resource.String.quick_action_switch_launcher, Resource.String.gpsLocationLabel
 		};
 
 		private ResizeControl resizeControl;
@@ -263,6 +263,9 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 					break;
 				case 16: // the chooser of the default launcher, as DefaultLauncherManager opens it
 					mainActivity.TryStartActivityForResult(mainActivity.PermissionsManager.ChangeLauncherIntent, 0, Resource.String.quick_action_errorMessage, "QuickActionViewLayout.switch_launcher", true);
+					break;
+				case 17:
+					await WindowsTaskBarLayoutBase.OnButtonClickAsync(Resource.Id.locationView);
 					break;
 			}
 		}
