@@ -400,7 +400,16 @@ namespace WinX.Tests
                 Assert.Contains("toast: \"Ftp host name empty error\"", Tap("ftpSignIn"));
                 device.Host.Type("ftpHostName", "127.0.0.1");
                 device.Host.Type("ftpUserName", "winx");
+                device.Host.Type("ftpPassword", "wrong");
+                Assert.StartsWith("ok", Tap("ftpSignIn")); // the server refuses it after a delay
                 device.Host.Type("ftpPassword", "ftp-secret");
+                Assert.Contains("'ftpSignIn' is disabled", Tap("ftpSignIn")); // no second run while one waits (it froze the UI thread)
+                Assert.Contains("'ftpSignOut' is disabled", Tap("ftpSignOut"));
+                for (int i = 0; i < 100 && !device.Host.OnUi(() => Main.FindViewById(Resource.Id.ftpSignIn).Enabled); i++)
+                {
+                    Thread.Sleep(100);
+                }
+                Assert.Contains("toast: \"Code: 530 Message: Authentication failed.\"", device.Host.Execute("dump"));
                 Assert.DoesNotContain("toast", Tap("ftpSignIn"));
                 Assert.Equal("127.0.0.1", device.Host.OnUi(() => Main.LauncherAgnosticSettings.FtpHostName));
 

@@ -154,6 +154,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private async void OnFtpSignInClickAsync(object sender, EventArgs e)
         {
+            this.ftpSignIn.Enabled = this.ftpSignOut.Enabled = false; // a second run would dispose the client the first still connects
             await BaseUtilities.ShowPressEffectAsync((View)sender);
             var s = MainActivity.LauncherAgnosticSettings;
             s.UpdateFtpHostNameSetting(this.ftpHostName.Text);
@@ -166,6 +167,10 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             catch (Xamarin.Essentials.PermissionException ex)
             {
                 BaseUtilities.ShowToast(MainActivity, ex.Message);
+            }
+            finally
+            {
+                this.ftpSignIn.Enabled = this.ftpSignOut.Enabled = true;
             }
         }
 
