@@ -92,9 +92,36 @@ namespace WinX.Tests
             device.Home();
             Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager up left")); // up from the left side of the desktop
             Assert.Contains("#searchViewLayout", device.Host.Dump());
+            Open("Taskbar"); // swipes set to Show taskbar: up shows the hidden taskbar, down does not
+            Tap("Hide taskbar automatically");
+            try
+            {
+                Tap("Gestures");
+                Tap("leftSwipeUpGestureSpinner");
+                Tap("Show taskbar");
+                Tap("leftSwipeDownGestureSpinner");
+                Tap("Show taskbar");
+                Close();
+                bool TaskbarShown() => device.Host.OnUi(() => device.Main.FindViewById(Resource.Id.windows_taskbar_horizontal).Visibility == Android.Views.ViewStates.Visible);
+                for (int i = 0; i < 50 && TaskbarShown(); i++)
+                {
+                    Thread.Sleep(100);
+                }
+                Assert.False(TaskbarShown());
+                Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager down left"));
+                Assert.False(TaskbarShown());
+                Assert.StartsWith("ok", device.Host.Execute("swipe desktopViewPager up left"));
+                Assert.True(TaskbarShown());
+            }
+            finally
+            {
+                device.Host.OnUi(() => { device.Main.LauncherSettings.UpdateHideTaskBarSetting(false); return 0; });
+            }
             Open("Gestures");
             Tap("leftSwipeUpGestureSpinner");
             Tap("Open Start");
+            Tap("leftSwipeDownGestureSpinner");
+            Tap("Toggle left and right taskbars");
             Tap("Enable gestures");
             Assert.False(Saved(s => s.EnableGestures));
 
@@ -298,16 +325,31 @@ namespace WinX.Tests
             Close();
             Assert.Contains("\"English\"", QuickAction("Languages"));
             Assert.Contains("act=android.settings.LOCALE_SETTINGS", Tap("Language settings"));
+            QuickAction("addQuickActionsButton");
+            Tap("Location"); // one more tile, not in the default set
+            string location = QuickAction("Location");
+            foreach (string row in new[] { "Latitude: 52.52", "Longitude: 13.405", "Altitude: 34.00 m (111.55 ft)" })
+            {
+                Assert.Contains($"#shortcutDescription \"{row}\"", location); // device.json's location
+            }
+            QuickAction("editQuickActionsButton");
+            Tap("Location");
+            Tap("editQuickActionsButton");
             QuickAction("quickActionOptions");
             Tap("About");
-            Assert.Contains("Device id:", device.Host.Dump());
+            string about = device.Host.Dump();
+            Assert.Contains("Device id:", about);
+            foreach (string row in new[] { "Review and rate", "Share", "Help", "Uninstall launcher", "Administrator", "All apps", "Reddit", "Facebook" })
+            {
+                Assert.Contains($"#shortcutDescription \"{row}\"", about);
+            }
             Tap("aboutPageView_help");
             Assert.Contains("How do I open the Start menu?", device.Host.Dump());
             Close();
             Done();
         }
 
-        /// <summary>A tile (or button) of the notification centre, opened from its taskbar button; nothing in the launcher opens the Location panel.</summary>
+        /// <summary>A tile (or button) of the notification centre, opened from its taskbar button.</summary>
         private string QuickAction(string key)
         {
             Done();
