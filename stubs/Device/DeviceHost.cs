@@ -985,7 +985,7 @@ namespace StandIn
             return false;
         }
 
-        /// <summary>A key pressed and released, the modifiers (<paramref name="held"/>) held down around it: the dialog in front gets it, else the activity in front.</summary>
+        /// <summary>A key pressed and released on the keyboard, the modifiers (<paramref name="held"/>) held down around it: the dialog in front gets it, else the activity in front.</summary>
         private static void Press(Keycode code, MetaKeyStates meta = MetaKeyStates.None, List<Keycode> held = null)
         {
             held ??= new List<Keycode>();
@@ -995,6 +995,7 @@ namespace StandIn
             foreach (var (action, key) in presses)
             {
                 var e = meta == MetaKeyStates.None ? new KeyEvent(action, key) : new KeyEvent(downTime, System.Environment.TickCount64, action, key, 0, meta);
+                e.Source = InputSourceType.Keyboard; // the device's keyboard
                 if (TopDialog() is Dialog dialog)
                 {
                     dialog.Window.DecorView.DispatchKeyEvent(e);

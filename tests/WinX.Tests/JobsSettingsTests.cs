@@ -83,8 +83,13 @@ namespace WinX.Tests
             Open("Windows");
             Tap("Close windows on Home");
             Assert.False(Saved(s => s.CloseWindowsOnHomeButtonPress));
+            device.Host.Execute("key escape");
+            device.Host.Execute("key escape"); // Esc, Esc shows the desktop: the window goes down to its peg
+            string desktop = device.Host.Dump();
+            Assert.Contains("WindowPegControl", desktop);
+            Assert.DoesNotContain("PersonalizeView", desktop);
 
-            Assert.StartsWith("ok", Tap("Gestures"));
+            Open("Gestures");
             Tap("Enable gestures");
             Tap("leftSwipeUpGestureSpinner");
             Assert.StartsWith("ok", Tap("Search"));

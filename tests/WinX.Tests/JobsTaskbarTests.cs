@@ -88,6 +88,8 @@ namespace WinX.Tests
                 device.Home();
                 Assert.Equal(ViewStates.Visible, horizontal.Visibility);
                 Assert.True(Until(() => horizontal.Visibility == ViewStates.Gone));
+                Assert.StartsWith("ok", device.Host.Execute("key escape")); // Esc, the Windows key, shows it as home does
+                Assert.Contains("#windows_taskbar_horizontal", device.Host.Dump());
                 device.Host.OnUi(() => { settings.UpdateHideTaskBarSetting(false); return 0; });
                 device.Host.OnUi(() =>
                 {
