@@ -324,7 +324,7 @@ namespace StandIn
         /// <summary>
         /// A fling across the view: a finger put down at its centre and moved quickly 40% of its size that way before it
         /// lifts; <paramref name="side"/> given, it starts at that side's edge (a twentieth of the view in) and runs along
-        /// it, over the view's middle, or away from it. A short one moves a fiftieth of the view, under the touch slop.
+        /// it, over the view's middle, or away from it. A short one moves a fiftieth of the view, at most 8 dp less a pixel: under the touch slop.
         /// </summary>
         public string Swipe(string key, string direction, string side = null, bool nudge = false)
         {
@@ -354,7 +354,8 @@ namespace StandIn
                 {
                     (x, y) = (x + (sx != 0 ? sx * 0.45f : -dx * 0.2f) * view.Width, y + (sy != 0 ? sy * 0.45f : -dy * 0.2f) * view.Height);
                 }
-                (distanceX, distanceY) = (dx * view.Width * (nudge ? 0.02f : 0.4f), dy * view.Height * (nudge ? 0.02f : 0.4f));
+                float slop = 8 * view.Resources.DisplayMetrics.Density - 1; // under Android's touch slop, 8 dp, on any view
+                (distanceX, distanceY) = nudge ? (dx * Math.Min(view.Width / 50f, slop), dy * Math.Min(view.Height / 50f, slop)) : (dx * view.Width * 0.4f, dy * view.Height * 0.4f);
                 handled = view.DispatchTouchEvent(Event(down, MotionEventActions.Down, x, y, view));
             });
             if (!handled)

@@ -289,6 +289,9 @@ namespace WinX.Tests
             Assert.True(delayed);
             Assert.True(device.Host.OnUi(() => list.ScrollY) > 0);
             Assert.Equal(0, Iconless());
+            int rest = device.Host.OnUi(() => list.ScrollY);
+            Assert.Contains("launched", device.BackFromOtherApp(device.Host.Execute("swipe start_view_apps_list_view up short"))); // under the touch slop: a tap on a row
+            Assert.Equal(rest, device.Host.OnUi(() => list.ScrollY)); // and the list stays
         }
 
         private static IEnumerable<View> All(View view) =>
