@@ -115,8 +115,9 @@ namespace StandIn
                         return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT"
                             : inside > 0 && OnUi(() => Find(arg[(inside + 4)..].Trim())) is View within ? Tap(arg[..inside].Trim(), true, within) : Tap(arg, true);
                     case "drag":
-                        string[] ends = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
-                        return ends.Length < 2 ? "error: drag needs FROM and TO (id names or texts)" : DragTo(ends[0], ends[1]);
+                        int quote = arg.StartsWith('"') ? arg.IndexOf('"', 1) : -1; // a FROM with spaces is quoted: drag "Play Store" Folder
+                        string[] ends = quote > 0 ? new[] { arg[1..quote], arg[(quote + 1)..].Trim() } : arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+                        return ends.Length < 2 || ends[1].Length == 0 ? "error: drag needs FROM and TO (id names or texts, quoted where they hold a space)" : DragTo(ends[0], ends[1].Length > 1 && ends[1].StartsWith('"') && ends[1].EndsWith('"') ? ends[1][1..^1] : ends[1]);
                     case "swipe":
                         string[] swipe = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                         bool nudge = swipe.Length > 2 && swipe[^1].Equals("short", StringComparison.OrdinalIgnoreCase);
@@ -141,7 +142,7 @@ namespace StandIn
                     case "quit":
                         return Quit();
                     default:
-                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT [in ID], drag FROM TO, swipe ID DIRECTION [SIDE] [short], pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT [in ID], drag FROM TO (\"NAME\" with spaces), swipe ID DIRECTION [SIDE] [short], pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
                 }
             }
             catch (Exception e)

@@ -111,12 +111,13 @@ namespace WinX.Tests
             OnUi(() => { device.Main.AppService.RemoveAppsFromDesktopView(new[] { phone }); return 0; });
 
             OpenStart();
-            Assert.StartsWith("ok", device.Host.Execute("drag Phone windows_taskbar_horizontal"));
-            Assert.True(OnUi(() => device.Main.AppService.IsAppPinned(phone)));
+            Assert.StartsWith("ok", device.Host.Execute("drag \"Flat Icons\" windows_taskbar_horizontal")); // a name with a space, quoted
+            StartViewAppControl icons = All<StartViewAppControl>().First(a => OnUi(() => a.Label) == "Flat Icons");
+            Assert.True(OnUi(() => device.Main.AppService.IsAppPinned(icons)));
 
             OnUi(() =>
             {
-                device.Main.AppService.UnpinApps(new[] { phone }, fromTaskBar: true);
+                device.Main.AppService.UnpinApps(new[] { icons }, fromTaskBar: true);
                 device.Main.AppService.RemoveAppsFromDesktopView(new[] { phone });
                 return 0;
             });
