@@ -870,7 +870,8 @@ namespace StandIn
             return sb.ToString();
         }
 
-        /// <summary>The view (or alert dialog button) that a key names, in the topmost window that has one; an error line if none.</summary>
+        /// <summary>The view (or alert dialog button) that a key names, in the topmost window that has one (NAME#N: the Nth
+        /// of the views NAME matches there, in dump order); an error line if none.</summary>
         private static object Find(string key, View within = null)
         {
             if (Device.OtherAppInFront is Intent other)
@@ -878,22 +879,28 @@ namespace StandIn
                 return $"error: another app is in front ({other.Component?.PackageName ?? other.Package ?? other.Action}): key home or key back first";
             }
             var windows = Windows().ToList();
+            var nth = System.Text.RegularExpressions.Regex.Match(key, @"^(.+)#([1-9][0-9]*)$"); // NAME#N: the Nth of the views NAME matches
             foreach (var comparison in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
             {
                 bool behindDialog = false;
                 foreach (var window in windows)
                 {
                     var views = Visible(window.Root).Select(v => v.View).Where(v => within == null || IsAncestor(within, v)).ToList();
-                    object found = InFront(views.Where(v => string.Equals(IdName(v), key, comparison)))
-                        ?? InFront(views.Where(v => string.Equals((v as TextView)?.Text.Trim(), key, comparison)
-                            || string.Equals(v.ContentDescription, key, comparison) || (v is EditText e && string.Equals(e.Hint, key, comparison))));
+                    bool Id(View v, string name) => string.Equals(IdName(v), name, comparison);
+                    bool Text(View v, string name) => string.Equals((v as TextView)?.Text.Trim(), name, comparison)
+                        || string.Equals(v.ContentDescription, name, comparison) || (v is EditText e && string.Equals(e.Hint, name, comparison));
+                    object found = InFront(views.Where(v => Id(v, key))) ?? InFront(views.Where(v => Text(v, key)));
+                    if (found == null && nth.Success && views.Where(v => Id(v, nth.Groups[1].Value) || Text(v, nth.Groups[1].Value)).ToList() is { Count: > 0 } same)
+                    {
+                        found = same.ElementAtOrDefault(int.Parse(nth.Groups[2].Value) - 1) ?? (object)$"error: {same.Count} views '{nth.Groups[1].Value}' on the screen, no '{key}'";
+                    }
                     if (found == null && window.Owner is AlertDialog alert && alert.ButtonTexts.FirstOrDefault(b => string.Equals(b, key, comparison)) is string button)
                     {
                         found = (alert, button);
                     }
                     if (found != null)
                     {
-                        return behindDialog ? $"error: '{key}' is behind an open dialog" : found;
+                        return behindDialog && found is not string ? $"error: '{key}' is behind an open dialog" : found;
                     }
                     behindDialog |= window.Owner is Dialog;
                 }

@@ -68,9 +68,14 @@ namespace WinX.Tests
         /// <summary>Taps the folder window's ribbon button (FolderView.RibbonButtonId_*) or navigation button (back 0, forward 1, up 2).</summary>
         private string Press(int ribbonId = 0, int navigation = -1)
         {
-            device.Host.OnUi(() => navigation >= 0
-                ? Views<CustomFontTextView>(Front()).First(b => b.Parent is LinearLayout l && l.Id == Resource.Id.navigationButtonsContainer && (int)b.Tag == navigation).PerformClick()
-                : Views<RibbonButtonControl>(Front()).First(b => b.TagId == ribbonId).PerformClick());
+            if (navigation >= 0)
+            {
+                Assert.StartsWith("ok", Tap(new[] { "\uf15c", "\uf182", "\uf19c" }[navigation])); // by the glyph the dump shows, in the window in front
+            }
+            else
+            {
+                device.Host.OnUi(() => Views<RibbonButtonControl>(Front()).First(b => b.TagId == ribbonId).PerformClick());
+            }
             return device.Host.Dump();
         }
 

@@ -305,7 +305,7 @@ namespace WinX.Tests
             Grant(media, granted);
             Assert.False(device.Host.OnUi(() => manager.IsActiveView(window)));
             Assert.Equal(2, device.Host.OnUi(() => pegs.ChildCount));
-            device.Host.OnUi(() => pegs.GetChildAt(0).PerformClick());
+            Assert.StartsWith("ok", device.Host.Execute("tap windowPegIcon#1")); // the first of the two pegs: the Personalize window's
             device.Host.WaitIdle(5000);
             Assert.True(device.Host.OnUi(() => manager.IsActiveView(window)));
 

@@ -183,8 +183,8 @@ namespace WinX.Tests
             }
 
             device.Host.Tap("WinX wallpaper");
-            var other = device.Host.OnUi(() => All(device.Main.FindViewById(Resource.Id.wallpaperThumbnailsWrapper)).OfType<ThumbnailImageControl>().First(t => !t.Selected));
-            device.Host.OnUi(() => other.PerformClick());
+            var other = device.Host.OnUi(() => All(device.Main.FindViewById(Resource.Id.wallpaperThumbnailsWrapper)).OfType<ThumbnailImageControl>().ElementAt(2));
+            Assert.StartsWith("ok", device.Host.Execute("tap thumbnail#3")); // the third WinX wallpaper
             Assert.Equal((DesktopBackgroundType.WinXWallpaper, other.WallpaperThumbnail.Id), Saved(s => (s.DesktopBackgroundType, s.WinXWallpaperIndex)));
             Func<Android.Graphics.Drawables.Drawable, int> corner = d => ((Android.Graphics.Drawables.BitmapDrawable)d).Bitmap.GetPixel(0, 0);
             int picked = device.Host.OnUi(() => corner(device.Main.Resources.GetDrawable(other.WallpaperThumbnail.WallpaperResource)));
