@@ -181,10 +181,22 @@ namespace StandIn
                 {
                     sb.AppendLine("another app in front: " + other + " (key home or key back returns to the launcher)");
                 }
+                else
+                {
+                    sb.AppendLine(Wallpaper());
+                }
                 return sb.Length == 0 ? "(nothing on the screen)" : sb.ToString().TrimEnd();
             });
             return Answer(text, idle);
         }
+
+        /// <summary>The wallpaper behind the launcher: a still one by its size and the colour at its centre, a live one by its service and the frame it posted last.</summary>
+        private static string Wallpaper() => Device.LiveWallpaperSurface is Surface surface
+            ? $"wallpaper live {Device.RunningServices.OfType<Android.Service.Wallpaper.WallpaperService>().FirstOrDefault()?.GetType().FullName}, frame {Picture(surface.Posted)}"
+            : "wallpaper still " + Picture(((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(Device.Application).Drawable).Bitmap);
+
+        /// <summary>A bitmap as the dump shows it: its size and the colour (#AARRGGBB) at its centre.</summary>
+        private static string Picture(Android.Graphics.Bitmap bitmap) => $"{bitmap.Width}x{bitmap.Height} centre #{bitmap.GetPixel(bitmap.Width / 2, bitmap.Height / 2):x8}";
 
         /// <summary>A tap (or long tap) on the view whose id name or text is <paramref name="key"/> (of those <paramref name="within"/> a view, if given).</summary>
         public string Tap(string key, bool longTap = false, View within = null)
@@ -846,6 +858,10 @@ namespace StandIn
             if (!string.IsNullOrEmpty(view.ContentDescription))
             {
                 sb.Append(" desc=").Append(Quote(view.ContentDescription));
+            }
+            if (view is ImageView { Drawable: Android.Graphics.Drawables.BitmapDrawable { Bitmap: { } bitmap } })
+            {
+                sb.Append(" bitmap ").Append(Picture(bitmap));
             }
             if (view is ProgressBar progress)
             {

@@ -325,7 +325,7 @@ namespace WinX.Tests
             byte[] before = File.Exists(wallpaper) ? File.ReadAllBytes(wallpaper) : null;
             LongTap("pic.png");
             Assert.DoesNotContain("toast", Tap("Set as wallpaper"));
-            Assert.Equal(1, device.Host.OnUi(() => Android.App.WallpaperManager.GetInstance(Main).Drawable.IntrinsicWidth));
+            Assert.StartsWith("wallpaper still 1x1 centre #", device.Host.Dump().Split('\n').Last(l => l.StartsWith("wallpaper ")));
             if (before == null)
             {
                 File.Delete(wallpaper);
@@ -530,7 +530,6 @@ namespace WinX.Tests
                 Assert.Contains("TextView \"Settings\"", device.Host.Dump());
                 Assert.Equal("ok", Tap("WinX Launcher")); // the launcher's wallpaper, in the chooser
                 var surface = device.Host.OnUi(() => StandIn.Device.LiveWallpaperSurface);
-                Assert.Equal((1080, 2340), (surface.Width, surface.Height));
                 int Centre() => surface.Posted.GetPixel(540, 1170);
                 long Until(Func<bool> condition)
                 {
@@ -547,6 +546,7 @@ namespace WinX.Tests
                 long shown = Until(() => Centre() != red);
                 Assert.Equal(blue, Centre()); // the second frame, after the first's delay
                 Assert.InRange(shown, 500, 1200); // 800 ms, give or take the time between two drawn frames
+                Assert.Matches("\nwallpaper live Com.TalmeRex.Launcher.WinX.Services.LiveWallpaper.GifWallpaperService, frame 1080x2340 centre #ff(ff0000|0000ff)", device.Host.Dump());
 
                 SetAsWallpaper();
                 Tap("Settings");

@@ -250,16 +250,8 @@ namespace WinX.Tests
             Close();
         }
 
-        /// <summary>The colour at the middle of the Chrome icon on the desktop (0 for an icon that is no bitmap).</summary>
-        private int ChromeIconColour() => device.Host.OnUi(() =>
-        {
-            var icon = (Android.Widget.ImageView)Descendants(device.Main.Window.DecorView).OfType<Com.TalmeRex.Launcher.WinX.Views.Controls.DesktopAppControl>()
-                .First(c => c.Label == "Chrome").FindViewById(Resource.Id.icon4);
-            return icon.Drawable is Android.Graphics.Drawables.BitmapDrawable { Bitmap: var bitmap } ? bitmap.GetPixel(bitmap.Width / 2, bitmap.Height / 2) : 0;
-        });
-
-        private static IEnumerable<Android.Views.View> Descendants(Android.Views.View view) =>
-            new[] { view }.Concat(view is Android.Views.ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Descendants(g.GetChildAt(i))) : Enumerable.Empty<Android.Views.View>());
+        /// <summary>The dump's line of the Chrome icon's image on the desktop (with its bitmap's size and centre colour, where it shows one).</summary>
+        private string ChromeIcon() => device.Host.Dump().Split('\n').SkipWhile(l => !l.Contains("DesktopAppControl desc=\"Chrome\"")).First(l => l.Contains("#icon4"));
 
         [Fact]
         public void IconPacksListTheInstalledOnesAndApplyingOneChangesTheIconsAfterARestart()
@@ -276,13 +268,13 @@ namespace WinX.Tests
             Assert.Equal("com.example.flaticons", Saved(s => s.IconAppPackage));
             Assert.Contains("\"Icons changes restart\"", device.Host.Dump());
             Tap("ok_button");
-            Assert.Equal(unchecked((int)0xFF1E88E5), ChromeIconColour()); // the pack's drawable for Chrome
+            Assert.Contains("bitmap 192x192 centre #ff1e88e5", ChromeIcon()); // the pack's drawable for Chrome
 
             Open("Icons");
             Tap("Default");
             Tap("ok_button");
             Assert.Equal("", Saved(s => s.IconAppPackage));
-            Assert.NotEqual(unchecked((int)0xFF1E88E5), ChromeIconColour());
+            Assert.DoesNotContain("#ff1e88e5", ChromeIcon());
             Done();
         }
 

@@ -167,8 +167,7 @@ namespace WinX.Tests
             string png = Path.Combine(MakeMediaFiles(), "a.png");
             Assert.Contains("launched", device.Host.Tap("select_wallpaper_button"));
             Assert.StartsWith("ok", device.Host.Execute("answer ok " + png));
-            WaitFor(() => Android.App.WallpaperManager.GetInstance(device.Main).Drawable is Android.Graphics.Drawables.BitmapDrawable { Bitmap.Width: 400 });
-            Assert.Equal(400, device.Host.OnUi(() => ((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(device.Main).Drawable).Bitmap.Width));
+            Assert.StartsWith("wallpaper still 400x300 ", Wallpaper("400x300"));
 
             WinXWallpaperService.BingHost = "http://127.0.0.1:9"; // never the real Bing: nothing answers here
             try
@@ -186,10 +185,9 @@ namespace WinX.Tests
             var other = device.Host.OnUi(() => All(device.Main.FindViewById(Resource.Id.wallpaperThumbnailsWrapper)).OfType<ThumbnailImageControl>().ElementAt(2));
             Assert.StartsWith("ok", device.Host.Execute("tap thumbnail#3")); // the third WinX wallpaper
             Assert.Equal((DesktopBackgroundType.WinXWallpaper, other.WallpaperThumbnail.Id), Saved(s => (s.DesktopBackgroundType, s.WinXWallpaperIndex)));
-            Func<Android.Graphics.Drawables.Drawable, int> corner = d => ((Android.Graphics.Drawables.BitmapDrawable)d).Bitmap.GetPixel(0, 0);
-            int picked = device.Host.OnUi(() => corner(device.Main.Resources.GetDrawable(other.WallpaperThumbnail.WallpaperResource)));
-            WaitFor(() => corner(Android.App.WallpaperManager.GetInstance(device.Main).Drawable) == picked);
-            Assert.Equal(picked, device.Host.OnUi(() => corner(Android.App.WallpaperManager.GetInstance(device.Main).Drawable))); // the picked one is the wallpaper
+            string thumbnail = device.Host.Dump().Split('\n').SkipWhile(l => !l.Contains("#wallpaperThumbnailsWrapper")).Where(l => l.Contains(" bitmap ")).ElementAt(2);
+            string picked = System.Text.RegularExpressions.Regex.Match(thumbnail, "centre #[0-9a-f]{8}").Value;
+            Assert.Equal("wallpaper still 18x32 " + picked, Wallpaper(picked)); // the picked one is the wallpaper
             device.Host.OnUi(() => { device.Main.LauncherSettings.SetDefaultWallpaperIndex(index, false); device.Main.LauncherSettings.SetBackgroundWallpaper(type, false); return 0; });
         }
 
@@ -365,6 +363,17 @@ namespace WinX.Tests
                 Thread.Sleep(150);
                 now = device.Host.OnUi(() => All(device.Main.Window.DecorView).OfType<PersonalizeSettingsBase>().FirstOrDefault(p => p.IsShown));
             }
+        }
+
+        /// <summary>The dump's wallpaper line, once it holds <paramref name="text"/> (or after 5 s).</summary>
+        private string Wallpaper(string text)
+        {
+            string line = null;
+            for (int i = 0; i < 50 && !(line = device.Host.Dump().Split('\n').Last(l => l.StartsWith("wallpaper "))).Contains(text); i++)
+            {
+                Thread.Sleep(100);
+            }
+            return line.Trim();
         }
 
         private void WaitFor(Func<bool> condition)
