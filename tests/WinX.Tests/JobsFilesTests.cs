@@ -551,8 +551,7 @@ namespace WinX.Tests
                 SetAsWallpaper();
                 Tap("Settings");
                 Assert.Contains("activity Com.TalmeRex.Launcher.WinX.Services.LiveWallpaper.LiveWallpaperSettingsActivity", device.Host.Dump());
-                var preview = device.Host.OnUi(() => StandIn.Device.Activities.Last().FindViewById<ImageView>(Resource.Id.liveWallPaperImageView));
-                Until(() => device.Host.OnUi(() => (preview.Drawable as Android.Graphics.Drawables.BitmapDrawable)?.Bitmap.GetPixel(540, 1170)) is red or blue);
+                Until(() => System.Text.RegularExpressions.Regex.IsMatch(device.Host.Dump(), "#liveWallPaperImageView bitmap 1080x2340 centre #ff(ff0000|0000ff)")); // the preview plays
                 Tap("liveWallpaperMaintainAspectRatio");
                 Assert.Equal(!keepAspect, device.Host.OnUi(() => settings.KeepAspect));
                 // the wallpaper follows: a square GIF kept square on the tall screen leaves black above and below

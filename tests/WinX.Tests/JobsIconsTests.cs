@@ -224,6 +224,7 @@ namespace WinX.Tests
                 Assert.Equal(("Tiny", BingStart.AddDays(1)), OnUi(() => (settings.BingWallpaperTitle, settings.BingWallpaperToChangeAtDateTimeUtc)));
                 Assert.Equal(Device.Config.Locale, bingMarket);
                 Assert.Equal("#3366CC", OnUi(() => settings.ThemeColor));
+                Assert.Contains("\nwallpaper still 2x2 centre #ff3366cc", device.Host.Dump()); // the picture is the wallpaper
 
                 bing.Stop();
                 string error = OnUi(() => device.Main.GetString(Resource.String.err_can_not_change_wallpaper_from_bing));
