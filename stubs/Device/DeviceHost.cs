@@ -115,8 +115,9 @@ namespace StandIn
                         return arg.Length == 0 ? $"error: {command} needs an ID or a TEXT"
                             : inside > 0 && OnUi(() => Find(arg[(inside + 4)..].Trim())) is View within ? Tap(arg[..inside].Trim(), true, within) : Tap(arg, true);
                     case "drag":
-                        string[] ends = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
-                        return ends.Length < 2 ? "error: drag needs FROM and TO (id names or texts)" : DragTo(ends[0], ends[1]);
+                        int quote = arg.StartsWith('"') ? arg.IndexOf('"', 1) : -1; // a FROM with spaces is quoted: drag "Play Store" Folder
+                        string[] ends = quote > 0 ? new[] { arg[1..quote], arg[(quote + 1)..].Trim() } : arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+                        return ends.Length < 2 || ends[1].Length == 0 ? "error: drag needs FROM and TO (id names or texts, quoted where they hold a space)" : DragTo(ends[0], ends[1].Length > 1 && ends[1].StartsWith('"') && ends[1].EndsWith('"') ? ends[1][1..^1] : ends[1]);
                     case "swipe":
                         string[] swipe = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                         bool nudge = swipe.Length > 2 && swipe[^1].Equals("short", StringComparison.OrdinalIgnoreCase);
@@ -141,7 +142,7 @@ namespace StandIn
                     case "quit":
                         return Quit();
                     default:
-                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT [in ID], drag FROM TO, swipe ID DIRECTION [SIDE] [short], pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
+                        return $"error: unknown command '{command}' (dump, tap ID|TEXT, longtap ID|TEXT [in ID], drag FROM TO (\"NAME\" with spaces), swipe ID DIRECTION [SIDE] [short], pinch ID in|out, type ID TEXT, key NAME, answer ok|cancel [FILE], install PACKAGE LABEL, uninstall PACKAGE, quit)";
                 }
             }
             catch (Exception e)
@@ -180,10 +181,22 @@ namespace StandIn
                 {
                     sb.AppendLine("another app in front: " + other + " (key home or key back returns to the launcher)");
                 }
+                else
+                {
+                    sb.AppendLine(Wallpaper());
+                }
                 return sb.Length == 0 ? "(nothing on the screen)" : sb.ToString().TrimEnd();
             });
             return Answer(text, idle);
         }
+
+        /// <summary>The wallpaper behind the launcher: a still one by its size and the colour at its centre, a live one by its service and the frame it posted last.</summary>
+        private static string Wallpaper() => Device.LiveWallpaperSurface is Surface surface
+            ? $"wallpaper live {Device.RunningServices.OfType<Android.Service.Wallpaper.WallpaperService>().FirstOrDefault()?.GetType().FullName}, frame {Picture(surface.Posted)}"
+            : "wallpaper still " + Picture(((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(Device.Application).Drawable).Bitmap);
+
+        /// <summary>A bitmap as the dump shows it: its size and the colour (#AARRGGBB) at its centre.</summary>
+        private static string Picture(Android.Graphics.Bitmap bitmap) => $"{bitmap.Width}x{bitmap.Height} centre #{bitmap.GetPixel(bitmap.Width / 2, bitmap.Height / 2):x8}";
 
         /// <summary>A tap (or long tap) on the view whose id name or text is <paramref name="key"/> (of those <paramref name="within"/> a view, if given).</summary>
         public string Tap(string key, bool longTap = false, View within = null)
@@ -324,7 +337,7 @@ namespace StandIn
         /// <summary>
         /// A fling across the view: a finger put down at its centre and moved quickly 40% of its size that way before it
         /// lifts; <paramref name="side"/> given, it starts at that side's edge (a twentieth of the view in) and runs along
-        /// it, over the view's middle, or away from it. A short one moves a fiftieth of the view, under the touch slop.
+        /// it, over the view's middle, or away from it. A short one moves a fiftieth of the view, at most 8 dp less a pixel: under the touch slop.
         /// </summary>
         public string Swipe(string key, string direction, string side = null, bool nudge = false)
         {
@@ -354,7 +367,8 @@ namespace StandIn
                 {
                     (x, y) = (x + (sx != 0 ? sx * 0.45f : -dx * 0.2f) * view.Width, y + (sy != 0 ? sy * 0.45f : -dy * 0.2f) * view.Height);
                 }
-                (distanceX, distanceY) = (dx * view.Width * (nudge ? 0.02f : 0.4f), dy * view.Height * (nudge ? 0.02f : 0.4f));
+                float slop = 8 * view.Resources.DisplayMetrics.Density - 1; // under Android's touch slop, 8 dp, on any view
+                (distanceX, distanceY) = nudge ? (dx * Math.Min(view.Width / 50f, slop), dy * Math.Min(view.Height / 50f, slop)) : (dx * view.Width * 0.4f, dy * view.Height * 0.4f);
                 handled = view.DispatchTouchEvent(Event(down, MotionEventActions.Down, x, y, view));
             });
             if (!handled)
@@ -845,6 +859,10 @@ namespace StandIn
             {
                 sb.Append(" desc=").Append(Quote(view.ContentDescription));
             }
+            if (view is ImageView { Drawable: Android.Graphics.Drawables.BitmapDrawable { Bitmap: { } bitmap } })
+            {
+                sb.Append(" bitmap ").Append(Picture(bitmap));
+            }
             if (view is ProgressBar progress)
             {
                 sb.Append($" progress={progress.Progress}/{progress.Max}");
@@ -868,7 +886,8 @@ namespace StandIn
             return sb.ToString();
         }
 
-        /// <summary>The view (or alert dialog button) that a key names, in the topmost window that has one; an error line if none.</summary>
+        /// <summary>The view (or alert dialog button) that a key names, in the topmost window that has one (NAME#N: the Nth
+        /// of the views NAME matches there, in dump order); an error line if none.</summary>
         private static object Find(string key, View within = null)
         {
             if (Device.OtherAppInFront is Intent other)
@@ -876,22 +895,28 @@ namespace StandIn
                 return $"error: another app is in front ({other.Component?.PackageName ?? other.Package ?? other.Action}): key home or key back first";
             }
             var windows = Windows().ToList();
+            var nth = System.Text.RegularExpressions.Regex.Match(key, @"^(.+)#([1-9][0-9]*)$"); // NAME#N: the Nth of the views NAME matches
             foreach (var comparison in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
             {
                 bool behindDialog = false;
                 foreach (var window in windows)
                 {
                     var views = Visible(window.Root).Select(v => v.View).Where(v => within == null || IsAncestor(within, v)).ToList();
-                    object found = InFront(views.Where(v => string.Equals(IdName(v), key, comparison)))
-                        ?? InFront(views.Where(v => string.Equals((v as TextView)?.Text.Trim(), key, comparison)
-                            || string.Equals(v.ContentDescription, key, comparison) || (v is EditText e && string.Equals(e.Hint, key, comparison))));
+                    bool Id(View v, string name) => string.Equals(IdName(v), name, comparison);
+                    bool Text(View v, string name) => string.Equals((v as TextView)?.Text.Trim(), name, comparison)
+                        || string.Equals(v.ContentDescription, name, comparison) || (v is EditText e && string.Equals(e.Hint, name, comparison));
+                    object found = InFront(views.Where(v => Id(v, key))) ?? InFront(views.Where(v => Text(v, key)));
+                    if (found == null && nth.Success && views.Where(v => Id(v, nth.Groups[1].Value) || Text(v, nth.Groups[1].Value)).ToList() is { Count: > 0 } same)
+                    {
+                        found = same.ElementAtOrDefault(int.Parse(nth.Groups[2].Value) - 1) ?? (object)$"error: {same.Count} views '{nth.Groups[1].Value}' on the screen, no '{key}'";
+                    }
                     if (found == null && window.Owner is AlertDialog alert && alert.ButtonTexts.FirstOrDefault(b => string.Equals(b, key, comparison)) is string button)
                     {
                         found = (alert, button);
                     }
                     if (found != null)
                     {
-                        return behindDialog ? $"error: '{key}' is behind an open dialog" : found;
+                        return behindDialog && found is not string ? $"error: '{key}' is behind an open dialog" : found;
                     }
                     behindDialog |= window.Owner is Dialog;
                 }
@@ -985,7 +1010,7 @@ namespace StandIn
             return false;
         }
 
-        /// <summary>A key pressed and released, the modifiers (<paramref name="held"/>) held down around it: the dialog in front gets it, else the activity in front.</summary>
+        /// <summary>A key pressed and released on the keyboard, the modifiers (<paramref name="held"/>) held down around it: the dialog in front gets it, else the activity in front.</summary>
         private static void Press(Keycode code, MetaKeyStates meta = MetaKeyStates.None, List<Keycode> held = null)
         {
             held ??= new List<Keycode>();
@@ -995,6 +1020,7 @@ namespace StandIn
             foreach (var (action, key) in presses)
             {
                 var e = meta == MetaKeyStates.None ? new KeyEvent(action, key) : new KeyEvent(downTime, System.Environment.TickCount64, action, key, 0, meta);
+                e.Source = InputSourceType.Keyboard; // the device's keyboard
                 if (TopDialog() is Dialog dialog)
                 {
                     dialog.Window.DecorView.DispatchKeyEvent(e);

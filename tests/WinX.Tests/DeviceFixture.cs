@@ -13,21 +13,20 @@ namespace WinX.Tests
         {
             Host = new DeviceHost();
             BootAnswer = Host.Boot(Path.Combine(AppContext.BaseDirectory, "device.json"), Directory.CreateTempSubdirectory("winx-test-device").FullName);
-            for (int waited = 0; WallpaperCorner() == 0 && waited < 5000; waited += 100)
+            for (int waited = 0; (FirstStartWallpaper = Wallpaper()).EndsWith("#00000000") && waited < 5000; waited += 100)
             {
                 Thread.Sleep(100); // the first start sets its wallpaper on a background task
             }
-            FirstStartWallpaper = WallpaperCorner();
         }
 
-        private int WallpaperCorner() => Host.OnUi(() => ((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(MainActivityBase.MainActivityInstance).Drawable).Bitmap.GetPixel(0, 0));
+        private string Wallpaper() => Host.Dump().Split('\n').Last(l => l.StartsWith("wallpaper ")).Trim();
 
         public DeviceHost Host { get; }
 
         public string BootAnswer { get; }
 
-        /// <summary>The wallpaper's corner pixel as the launcher's first start (the boot, on a new data folder) left it.</summary>
-        public int FirstStartWallpaper { get; }
+        /// <summary>The dump's wallpaper line as the launcher's first start (the boot, on a new data folder) left it.</summary>
+        public string FirstStartWallpaper { get; }
 
         public MainActivity Main => Host.OnUi(() => (MainActivity)MainActivityBase.MainActivityInstance);
 

@@ -68,9 +68,14 @@ namespace WinX.Tests
         /// <summary>Taps the folder window's ribbon button (FolderView.RibbonButtonId_*) or navigation button (back 0, forward 1, up 2).</summary>
         private string Press(int ribbonId = 0, int navigation = -1)
         {
-            device.Host.OnUi(() => navigation >= 0
-                ? Views<CustomFontTextView>(Front()).First(b => b.Parent is LinearLayout l && l.Id == Resource.Id.navigationButtonsContainer && (int)b.Tag == navigation).PerformClick()
-                : Views<RibbonButtonControl>(Front()).First(b => b.TagId == ribbonId).PerformClick());
+            if (navigation >= 0)
+            {
+                Assert.StartsWith("ok", Tap(new[] { "\uf15c", "\uf182", "\uf19c" }[navigation])); // by the glyph the dump shows, in the window in front
+            }
+            else
+            {
+                device.Host.OnUi(() => Views<RibbonButtonControl>(Front()).First(b => b.TagId == ribbonId).PerformClick());
+            }
             return device.Host.Dump();
         }
 
@@ -320,7 +325,7 @@ namespace WinX.Tests
             byte[] before = File.Exists(wallpaper) ? File.ReadAllBytes(wallpaper) : null;
             LongTap("pic.png");
             Assert.DoesNotContain("toast", Tap("Set as wallpaper"));
-            Assert.Equal(1, device.Host.OnUi(() => Android.App.WallpaperManager.GetInstance(Main).Drawable.IntrinsicWidth));
+            Assert.StartsWith("wallpaper still 1x1 centre #", device.Host.Dump().Split('\n').Last(l => l.StartsWith("wallpaper ")));
             if (before == null)
             {
                 File.Delete(wallpaper);
@@ -534,7 +539,6 @@ namespace WinX.Tests
                 Assert.Contains("TextView \"Settings\"", device.Host.Dump());
                 Assert.Equal("ok", Tap("WinX Launcher")); // the launcher's wallpaper, in the chooser
                 var surface = device.Host.OnUi(() => StandIn.Device.LiveWallpaperSurface);
-                Assert.Equal((1080, 2340), (surface.Width, surface.Height));
                 int Centre() => surface.Posted.GetPixel(540, 1170);
                 long Until(Func<bool> condition)
                 {
@@ -551,12 +555,12 @@ namespace WinX.Tests
                 long shown = Until(() => Centre() != red);
                 Assert.Equal(blue, Centre()); // the second frame, after the first's delay
                 Assert.InRange(shown, 500, 1200); // 800 ms, give or take the time between two drawn frames
+                Assert.Matches("\nwallpaper live Com.TalmeRex.Launcher.WinX.Services.LiveWallpaper.GifWallpaperService, frame 1080x2340 centre #ff(ff0000|0000ff)", device.Host.Dump());
 
                 SetAsWallpaper();
                 Tap("Settings");
                 Assert.Contains("activity Com.TalmeRex.Launcher.WinX.Services.LiveWallpaper.LiveWallpaperSettingsActivity", device.Host.Dump());
-                var preview = device.Host.OnUi(() => StandIn.Device.Activities.Last().FindViewById<ImageView>(Resource.Id.liveWallPaperImageView));
-                Until(() => device.Host.OnUi(() => (preview.Drawable as Android.Graphics.Drawables.BitmapDrawable)?.Bitmap.GetPixel(540, 1170)) is red or blue);
+                Until(() => System.Text.RegularExpressions.Regex.IsMatch(device.Host.Dump(), "#liveWallPaperImageView bitmap 1080x2340 centre #ff(ff0000|0000ff)")); // the preview plays
                 Tap("liveWallpaperMaintainAspectRatio");
                 Assert.Equal(!keepAspect, device.Host.OnUi(() => settings.KeepAspect));
                 // the wallpaper follows: a square GIF kept square on the tall screen leaves black above and below

@@ -177,8 +177,7 @@ namespace WinX.Tests
             string jpeg = Path.Combine(MakeMediaFiles(), "a.jpg");
             Assert.Contains("launched", device.Host.Tap("select_wallpaper_button"));
             Assert.StartsWith("ok", device.Host.Execute("answer ok " + jpeg));
-            WaitFor(() => Android.App.WallpaperManager.GetInstance(device.Main).Drawable is Android.Graphics.Drawables.BitmapDrawable { Bitmap.Width: 400 });
-            Assert.Equal(400, device.Host.OnUi(() => ((Android.Graphics.Drawables.BitmapDrawable)Android.App.WallpaperManager.GetInstance(device.Main).Drawable).Bitmap.Width));
+            Assert.StartsWith("wallpaper still 400x300 ", Wallpaper("400x300"));
 
             WinXWallpaperService.BingHost = "http://127.0.0.1:9"; // never the real Bing: nothing answers here
             try
@@ -193,14 +192,12 @@ namespace WinX.Tests
             }
 
             device.Host.Tap("WinX wallpaper");
-            var other = device.Host.OnUi(() => All(device.Main.FindViewById(Resource.Id.wallpaperThumbnailsWrapper)).OfType<ThumbnailImageControl>().First(t => !t.Selected));
-            device.Host.OnUi(() => other.PerformClick());
+            var other = device.Host.OnUi(() => All(device.Main.FindViewById(Resource.Id.wallpaperThumbnailsWrapper)).OfType<ThumbnailImageControl>().ElementAt(2));
+            Assert.StartsWith("ok", device.Host.Execute("tap thumbnail#3")); // the third WinX wallpaper
             Assert.Equal((DesktopBackgroundType.WinXWallpaper, other.WallpaperThumbnail.Id), Saved(s => (s.DesktopBackgroundType, s.WinXWallpaperIndex)));
-            Func<Android.Graphics.Drawables.Drawable, int> corner = d => ((Android.Graphics.Drawables.BitmapDrawable)d).Bitmap.GetPixel(0, 0);
-            int picked = device.Host.OnUi(() => corner(device.Main.Resources.GetDrawable(other.WallpaperThumbnail.WallpaperResource)));
-            WaitFor(() => corner(Android.App.WallpaperManager.GetInstance(device.Main).Drawable) == picked);
-            Assert.Equal(picked, device.Host.OnUi(() => corner(Android.App.WallpaperManager.GetInstance(device.Main).Drawable))); // the picked one is the wallpaper
-            Assert.Equal(device.Host.OnUi(() => corner(device.Main.Resources.GetDrawable(PersonalizeSettingsData.WallPaperDrawables[0]))), device.FirstStartWallpaper); // the first start set WinX wallpaper 1
+            var thumbnails = device.Host.Dump().Split('\n').SkipWhile(l => !l.Contains("#wallpaperThumbnailsWrapper")).Where(l => l.Contains(" bitmap ")).Select(l => System.Text.RegularExpressions.Regex.Match(l, "centre #[0-9a-f]{8}").Value).ToList();
+            Assert.Equal("wallpaper still 18x32 " + thumbnails[2], Wallpaper(thumbnails[2])); // the picked one is the wallpaper
+            Assert.Equal("wallpaper still 18x32 " + thumbnails[0], device.FirstStartWallpaper); // the first start set WinX wallpaper 1
             device.Host.OnUi(() => { device.Main.LauncherSettings.SetDefaultWallpaperIndex(index, false); device.Main.LauncherSettings.SetBackgroundWallpaper(type, false); return 0; });
         }
 
@@ -376,6 +373,17 @@ namespace WinX.Tests
                 Thread.Sleep(150);
                 now = device.Host.OnUi(() => All(device.Main.Window.DecorView).OfType<PersonalizeSettingsBase>().FirstOrDefault(p => p.IsShown));
             }
+        }
+
+        /// <summary>The dump's wallpaper line, once it holds <paramref name="text"/> (or after 5 s).</summary>
+        private string Wallpaper(string text)
+        {
+            string line = null;
+            for (int i = 0; i < 50 && !(line = device.Host.Dump().Split('\n').Last(l => l.StartsWith("wallpaper "))).Contains(text); i++)
+            {
+                Thread.Sleep(100);
+            }
+            return line.Trim();
         }
 
         private void WaitFor(Func<bool> condition)
