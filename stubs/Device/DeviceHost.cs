@@ -894,6 +894,7 @@ namespace StandIn
             {
                 return $"error: another app is in front ({other.Component?.PackageName ?? other.Package ?? other.Action}): key home or key back first";
             }
+            key = System.Text.RegularExpressions.Regex.Replace(key, @"\\u([0-9a-f]{4})", m => ((char)Convert.ToInt32(m.Groups[1].Value, 16)).ToString()); // a glyph as the dump writes it
             var windows = Windows().ToList();
             var nth = System.Text.RegularExpressions.Regex.Match(key, @"^(.+)#([1-9][0-9]*)$"); // NAME#N: the Nth of the views NAME matches
             foreach (var comparison in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })

@@ -96,7 +96,7 @@ namespace WinX.Tests
             Assert.Equal("hello again", File.ReadAllText(Path.Combine(folder, "c.txt")));
 
             device.Host.Type("mediavieweredittext", "hello, not kept");
-            Ribbon(viewer, Next); // leaving the edited page asks
+            Assert.Equal("ok", device.Host.Execute("tap \\uf182#2")); // Next, as the dump writes its glyph (#1 is the explorer's Forward): leaving the edited page asks
             Assert.Contains("#dialogMessage \"Discard the changes to this file?\"", device.Host.Dump());
             device.Host.Tap("Yes");
             Assert.Equal("hello again", File.ReadAllText(Path.Combine(folder, "c.txt")));
