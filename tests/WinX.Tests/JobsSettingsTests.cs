@@ -107,7 +107,7 @@ namespace WinX.Tests
                 Tap("leftSwipeDownGestureSpinner");
                 Tap("Show taskbar");
                 Close();
-                bool TaskbarShown() => device.Host.OnUi(() => device.Main.FindViewById(Resource.Id.windows_taskbar_horizontal).Visibility == Android.Views.ViewStates.Visible);
+                bool TaskbarShown() => device.Host.Dump().Contains("#windows_taskbar_horizontal");
                 for (int i = 0; i < 50 && TaskbarShown(); i++)
                 {
                     Thread.Sleep(100);
