@@ -254,15 +254,10 @@ namespace StandIn
         /// </summary>
         public string DragTo(string from, string to)
         {
-            WaitIdle(IdleTimeoutMillis);
-            object source = OnUi(() => Find(from));
-            if (source is string error)
-            {
-                return Answer(error, null);
-            }
+            object source = FindView(from, "drag");
             if (source is not View view)
             {
-                return Answer($"error: '{from}' is a dialog button, it does not drag", null);
+                return Answer((string)source, null);
             }
             long down = System.Environment.TickCount64;
             float x = 0, y = 0;
@@ -351,11 +346,10 @@ namespace StandIn
             {
                 return Answer($"error: unknown side '{side}' (left, right, top, bottom)", null);
             }
-            WaitIdle(IdleTimeoutMillis);
-            object target = OnUi(() => Find(key));
+            object target = FindView(key, "swipe");
             if (target is not View view)
             {
-                return Answer(target as string ?? $"error: '{key}' is a dialog button, it does not swipe", null);
+                return Answer((string)target, null);
             }
             long down = System.Environment.TickCount64;
             float x = 0, y = 0, distanceX = 0, distanceY = 0;
@@ -394,11 +388,10 @@ namespace StandIn
             {
                 return Answer($"error: pinch is in or out, not '{direction}'", null);
             }
-            WaitIdle(IdleTimeoutMillis);
-            object target = OnUi(() => Find(key));
+            object target = FindView(key, "pinch");
             if (target is not View view)
             {
-                return Answer(target as string ?? $"error: '{key}' is a dialog button, it does not pinch", null);
+                return Answer((string)target, null);
             }
             long down = System.Environment.TickCount64;
             float x = 0, y = 0, near = 0, far = 0;
@@ -884,6 +877,14 @@ namespace StandIn
                 sb.Append(" focused");
             }
             return sb.ToString();
+        }
+
+        /// <summary>Once the UI thread is idle, the view that a key names, or the error line to answer (a dialog button does not <paramref name="verb"/>).</summary>
+        private object FindView(string key, string verb)
+        {
+            WaitIdle(IdleTimeoutMillis);
+            object target = OnUi(() => Find(key));
+            return target is View or string ? target : $"error: '{key}' is a dialog button, it does not {verb}";
         }
 
         /// <summary>The view (or alert dialog button) that a key names, in the topmost window that has one (NAME#N: the Nth
