@@ -410,11 +410,16 @@ namespace WinX.Tests
                 device.Host.Type("ftpPassword", "ftp-secret");
                 Assert.Contains("'ftpSignIn' is disabled", Tap("ftpSignIn")); // no second run while one waits (it froze the UI thread)
                 Assert.Contains("'ftpSignOut' is disabled", Tap("ftpSignOut"));
-                for (int i = 0; i < 100 && !device.Host.OnUi(() => Main.FindViewById(Resource.Id.ftpSignIn).Enabled); i++)
+                OpenFileExplorerSettings(); // the page built again has its own buttons: its sign-in ends while the first still waits
+                device.Host.Type("ftpPassword", "ftp-secret");
+                string answers = Tap("ftpSignIn");
+                for (int i = 0; i < 100 && !answers.Contains("Code: 530"); i++)
                 {
                     Thread.Sleep(100);
+                    answers += device.Host.Execute("dump");
                 }
-                Assert.Contains("toast: \"Code: 530 Message: Authentication failed.\"", device.Host.Execute("dump"));
+                Assert.Contains("toast: \"Ftp connection timed out\"", answers);
+                Assert.Contains("toast: \"Code: 530 Message: Authentication failed.\"", answers);
                 Assert.DoesNotContain("toast", Tap("ftpSignIn"));
                 Assert.Equal("127.0.0.1", device.Host.OnUi(() => Main.LauncherAgnosticSettings.FtpHostName));
 

@@ -123,6 +123,27 @@ namespace WinX.Tests
             Assert.Contains("#exitFullscreenButton", dump);
             device.Host.Tap("exitFullscreenButton");
             Assert.Contains("#WindowLogo \"\\uf850 d.mp4\"", device.Host.Dump());
+
+            // A picture opened from This PC's Pictures is deleted for good, as the explorer's Delete does outside a drive
+            string holiday = Directory.CreateDirectory(Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures).AbsolutePath, "Holiday")).FullName;
+            File.Copy(Path.Combine(folder, "a.jpg"), Path.Combine(holiday, "pic.jpg"), true);
+            device.Home();
+            device.Host.Tap("This PC");
+            if (device.Host.Tap("Pictures").Contains("denied"))
+            {
+                device.Host.Tap("Allow"); // Android's permission dialog, the first time
+                Thread.Sleep(1200); // the window goes up a level a second after the toast
+                device.Host.WaitIdle(5000);
+                device.Host.Tap("Pictures");
+            }
+            device.Host.Tap("Holiday");
+            Assert.Equal("ok", device.Host.Tap("pic.jpg"));
+            viewer = device.Host.OnUi(() => All(device.Main.Window.DecorView).OfType<MediaViewer>().Last());
+            Ribbon(viewer, Delete);
+            device.Host.Tap("ok_button");
+            Assert.False(File.Exists(Path.Combine(holiday, "pic.jpg")));
+            Assert.False(File.Exists(Path.Combine(device.Host.OnUi(() => device.Main.MemoryService.RecycleBinFolderPath), "pic.jpg")));
+            Assert.Contains("#bottomBarStatusTextBox \"0 items\"", device.Host.Dump());
         }
 
         [Fact]

@@ -408,7 +408,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             List<DesktopApp> filesToDelete = new List<DesktopApp> { mediaViewerInput.FolderFiles[CurrentFileIndex] };
 
-            if (mediaViewerInput.StorageMediaType != StorageMediaType.RecycleBin)
+            if (mediaViewerInput.StorageMediaType == StorageMediaType.Files)
             {
                 try
                 {

@@ -473,8 +473,10 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
         void DisposeClient()
         {
-            client?.Dispose();
+            // Off the UI thread: Dispose waits for a sign-in of this client that is still running.
+            var old = client;
             client = null;
+            if (old != null) _ = Task.Run(old.Dispose);
         }
 
 
