@@ -19,7 +19,8 @@ namespace WinX.Tests
             }
         }
 
-        private string Wallpaper() => Host.Dump().Split('\n').Last(l => l.StartsWith("wallpaper ")).Trim();
+        /// <summary>The dump's last line: the wallpaper behind the launcher.</summary>
+        public string Wallpaper() => Host.Dump().Split('\n').Last(l => l.StartsWith("wallpaper ")).Trim();
 
         public DeviceHost Host { get; }
 

@@ -325,7 +325,7 @@ namespace WinX.Tests
             byte[] before = File.Exists(wallpaper) ? File.ReadAllBytes(wallpaper) : null;
             LongTap("pic.png");
             Assert.DoesNotContain("toast", Tap("Set as wallpaper"));
-            Assert.StartsWith("wallpaper still 1x1 centre #", device.Host.Dump().Split('\n').Last(l => l.StartsWith("wallpaper ")));
+            Assert.StartsWith("wallpaper still 1x1 centre #", device.Wallpaper());
             if (before == null)
             {
                 File.Delete(wallpaper);

@@ -400,11 +400,11 @@ namespace WinX.Tests
         private string Wallpaper(string text)
         {
             string line = null;
-            for (int i = 0; i < 50 && !(line = device.Host.Dump().Split('\n').Last(l => l.StartsWith("wallpaper "))).Contains(text); i++)
+            for (int i = 0; i < 50 && !(line = device.Wallpaper()).Contains(text); i++)
             {
                 Thread.Sleep(100);
             }
-            return line.Trim();
+            return line;
         }
 
         private void WaitFor(Func<bool> condition)
