@@ -207,8 +207,10 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                     mediaViewer.UpdateRibbonButtonsVisibility();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Log.Error(nameof(MediaViewNotepadPage), ex.ToString());
+                Toast.MakeText(mainActivity, ex.Message, ToastLength.Long)?.Show();
             }
         }
 
@@ -216,6 +218,11 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         {
             if (isDisposed)
                 return;
+            if (!disposing)
+            {
+                PrivateDispose(false);
+                return;
+            }
             ShowDialogToSaveNotePadAndCleanContainer(true, disposing);
         }
 
