@@ -140,7 +140,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             searchDialogView?.Dispose();
             searchDialogView = null;
 
-            base.OnDestroyView();
+            base.OnDismiss(dialog);
         }
     }
 }
