@@ -157,7 +157,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 		private void AgendaViewIncreaseSizeButton_Click(object sender, EventArgs e)
 		{
 			int newSize = MainActivity.LauncherSettings.CalendarAgendaViewSize;
-			newSize = newSize == MainActivity.DeviceConstants.DefaultCalendarAgendaViewSize ? MainActivity.DeviceConstants.CalendarAgendaViewMinSize : newSize + MainActivity.DeviceConstants.CalendarAgendaViewSizeIncrement;
+			newSize = newSize == MainActivity.DeviceConstants.DefaultCalendarAgendaViewSize ? MainActivity.DeviceConstants.CalendarAgendaViewMaxSize : newSize + MainActivity.DeviceConstants.CalendarAgendaViewSizeIncrement;
 			MainActivity.LauncherSettings.SetCalendarAgendaViewSize(newSize);
 
 			UpdateAgendaViewSizeButtonsVisibility();
