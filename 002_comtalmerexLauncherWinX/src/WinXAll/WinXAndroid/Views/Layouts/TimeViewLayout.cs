@@ -595,7 +595,13 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     }
                 }
 
-                sfCalendar.DataSource = calendarEvents;
+                MainActivityBase.RunOnUiThread(() =>
+                {
+                    if (!IsDisposed && sfCalendar != null)
+                    {
+                        sfCalendar.DataSource = calendarEvents;
+                    }
+                });
             }
             catch
             {
