@@ -1045,8 +1045,8 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     MainActivityBase.LauncherSettings.HideAppSearchViewSettingChanged -= LauncherSettings_HideAppSearchViewSettingChanged;
                     MainActivityBase.LauncherSettings.HideAppIndexSettingChanged -= LauncherSettings_HideAppIndexSettingChanged;
                     MainActivityBase.LauncherSettings.MakeAppIndexFontSmallSettingChanged -= LauncherSettings_MakeAppIndexFontSmallSettingChanged;
-                    MainActivityBase.LauncherSettings.DesktopAppLabelSizeChanged -= LauncherSettings_StartPanelAppLabelSizeChanged;
-                    MainActivityBase.LauncherSettings.DesktopAppSizeChanged -= LauncherSettings_StartPanelAppSizeChanged;
+                    MainActivityBase.LauncherSettings.StartPanelAppLabelSizeChanged -= LauncherSettings_StartPanelAppLabelSizeChanged;
+                    MainActivityBase.LauncherSettings.StartPanelAppSizeChanged -= LauncherSettings_StartPanelAppSizeChanged;
                     MainActivityBase.LauncherSettings.HideSubscriptionButtonOnTaskbarSettingChanged -= LauncherSettings_HideSubscriptionButtonOnTaskbarSettingChanged;
                     MainActivityBase.LauncherSettings.HideAndroidSettingsButtonSettingChanged -= LauncherSettings_HideAndroidSettingsButtonSettingChanged;
                 }
