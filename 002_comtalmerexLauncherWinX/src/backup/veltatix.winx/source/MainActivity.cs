@@ -84,7 +84,14 @@ namespace Com.TalmeRex.Launcher.WinX
 
 		private async System.Threading.Tasks.Task OnCreateAsync()
 		{
-			await OnCreateOnBackgroundThread();
+			try
+			{
+				await OnCreateOnBackgroundThread();
+			}
+			catch (System.Exception exception)
+			{
+				AAndroid.Util.Log.Error(TAG, $"OnCreateAsync. Exception: {exception}");
+			}
 			OnCreateOnUIThread();
 		}
 
