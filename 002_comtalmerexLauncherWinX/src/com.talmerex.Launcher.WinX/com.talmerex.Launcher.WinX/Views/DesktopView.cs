@@ -1032,7 +1032,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 bool isPackageStillInstalled = MainActivity.AppService.GetAllInstalledApps().Any(t => t.PackageName == packageName);
                 if (appViewList.Count > 0 && !isPackageStillInstalled)
                 {
-                    var appUniqueInfoListToClean = appViewList.Where(t => t.PackageName.Contains(packageName));
+                    var appUniqueInfoListToClean = appViewList.Where(t => t.PackageName.Contains(packageName)).ToList();
                     if (appUniqueInfoListToClean.Count() > 0)
                     {
                         MainActivity.RunOnUiThread(delegate
@@ -1579,6 +1579,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     GridY = baseDesktopAppView.GridY,
                     SpanX = baseDesktopAppView.SpanX,
                     SpanY = baseDesktopAppView.SpanY,
+                    AppType = baseDesktopAppView.AppType,
                     DesktopId = newDesktopId,
                     HasDynamicIcon = baseDesktopAppView.HasDynamicIcon
                 };
