@@ -173,10 +173,11 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                     {
                         CurrentButtonPressed = buttonId;
                         OnButtonClicked(buttonId);
-                        RecurringCallback();
+                        handler?.PostDelayed(RecurringCallBackTimerInMS);
                         break;
                     }
                 case Android.Views.MotionEventActions.Up:
+                case Android.Views.MotionEventActions.Cancel:
                     {
                         CurrentButtonPressed = NoButton;
                         break;
