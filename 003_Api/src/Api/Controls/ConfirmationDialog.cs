@@ -86,6 +86,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         private void OkButton_Click(object sender, EventArgs e)
         {
             confirmationCallback?.Invoke();
+            cancelCallback = null;
             Dismiss();
         }
 
