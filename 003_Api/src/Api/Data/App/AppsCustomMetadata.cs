@@ -163,7 +163,7 @@ namespace Com.TalmeRex.Launcher.WinX.Data.App
             {
                 if (launcherActivityInfo.Label == label)
                 {
-                    AppCustomMetadataDictionary.Remove(key);
+                    RemoveLabel(appUniqueInfo);
                 }
                 else
                 {
@@ -191,6 +191,7 @@ namespace Com.TalmeRex.Launcher.WinX.Data.App
             {
                 var customMetadataInfo = AppCustomMetadataDictionary[key];
                 customMetadataInfo.IconPackPackageName = null;
+                customMetadataInfo.IconBitmap = null;
                 if (string.IsNullOrEmpty(customMetadataInfo.Label))
                 {
                     AppCustomMetadataDictionary.Remove(key);
