@@ -113,7 +113,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             progressDialogView = null;
 
             isDismissed = true;
-            base.OnDestroyView();
+            base.OnDismiss(dialog);
         }
     }
 }
