@@ -410,16 +410,16 @@ namespace WinX.Tests
                 device.Host.Type("ftpPassword", "ftp-secret");
                 Assert.Contains("'ftpSignIn' is disabled", Tap("ftpSignIn")); // no second run while one waits (it froze the UI thread)
                 Assert.Contains("'ftpSignOut' is disabled", Tap("ftpSignOut"));
-                OpenFileExplorerSettings(); // the page built again has its own buttons: its sign-in ends while the first still waits
+                OpenFileExplorerSettings(); // the page built again has its own buttons: its sign-in waits for the first, then signs in
                 device.Host.Type("ftpPassword", "ftp-secret");
-                string answers = Tap("ftpSignIn");
-                for (int i = 0; i < 100 && !answers.Contains("Code: 530"); i++)
+                string answers = Tap("ftpSignIn"), dump = "";
+                for (int i = 0; i < 100 && !(answers.Contains("Code: 530") && !System.Text.RegularExpressions.Regex.IsMatch(dump, @"#ftpSignIn\b[^\n]* disabled")); i++)
                 {
                     Thread.Sleep(100);
-                    answers += device.Host.Execute("dump");
+                    answers += dump = device.Host.Execute("dump");
                 }
-                Assert.Contains("toast: \"Ftp connection timed out\"", answers);
                 Assert.Contains("toast: \"Code: 530 Message: Authentication failed.\"", answers);
+                Assert.DoesNotContain(answers.Split('\n'), line => line.Contains("toast:") && !line.Contains("Code: 530"));
                 Assert.DoesNotContain("toast", Tap("ftpSignIn"));
                 Assert.Equal("127.0.0.1", device.Host.OnUi(() => Main.LauncherAgnosticSettings.FtpHostName));
 

@@ -71,6 +71,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             var s = mainActivity.LauncherAgnosticSettings;
 
             bool isConnected = false;
+            AsyncFtpClient ftpClient = null;
             try
             {
                 if (client != null && client.IsConnected)
@@ -84,15 +85,18 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     {
                         client = new AsyncFtpClient(s.FtpHostName, s.FtpUsername, s.FtpPassword);
                     }
+                    ftpClient = client;
 
-
-                    if (!connectionInProgress)
+                    if (!ftpClient.IsConnected)
                     {
                         await semaphore.WaitAsync();
                         connectionInProgress = true;
                         try
                         {
-                            await client.AutoConnect(ct);
+                            if (!ftpClient.IsConnected)
+                            {
+                                await ftpClient.AutoConnect(ct);
+                            }
                         }
                         finally
                         {
@@ -102,7 +106,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
                     }
 
-                    isConnected = client.IsConnected;
+                    isConnected = ftpClient.IsConnected;
                 }
             }
             catch (Exception ex)
@@ -117,8 +121,11 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 {
                     DirectUserToPersonalizeSettingToLogin();
                 }
-				client?.Dispose();
-				client = null;
+				ftpClient?.Dispose();
+				if (client == ftpClient)
+				{
+					client = null;
+				}
 				if (string.IsNullOrEmpty(errorMessage))
                 {
                     errorMessage = mainActivity.GetString(String.IsNullOrEmpty(s.FtpHostName)
