@@ -65,7 +65,7 @@ namespace Com.TalmeRex.Launcher.WinX.Data
 
         public string GetBadgeCountText()
         {
-            return GetBadgeCountText(Notifications.Count);
+            return GetBadgeCountText(Notifications?.Count ?? 0);
         }
 
         public static string GetBadgeCountText(int count)
