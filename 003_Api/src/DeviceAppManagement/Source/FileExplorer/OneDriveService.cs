@@ -229,6 +229,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             catch (Exception ex)
             {
                 Log.Error(TAG, $"{nameof(GetDriveContentsAsync)}. {Constants.Exception}: {ex}");
+                throw;
             }
 
             return driveItems;
@@ -563,20 +564,27 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 var result = await CreateFileOrFolderAsync(ct, targetFolderPath, newFolderName, folder: true);
 
                 List<DesktopApp> driveFolderContents = await mainActivity.FileExplorerService.GetListOfFoldersOrFilesAsync(StorageMediaType.Files, sourceFolderPath, null, FilesSortOption.NameAscending, ct);
+                bool childrenSucceeded = true;
                 foreach (DesktopApp driveItem in driveFolderContents)
                 {
                     if (driveItem.AppType == AppType.SystemFolder)
                     {
-                        await UploadFolderAsync(ct, driveItem.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
+                        if (await UploadFolderAsync(ct, driveItem.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty) != FileActionState.Succeeded)
+                        {
+                            childrenSucceeded = false;
+                        }
                     }
                     else
                     {
-                        await UploadFileAsync(ct, driveItem.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
+                        if (await UploadFileAsync(ct, driveItem.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty) != FileActionState.Succeeded)
+                        {
+                            childrenSucceeded = false;
+                        }
                     }
                 }
 
                 // Only remove the original source folder after uploading is complete
-                if (result == FileActionState.Succeeded && expectedAction == ClipboardExpectedAction.Cut)
+                if (result == FileActionState.Succeeded && childrenSucceeded && expectedAction == ClipboardExpectedAction.Cut)
                 {
                     mainActivity.FileExplorerService.DeleteConventionalFileOrFolder(sourceFolderPath);
                 }
@@ -758,20 +766,27 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 var result = mainActivity.FileExplorerService.CreateNewConventionalFileOrFolder(targetFolderPath, newFolderName, true, false, out newFolderPath);
 
                 List<DesktopApp> driveFolderContents = await GetDriveContentsAsync(sourceFolderPath);
+                bool childrenSucceeded = true;
                 foreach (DesktopApp driveItem in driveFolderContents)
                 {
                     if (driveItem.AppType == AppType.SystemFolder)
                     {
-                        await DownloadFolderAsync(driveItem.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
+                        if (await DownloadFolderAsync(driveItem.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty) != FileActionState.Succeeded)
+                        {
+                            childrenSucceeded = false;
+                        }
                     }
                     else
                     {
-                        await DownloadFileAsync(driveItem.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
+                        if (await DownloadFileAsync(driveItem.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty) != FileActionState.Succeeded)
+                        {
+                            childrenSucceeded = false;
+                        }
                     }
                 }
 
                 // Only remove the original source folder after downloading is complete
-                if (result == FileActionState.Succeeded && expectedAction == ClipboardExpectedAction.Cut)
+                if (result == FileActionState.Succeeded && childrenSucceeded && expectedAction == ClipboardExpectedAction.Cut)
                 {
                     await graphClient.Me.Drive.Root
                        .ItemWithPath(sourceFolderPath)
@@ -892,6 +907,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     httpRequest.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue(offset, chunkSize + offset - 1);
                     HttpResponseMessage httpResponseMessage = await new System.Net.Http.HttpClient().SendAsync(httpRequest);
                     int totalRead = 0;
+                    httpResponseMessage.EnsureSuccessStatusCode();
 
                     using (var responseStream = await httpResponseMessage.Content.ReadAsStreamAsync())
                     {
