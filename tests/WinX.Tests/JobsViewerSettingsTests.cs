@@ -127,6 +127,8 @@ namespace WinX.Tests
             // A picture opened from This PC's Pictures is deleted for good, as the explorer's Delete does outside a drive
             string holiday = Directory.CreateDirectory(Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures).AbsolutePath, "Holiday")).FullName;
             File.Copy(Path.Combine(folder, "a.jpg"), Path.Combine(holiday, "pic.jpg"), true);
+            string work = Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(holiday), "Work")).FullName;
+            File.Copy(Path.Combine(folder, "a.jpg"), Path.Combine(work, "pic.jpg"), true);
             device.Home();
             device.Host.Tap("This PC");
             if (device.Host.Tap("Pictures").Contains("denied"))
@@ -142,6 +144,7 @@ namespace WinX.Tests
             Ribbon(viewer, Delete);
             device.Host.Tap("ok_button");
             Assert.False(File.Exists(Path.Combine(holiday, "pic.jpg")));
+            Assert.True(File.Exists(Path.Combine(work, "pic.jpg"))); // another album's picture of that name stays
             Assert.False(File.Exists(Path.Combine(device.Host.OnUi(() => device.Main.MemoryService.RecycleBinFolderPath), "pic.jpg")));
             Assert.Contains("#bottomBarStatusTextBox \"0 items\"", device.Host.Dump());
         }

@@ -837,7 +837,10 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     {
                         foreach (Java.IO.File child in children)
                         {
-                            CopyFileOrDirectory(mainActivity, child.AbsolutePath, destination.AbsolutePath, null, out _);
+                            if (!CopyFileOrDirectory(mainActivity, child.AbsolutePath, destination.AbsolutePath, null, out _))
+                            {
+                                return false;
+                            }
                         }
                     }
                 }
@@ -1518,11 +1521,12 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 try
                 {
                     Android.Net.Uri contentUri = GetMediaFileUri(mediaType);
-                    string selection = "_display_name IN (?)";
+                    string selection = "_id = ?";
                     int deletedCount = 0;
                     foreach (DesktopApp selectedFile in selectedFiles)
                     {
-                        deletedCount += mainActivity.ContentResolver.Delete(contentUri, selection, new[] { selectedFile.Label });
+                        deletedCount += mainActivity.ContentResolver.Delete(contentUri, selection,
+                            new[] { Android.Net.Uri.Parse(selectedFile.PackageName).LastPathSegment });
                     }
 
                     if (deletedCount > 0)
