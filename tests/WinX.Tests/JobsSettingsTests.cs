@@ -83,11 +83,18 @@ namespace WinX.Tests
             Open("Windows");
             Tap("Close windows on Home");
             Assert.False(Saved(s => s.CloseWindowsOnHomeButtonPress));
+            device.Host.Tap("This PC"); // a second window
             device.Host.Execute("key escape");
-            device.Host.Execute("key escape"); // Esc, Esc shows the desktop: the window goes down to its peg
+            device.Host.Execute("key escape"); // Esc, Esc shows the desktop: the windows go down to their pegs
             string desktop = device.Host.Dump();
             Assert.Contains("WindowPegControl", desktop);
             Assert.DoesNotContain("PersonalizeView", desktop);
+            Assert.DoesNotContain("FolderView", desktop);
+            device.Host.Execute("key escape");
+            device.Host.Execute("key escape"); // and again: both windows come back
+            desktop = device.Host.Dump();
+            Assert.Contains("PersonalizeView", desktop);
+            Assert.Contains("FolderView", desktop);
 
             Open("Gestures");
             Tap("Enable gestures");

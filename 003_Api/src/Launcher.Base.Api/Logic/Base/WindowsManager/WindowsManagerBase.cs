@@ -30,6 +30,7 @@ namespace Com.TalmeRex.Launcher.WinX.Api
         protected readonly Dictionary<string, List<IWindowView>> windowsList;
         private readonly IList<string> windowTypes = new List<string>() { PersonalizeWindow, HelpPageWindow, FolderWindow, MediaViewerWindow };
         protected IWindowView ActiveWindowBeforeDoubleTap { get; set; }
+        private List<IWindowView> windowsMinimizedForDesktop = new List<IWindowView>();
         protected IWindowView ActiveView { get; set; }
 
         public abstract int DesktopWidth { get; }
@@ -160,6 +161,7 @@ namespace Com.TalmeRex.Launcher.WinX.Api
                     if (windowsWhichAreOpen.Count > 0)
                     {
                         ActiveWindowBeforeDoubleTap = ActiveView;
+                        windowsMinimizedForDesktop = windowsWhichAreOpen;
                         foreach (IWindowView windowView in windowsWhichAreOpen)
                         {
                             windowView.ChildWindow.OnMoveBackOrMinimizeShell();
@@ -168,7 +170,7 @@ namespace Com.TalmeRex.Launcher.WinX.Api
                     }
                     else if (windowsWhichAreOpen != null && !disableToggle)
                     {
-                        foreach (IWindowView windowView in windowsWhichAreOpen)
+                        foreach (IWindowView windowView in windowsMinimizedForDesktop)
                         {   // No windows open, so restore instead of minimizing.
                             BringWindowToFront(windowView);
                         }
@@ -177,6 +179,7 @@ namespace Com.TalmeRex.Launcher.WinX.Api
                             BringWindowToFront(ActiveWindowBeforeDoubleTap);
                         }
                         ActiveWindowBeforeDoubleTap = null;
+                        windowsMinimizedForDesktop = new List<IWindowView>();
                     }
                 }
                 else
