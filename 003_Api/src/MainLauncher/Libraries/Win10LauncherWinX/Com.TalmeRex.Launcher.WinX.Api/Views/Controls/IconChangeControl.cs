@@ -41,6 +41,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         private IconizedButton appsCustomizationSettingsButton;
         private PreviewAppControl previewAppView;
         private bool isDisposed;
+        private bool isOKButtonAllowed = true;
 
 
         // Derived properties
@@ -107,6 +108,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                 this.warningTextView.Text = mainActivity.GetString(Resource.String.iconChangeControl_noIconpackOperationalWarningText);
                 this.iconPackSettingsButton.Visibility = ViewStates.Visible;
                 this.iconChangeOptionsRadioGroup.Visibility = ViewStates.Gone;
+                this.isOKButtonAllowed = false;
                 this.iconChangeDialog.DisableOKButton();
             }
 
@@ -262,15 +264,20 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             if (this.PickedIconPackPackageName != mainActivity.IconPackService.IconPackPackageNameInUse && this.PickedIconPackPackageName != this.initialIconPackPackageName)
             {
                 //Invalidate the older bitmap instance as a new one needs to be fetched
-                IconBitmapForAppUsingNewIconPack?.Recycle();
+                if (IconBitmapForAppUsingNewIconPack != this.initialIconPackBitmap)
+                {
+                    IconBitmapForAppUsingNewIconPack?.Recycle();
+                }
                 IconBitmapForAppUsingNewIconPack = null;
 
                 //select another icon pack
+                this.isOKButtonAllowed = true;
                 iconChangeDialog.EnableOKButton();
             }
             else
             {
                 //select the same icon pack
+                this.isOKButtonAllowed = false;
                 iconChangeDialog.DisableOKButton();
             }
 
@@ -381,7 +388,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             this.manualIconChangeRadioButton.Enabled = enabled;
             this.iconPackIconChangeRadioButton.Enabled = enabled;
 
-            if (enabled == true)
+            if (enabled == true && this.isOKButtonAllowed == true)
             {
                 iconChangeDialog.EnableOKButton();
             }
