@@ -47,7 +47,7 @@ public class FullScreenMediaController: MediaController
     {
         await ((View) sender).ShowPressEffectAsync();
         Intent fullScreenIntent = new Intent(Context, typeof(FullScreenVideoViewActivity));
-        var fullScreenInd = (isFullScreen == "Yes") ? "Yes" : string.Empty;
+        var fullScreenInd = (isFullScreen == "Yes") ? string.Empty : "Yes";
         fullScreenIntent.PutExtra("fullScreenInd", fullScreenInd);
         ((Activity)Context).StartActivity(fullScreenIntent);
     }
