@@ -250,7 +250,7 @@ public class AppExpandableListAdapter : BaseExpandableListAdapter, ExpandableLis
 
         if (app is ContactApp)
         {
-            if (convertView != null)
+            if (convertView is ContactAppControl)
             {
                 view = convertView as ContactAppControl;
                 view.InitializeLight(app, loadImageRightAway);
@@ -263,7 +263,7 @@ public class AppExpandableListAdapter : BaseExpandableListAdapter, ExpandableLis
         }
         else
         {
-            if (convertView != null)
+            if (convertView is StartViewAppControl)
             {
                 view = convertView as StartViewAppControl;
                 view.InitializeLight(app, loadImageRightAway);
