@@ -302,6 +302,13 @@ namespace Android.Views
         public static int TapTimeout => 100;
 
         public static int DoubleTapTimeout => 300;
+
+        private float density;
+
+        public static ViewConfiguration Get(Android.Content.Context context) => new ViewConfiguration { density = context.Resources.DisplayMetrics.Density };
+
+        // Android's touch slop, 8 dp
+        public int ScaledTouchSlop => (int)(8 * density + 0.5f);
     }
 }
 

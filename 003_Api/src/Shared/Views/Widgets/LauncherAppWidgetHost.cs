@@ -152,6 +152,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
     {
         private readonly Action checkForLongPress;
         private bool hasPerformedLongPress;
+        private float downX, downY;
 
         public LauncherAppWidgetHostView(Context context) : base(context)
         {
@@ -166,7 +167,16 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
             {
                 case MotionEventActions.Down:
                     hasPerformedLongPress = false;
+                    downX = ev.GetX();
+                    downY = ev.GetY();
                     PostDelayed(checkForLongPress, ViewConfiguration.LongPressTimeout);
+                    break;
+                case MotionEventActions.Move:
+                    int touchSlop = ViewConfiguration.Get(Context).ScaledTouchSlop;
+                    if (Math.Abs(ev.GetX() - downX) > touchSlop || Math.Abs(ev.GetY() - downY) > touchSlop)
+                    {
+                        RemoveCallbacks(checkForLongPress);
+                    }
                     break;
                 case MotionEventActions.Up:
                 case MotionEventActions.Cancel:
@@ -174,6 +184,15 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
                     break;
             }
             return hasPerformedLongPress;
+        }
+
+        public override void RequestDisallowInterceptTouchEvent(bool disallowIntercept)
+        {
+            if (disallowIntercept)
+            {
+                RemoveCallbacks(checkForLongPress);
+            }
+            base.RequestDisallowInterceptTouchEvent(disallowIntercept);
         }
     }
 }
