@@ -129,6 +129,11 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
                     viewGroup.GetChildAt(index).Dispose();
                 }
 
+                if (viewGroup is not AdapterView) // an AdapterView (a list, a spinner) refuses RemoveAllViews
+                {
+                    viewGroup.RemoveAllViews();
+                }
+
                 if (disposeContainer)
                 {
                     viewGroup?.Dispose();
