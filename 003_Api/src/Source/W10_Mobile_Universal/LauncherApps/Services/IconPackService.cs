@@ -208,6 +208,15 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             appFilterIconsBack.Clear();
             appFilterIconsMask.Clear();
             appFilterIconsUpon.Clear();
+
+            appFilterScaleFactor = 1.0f;
+
+            supportIconBack = false;
+            supportIconMask = false;
+            supportIconUpon = false;
+            multipleIconBack = false;
+            multipleIconMask = false;
+            multipleIconUpon = false;
         }
 
         private void PrepareIconPackOrThrow(string iconPackPackageName)
