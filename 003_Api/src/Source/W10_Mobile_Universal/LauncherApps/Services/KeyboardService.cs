@@ -56,7 +56,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         public bool OnKeyDown(Keycode keyCode, KeyEvent e)
         {
             // BACK KEY
-            if ((keyCode == Keycode.Back && e.RepeatCount == 0) 
+            if ((keyCode == Keycode.Back && e.RepeatCount == 0 && e.Source != InputSourceType.Mouse) 
                 || (keyCode == Keycode.ButtonB || keyCode == Keycode.ButtonY))
             {
                 bool isVisibilityUpdated;
