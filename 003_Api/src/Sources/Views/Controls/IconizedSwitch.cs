@@ -133,6 +133,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             try
             {
                 base.OnAttachedToWindow();
+                SwitchView.CheckedChange -= SwitchView_CheckedChange;
                 SwitchView.CheckedChange += SwitchView_CheckedChange;
             }
             catch (Exception e)
