@@ -89,7 +89,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         {
             set
             {
-                ShortcutIconView.SetTextSize(ComplexUnitType.Px, iconSizeValueFromAttr);
+                ShortcutIconView.SetTextSize(ComplexUnitType.Px, value);
             }
         }
 
@@ -97,8 +97,8 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         {
             set
             {
-                DescriptionTextView.SetTextSize(ComplexUnitType.Px, textSizeValueFromAttr);
-                ShortcutCommandIconView.SetTextSize(ComplexUnitType.Px, textSizeValueFromAttr);
+                DescriptionTextView.SetTextSize(ComplexUnitType.Px, value);
+                ShortcutCommandIconView.SetTextSize(ComplexUnitType.Px, value);
             }
         }
 
