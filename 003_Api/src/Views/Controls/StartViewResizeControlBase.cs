@@ -238,10 +238,11 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                 case MotionEventActions.Down:
                     CurrentButtonPressed = buttonId;
                     OnButtonClicked(MainActivity, buttonId);
-                    RecurringCallback();
+                    handler?.PostDelayed(RecurringCallBackTimerInMS);
                     break;
 
                 case MotionEventActions.Up:
+                case MotionEventActions.Cancel:
                     CurrentButtonPressed = NoButton;
                     break;
             }
