@@ -191,10 +191,11 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 			if (app is DesktopApp desktopApp)
 			{
 				DesktopId = desktopApp.DesktopId;
-				GridX = desktopApp.GridX;
-				GridY = desktopApp.GridY;
 				SpanX = desktopApp.SpanX;
 				SpanY = desktopApp.SpanY;
+				gridY = desktopApp.GridY;
+				GridX = desktopApp.GridX;
+				GridY = desktopApp.GridY;
 				if (AppType == AppType.Widget)
 				{
 					HideOriginalChildControls();
