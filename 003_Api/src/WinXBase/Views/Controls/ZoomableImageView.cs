@@ -237,6 +237,9 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls {
 		}
 
 		public void SetImageBitmap(Bitmap bitmap) {
+			wallPaperMovie = null;
+			scaleFactor = -1;
+			posX = posY = 0;
 			touchDrivenWallpaperBitmapDrawable = BaseUtilities.ConvertBitmapToDrawable(mainActivity, bitmap);
 			touchDrivenWallpaperBitmapDrawable.SetBounds(0, 0, touchDrivenWallpaperBitmapDrawable.IntrinsicWidth,
 				touchDrivenWallpaperBitmapDrawable.IntrinsicHeight);
@@ -245,6 +248,8 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls {
 
 		public async Task SetGIFImageStreamAsync(System.IO.Stream stream) {
 			wallPaperMovie = await Movie.DecodeStreamAsync(stream);
+			scaleFactor = -1;
+			posX = posY = 0;
 
 			DrawGifFrames();
 		}
