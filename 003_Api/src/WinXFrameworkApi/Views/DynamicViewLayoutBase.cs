@@ -70,7 +70,15 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 			{
 				Action callback = new Action(async () =>
 				{
-					await this.RecurringCallbackAsync();
+					try
+					{
+						await this.RecurringCallbackAsync();
+					}
+					catch (System.Exception ex)
+					{
+						this.timerStarted = false;
+						Android.Util.Log.Error(TAG, $"RecurringCallbackAsync. Exception: {ex}");
+					}
 				});
 				this.handler = new WeakHandler(callback);
 			}
