@@ -41,7 +41,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         {
             currentValue = value;
             valuesBar.Progress = value - MinValue;
-            titleTextView.Text = string.Format(titleFormatFromAttr, value);
+            titleTextView.Text = string.Format(titleFormatFromAttr ?? "{0}", value);
             SetButtonEnableState();
         }
 
