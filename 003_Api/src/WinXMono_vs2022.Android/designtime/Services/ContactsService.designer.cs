@@ -200,7 +200,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                     }
 
                     var projectionFields = new string[] { Android.Provider.ContactsContract.Contacts.InterfaceConsts.Starred, Android.Provider.ContactsContract.Contacts.InterfaceConsts.DisplayName, Android.Provider.ContactsContract.Contacts.InterfaceConsts.LookupKey, Android.Provider.ContactsContract.Contacts.InterfaceConsts.PhotoThumbnailUri, Android.Provider.ContactsContract.Contacts.InterfaceConsts.Id };
-                    var contactsCursor = ((Android.Content.Context)mainActivity).ContentResolver.Query(Android.Provider.ContactsContract.Contacts.ContentUri, projectionFields, null, null, null);
+                    using var contactsCursor = ((Android.Content.Context)mainActivity).ContentResolver.Query(Android.Provider.ContactsContract.Contacts.ContentUri, projectionFields, null, null, null);
 
                     while (contactsCursor != null && contactsCursor.MoveToNext())
                     {
