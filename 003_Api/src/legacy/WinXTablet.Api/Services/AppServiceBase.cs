@@ -1915,14 +1915,17 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 
 		private void OnAppUninstalledOnBackgroundThread(string package)
 		{
-			Task.Factory.StartNew(() =>
+			mainActivity.RunOnUiThread(() =>
 			{
 				var packageList = new List<string>();
 				packageList.Add(package);
 
 				RemoveShortcutsFromDesktopFolder(packageList);
 
-				AppUninstalledBackgroundThread?.Invoke(this, new AppPackageEventArgs(package));
+				Task.Factory.StartNew(() =>
+				{
+					AppUninstalledBackgroundThread?.Invoke(this, new AppPackageEventArgs(package));
+				});
 			});
 		}
 		public bool IsCurrentAppHidden(string appPackage)
