@@ -11,6 +11,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         #region WeakReference
         private WeakReference<Handler> weakHandler;
         private Action runnable;
+        private Handler postedHandler;
 
         public WeakHandler(Action runnable)
         {
@@ -36,6 +37,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
                 if (this.runnable != null && delayInMS < int.MaxValue && delayInMS > -1)
                 {
                     var handler = this.ExtractHandler();
+                    this.postedHandler = handler;
                     handler.PostDelayed(this.runnable, delayInMS);
                 }
             }
@@ -68,7 +70,8 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 
         public void RemoveCallbacks(bool dispose = false)
         {
-            if (this.weakHandler != null && this.weakHandler.TryGetTarget(out Handler handler))
+            Handler handler = this.postedHandler;
+            if (handler != null || (this.weakHandler != null && this.weakHandler.TryGetTarget(out handler)))
             {
                 if (this.runnable != null)
                 {
@@ -84,6 +87,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
                 if (dispose)
                 {
                     handler.Dispose();
+                    this.postedHandler = null;
                 }
             }
         }
