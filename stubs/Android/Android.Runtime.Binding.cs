@@ -1,5 +1,5 @@
 // Stand-in for the parts of Android.Runtime (Mono.Android) that the android-query binding in
-// 001_AndroidQuery calls besides the JNIEnv of Android.Runtime.cs: array and list marshalling between
+// Com/Androidquery calls besides the JNIEnv of Android.Runtime.cs: array and list marshalling between
 // .NET and the Java VM. No Java VM runs here, so each call returns the default of its type.
 using System.Collections.Generic;
 using Java.Lang;

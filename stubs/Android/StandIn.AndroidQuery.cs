@@ -1,5 +1,5 @@
 // Stand-in for the android-query Java library (com.androidquery), which no registry serves: the part that
-// the binding in 001_AndroidQuery calls (AQuery's constructor on a view, and AbstractAQuery.shouldDelay for
+// the binding in Com/Androidquery calls (AQuery's constructor on a view, and AbstractAQuery.shouldDelay for
 // a row of a list), run in the stand-in Java VM (StandIn.JavaVM).
 using System.Runtime.CompilerServices;
 using Android.Views;
