@@ -91,7 +91,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 return;
             }
 
-            var message = string.Format(((Android.Content.Context)mainActivity).GetString(Resource.String.contactsView_deleteContactConfirmationMessageFormat), contactDisplayName);
+            var message = string.Format(mainActivity.GetString(Resource.String.contactsView_deleteContactConfirmationMessageFormat), contactDisplayName);
 
             WinX.Utility.BaseUtilities.ShowDialogForConfirmation(mainActivity,
                 () =>
@@ -99,7 +99,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                     try
                     {
                         var contactUri = Android.Net.Uri.WithAppendedPath(Android.Provider.ContactsContract.Contacts.ContentLookupUri, lookupKey);
-                        ((Android.Content.Context)mainActivity).ContentResolver.Delete(contactUri, null, null);
+                        mainActivity.ContentResolver.Delete(contactUri, null, null);
                         ContactChangedAsync?.Invoke(this, EventArgs.Empty);
                     }
                     catch
@@ -128,7 +128,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 updateStarValue.Put(Android.Provider.ContactsContract.Contacts.InterfaceConsts.Starred, makeFavorite ? 1 : 0);
 
                 var contactUri = Android.Net.Uri.WithAppendedPath(Android.Provider.ContactsContract.Contacts.ContentLookupUri, lookupKey);
-                ((Android.Content.Context)mainActivity).ContentResolver.Update(contactUri, updateStarValue, null, null);
+                mainActivity.ContentResolver.Update(contactUri, updateStarValue, null, null);
 
                 ContactChangedAsync?.Invoke(this, EventArgs.Empty);
             }
@@ -150,7 +150,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 
             try
             {
-                apdThumbnail = ((Android.Content.Context)mainActivity).ContentResolver.OpenAssetFileDescriptor(photoUri, "r");
+                apdThumbnail = mainActivity.ContentResolver.OpenAssetFileDescriptor(photoUri, "r");
                 var fd = apdThumbnail.FileDescriptor;
 
                 if (fd != null)
@@ -200,7 +200,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                     }
 
                     var projectionFields = new string[] { Android.Provider.ContactsContract.Contacts.InterfaceConsts.Starred, Android.Provider.ContactsContract.Contacts.InterfaceConsts.DisplayName, Android.Provider.ContactsContract.Contacts.InterfaceConsts.LookupKey, Android.Provider.ContactsContract.Contacts.InterfaceConsts.PhotoThumbnailUri, Android.Provider.ContactsContract.Contacts.InterfaceConsts.Id };
-                    using var contactsCursor = ((Android.Content.Context)mainActivity).ContentResolver.Query(Android.Provider.ContactsContract.Contacts.ContentUri, projectionFields, null, null, null);
+                    using var contactsCursor = mainActivity.ContentResolver.Query(Android.Provider.ContactsContract.Contacts.ContentUri, projectionFields, null, null, null);
 
                     while (contactsCursor != null && contactsCursor.MoveToNext())
                     {

@@ -37,7 +37,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         {
             var intent = new Intent("android.intent.action.MAIN", null);
             intent.AddCategory(CATEGORY_APEX_THEME);
-            var pm = ((Context)mainActivity).PackageManager;
+            var pm = mainActivity.PackageManager;
             var resolveInfoList = pm.QueryIntentActivities(intent, 0);
             var iconPacksInfo = new List<IconPackInfo>();
 
@@ -61,7 +61,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 
             try
             {
-                resources = ((Context)mainActivity).CreatePackageContext(resolveInfo.ActivityInfo.PackageName, PackageContextFlags.IgnoreSecurity).Resources;
+                resources = mainActivity.CreatePackageContext(resolveInfo.ActivityInfo.PackageName, PackageContextFlags.IgnoreSecurity).Resources;
             }
             catch
             {

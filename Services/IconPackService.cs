@@ -102,7 +102,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             {
                 if (mainActivity.IconPackService.IsOperational && IconPackPackageNameInUse == e.PackageName)
                 {
-                    ((Android.App.Activity)mainActivity).RunOnUiThread(() =>
+                    mainActivity.RunOnUiThread(() =>
                     {
                         BaseUtilities.ShowConfirmationDialogForRestartingLauncher(mainActivity, Resource.String.personalize_restartLauncherOnUninstallMessage);
                     });

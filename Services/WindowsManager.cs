@@ -25,7 +25,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         {
             get
             {
-                var desktopView = ((Activity)this.MainActivity).FindViewById<DesktopView>(Resource.Id.desktopView);
+                var desktopView = this.MainActivity.FindViewById<DesktopView>(Resource.Id.desktopView);
 
                 int width = desktopView.Width;
 
@@ -37,7 +37,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         {
             get
             {
-                var desktopView = ((Activity)this.MainActivity).FindViewById<DesktopView>(Resource.Id.desktopView);
+                var desktopView = this.MainActivity.FindViewById<DesktopView>(Resource.Id.desktopView);
                 int taskBarHeight = this.MainActivity.LauncherSettings.HideTaskBar || this.MainActivity.LauncherSettings.IsTaskbarVertical ? 0 : this.MainActivity.LauncherSettings.TaskbarThickness;
                 int height = desktopView.Height - taskBarHeight;
 
@@ -72,11 +72,11 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 }
 
                 var windowViewLocation = this.MainActivity.LauncherSettings.GetWindowViewLocation(windowType);
-                var windowsView = (WindowsViewLayout)((Activity)this.MainActivity).LayoutInflater.Inflate(Resource.Layout.windows_view_layout, null)!;
+                var windowsView = (WindowsViewLayout)this.MainActivity.LayoutInflater.Inflate(Resource.Layout.windows_view_layout, null)!;
                 this.windowsList[windowType].Add(windowsView);
                 windowsView.Initialize(this.MainActivity, windowType, desktopAffiliation);
                 windowsView.SetLocation(windowViewLocation, false);
-                ((Activity)this.MainActivity).FindViewById<DesktopView>(Resource.Id.desktopView)!.AddView(windowsView);
+                this.MainActivity.FindViewById<DesktopView>(Resource.Id.desktopView)!.AddView(windowsView);
                 await windowsView.AddScenarioViewAsync(windowType, windowId, input);
                 this.InvokeWindowViewAdded(windowsView);
                 this.BringWindowToFront(windowsView);
@@ -99,7 +99,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 var windowViewLayout = (WindowsViewLayout)windowsView;
 
                 windowsList[windowViewLayout.WindowType].Remove(windowViewLayout);
-                ((Activity)this.MainActivity).FindViewById<DesktopView>(Resource.Id.desktopView)?.RemoveView(windowViewLayout);
+                this.MainActivity.FindViewById<DesktopView>(Resource.Id.desktopView)?.RemoveView(windowViewLayout);
                 this.InvokeWindowViewRemoved(windowsView);
 
                 if (this.ActiveView == windowViewLayout)

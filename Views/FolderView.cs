@@ -670,7 +670,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                         DesktopAppControlBase controlView = FindViewFromApp(new AppUniqueInfo(t));
                         if (controlView != null)
                         {
-                            ((Android.App.Activity)this.MainActivity).RunOnUiThread(() =>
+                            this.MainActivity.RunOnUiThread(() =>
                             {
                                 try
                                 {
@@ -700,7 +700,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             try
             {
-                if (((Android.App.Activity)this.MainActivity).WindowManager != null)
+                if (this.MainActivity.WindowManager != null)
                 {
                     this.MainActivity.WindowsManagerBase.BringWindowToFront(this.Shell);
                 }

@@ -173,7 +173,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
 		private void ResizeCalendarButton_Click(object sender, EventArgs e)
         {
-            TimeViewLayout timeViewLayout = (TimeViewLayout)BaseUtilities.UpdateDynamicViewsVisibility((MainActivityBase)MainActivity, Resource.Id.timeViewLayout, out bool _, true);
+            TimeViewLayout timeViewLayout = (TimeViewLayout)BaseUtilities.UpdateDynamicViewsVisibility(MainActivity, Resource.Id.timeViewLayout, out bool _, true);
             timeViewLayout.OnButtonClicked((int)TimeAction.ResizeButton);
         }
 

@@ -319,9 +319,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private void OnCalendarSettingsChanged(object sender, EventArgs e)
         {
             // Must run on UI thread
-            Activity launcherActivity = MainActivityBase;
-
-            launcherActivity.RunOnUiThread(() =>
+            MainActivityBase.RunOnUiThread(() =>
             {
                 try
                 {
@@ -555,7 +553,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 Android.Net.Uri uri = builder.Build();
 
                 // Submit the query
-                using (ICursor cur = ((Context)MainActivityBase).ContentResolver.Query(uri, projection, null, null, $"{CalendarContract.Instances.StartDay} ASC"))
+                using (ICursor cur = MainActivityBase.ContentResolver.Query(uri, projection, null, null, $"{CalendarContract.Instances.StartDay} ASC"))
                 {
                     while (cur != null && cur.MoveToNext())
                     {

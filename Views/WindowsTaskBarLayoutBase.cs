@@ -144,7 +144,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             quickActionOptionsButton.ConfigureAsyncButtonHandlers(OnButtonClickAsync);
 
             MainActivity.AppService.GetAllInstalledApps();
-            ((Activity)MainActivity).FindViewById<TimeViewLayout>(Resource.Id.timeViewLayout).InitializePublic();
+            MainActivity.FindViewById<TimeViewLayout>(Resource.Id.timeViewLayout).InitializePublic();
 
             Action callback = () =>
             {
@@ -304,7 +304,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             try
             {
-                ((Activity)MainActivity).RunOnUiThread(() =>
+                MainActivity.RunOnUiThread(() =>
                 {
                     try
                     {
@@ -325,7 +325,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                         List<Controls.PinnedAppControl> resultList = FindMatchingPinnedAppControl(t);
                         if (resultList != null && resultList.Count > 0)
                         {
-                            ((Activity)MainActivity).RunOnUiThread(() =>
+                            MainActivity.RunOnUiThread(() =>
                             {
                                 try
                                 {
@@ -538,7 +538,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             try
             {
-                ((Activity)MainActivity).RunOnUiThread(() => InitializePinnedAppsView());
+                MainActivity.RunOnUiThread(() => InitializePinnedAppsView());
             }
             catch { }
         }
@@ -560,7 +560,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                         List<Controls.PinnedAppControl> appUniqueInfoListToClean = FindMatchingPinnedAppControl(packageName);
                         if (appUniqueInfoListToClean != null && appUniqueInfoListToClean.Count() > 0)
                         {
-                            ((Activity)MainActivity).RunOnUiThread(() =>
+                            MainActivity.RunOnUiThread(() =>
                             {
                                 try
                                 {

@@ -290,7 +290,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             Log.Info(TAG, "Inside Initialize");
             MainActivity = (MainActivity)mainActivity;
-            desktopView = ((Android.App.Activity)MainActivity).FindViewById<DesktopView>(Resource.Id.desktopView);
+            desktopView = MainActivity.FindViewById<DesktopView>(Resource.Id.desktopView);
             useDesktopAffinity = MainActivity.LauncherSettings.UseDesktopAffinityForNativeWindows
                 && MainActivity.LauncherSettings.SplitDesktopView;
             hingeWidth = MainActivity.LauncherSettings.HingeWidth;

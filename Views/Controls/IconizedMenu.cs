@@ -153,7 +153,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         private void Inflate(List<List<PopupMenuItemDataBase>> menuItemDataListGrouping)
         {
             // inflate from menuResource and update the theme
-            popupView = (ScrollView)((Android.App.Activity)mainActivity).LayoutInflater.Inflate(Resource.Layout.PopupMenu, null);
+            popupView = (ScrollView)mainActivity.LayoutInflater.Inflate(Resource.Layout.PopupMenu, null);
             var linearLayout = popupView.FindViewById<LinearLayout>(Resource.Id.popupMenuLayout);
             UpdateMenuViewToMatchWindowsStyle(linearLayout);
             menuItemIdToMenuItemDictionary = new Dictionary<int, PopupMenuItemControl>();
