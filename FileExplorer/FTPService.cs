@@ -177,7 +177,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             inputPath = ProcessAndCleanPath(inputPath);
             await ValidateFtpConnectionAsync(ct, String.IsNullOrEmpty(inputPath));
 
-            List<DesktopApp> productsOrFeatures = new();
+            List<DesktopApp> driveItems = new();
             try
             {
                 long size = 0;
@@ -195,7 +195,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
                 if (listItems == null)
                 {
-                    return productsOrFeatures;
+                    return driveItems;
                 }
                 
                 foreach (var item in listItems)
@@ -224,7 +224,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                         Name = StorageMediaType.Ftp.ToString(),
                     };
 
-                    productsOrFeatures.Add(app);
+                    driveItems.Add(app);
 
                 }
             }
@@ -235,7 +235,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             }
 
             await Task.Delay(0);
-            return productsOrFeatures;
+            return driveItems;
         }
 
 		#region COPY TO OR FROM REMOTE LOCATIONS METHODS

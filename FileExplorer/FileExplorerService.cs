@@ -164,7 +164,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     case StorageMediaType.OneDrive:
                         return await GetOnedriveFolderOrFilesAsync(relativePath, sortOption);
                     case StorageMediaType.Ftp:
-                        return await GetFTPlderOrFilesAsync(ct, relativePath, sortOption);
+                        return await GetFtpFolderOrFilesAsync(ct, relativePath, sortOption);
                     case StorageMediaType.Files:
                         return await GetConventionalFilesAsync(relativePath, sortOption);
                     case StorageMediaType.FolderAppControl:
@@ -970,7 +970,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             return Sort(await mainActivity.OneDriveService.GetDriveContentsAsync(filePath), sortOption);
         }
 
-        private async Task<List<DesktopApp>> GetFTPlderOrFilesAsync(CancellationToken ct, string filePath, FilesSortOption sortOption)
+        private async Task<List<DesktopApp>> GetFtpFolderOrFilesAsync(CancellationToken ct, string filePath, FilesSortOption sortOption)
         {
             return Sort(await mainActivity.FTPService.GetDriveContentsAsync(ct, filePath), sortOption);
         }
