@@ -29,7 +29,6 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         AsyncFtpClient client;
         MainActivityBase mainActivity;
         bool disposedValue;
-        bool connectionInProgress;
 
         #endregion
 
@@ -90,7 +89,6 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     if (!ftpClient.IsConnected)
                     {
                         await semaphore.WaitAsync();
-                        connectionInProgress = true;
                         try
                         {
                             if (!ftpClient.IsConnected)
@@ -100,7 +98,6 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                         }
                         finally
                         {
-                            connectionInProgress = false;
                             semaphore.Release();
                         }
 
