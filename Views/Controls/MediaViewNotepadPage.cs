@@ -210,7 +210,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             catch (Exception ex)
             {
                 Log.Error(nameof(MediaViewNotepadPage), ex.ToString());
-                Toast.MakeText(mainActivity, ex.Message, ToastLength.Long)?.Show();
+                BaseUtilities.ShowToast(mainActivity, ex.Message);
             }
         }
 
