@@ -153,10 +153,12 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         private readonly Action checkForLongPress;
         private bool hasPerformedLongPress;
         private float downX, downY;
+        private readonly int touchSlop;
 
         public LauncherAppWidgetHostView(Context context) : base(context)
         {
             checkForLongPress = () => hasPerformedLongPress = DesktopAppControl?.PerformLongClick() ?? false;
+            touchSlop = ViewConfiguration.Get(context).ScaledTouchSlop;
         }
 
         public DesktopAppControl DesktopAppControl { get; set; }
@@ -172,7 +174,6 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
                     PostDelayed(checkForLongPress, ViewConfiguration.LongPressTimeout);
                     break;
                 case MotionEventActions.Move:
-                    int touchSlop = ViewConfiguration.Get(Context).ScaledTouchSlop;
                     if (Math.Abs(ev.GetX() - downX) > touchSlop || Math.Abs(ev.GetY() - downY) > touchSlop)
                     {
                         RemoveCallbacks(checkForLongPress);
