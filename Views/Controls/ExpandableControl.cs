@@ -161,10 +161,10 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
                 this.SetOnClickListener(null);
                 this.FocusChange -= BaseUtilities.OnFocusChange;
-            }
 
-            this.TextView?.Dispose();
-            this.IconView?.Dispose();
+                this.TextView?.Dispose();
+                this.IconView?.Dispose();
+            }
 
             base.Dispose(disposing);
         }
